@@ -1,0 +1,38 @@
+using UnityEngine;
+
+public class EndChikuwa : MonoBehaviour {
+
+	public static int ChikuwaEatCount = 0;
+	public static bool ChikuwaTexChangeFlag;
+
+	// Use this for initialization
+	void Start () {
+		// Statics survive scene loads, so they are reset here.
+		ChikuwaEatCount = 0;
+		ChikuwaTexChangeFlag = false;
+	}
+	
+	// Update is called once per frame
+	void Update () {
+
+	}
+
+	void OnCollisionEnter(Collision collisionInfo)
+	{
+		moveObject.ikResetFlag = true;
+		// Only morph states 1, 4 and 5 switch to state 2 and add to the count; other states leave
+		// both unchanged.
+		if(MeshMorpher.morpNo == 1
+			||MeshMorpher.morpNo == 4
+			||MeshMorpher.morpNo == 5){
+			MeshMorpher.morpNo = 2;
+			ChikuwaEatCount++;
+			MeshMorpher.morpFlag = true;
+		}
+	}
+	void OnCollisionExit(Collision collisionInfo)
+	{
+		
+	}
+
+}

@@ -1,0 +1,24 @@
+using UnityEngine;
+
+public class FixWH : MonoBehaviour {
+	public float tw;
+	public float th;
+	private float asp;
+	private float asph;
+	/// <summary>
+	/// Defaults give a 480x320 landscape base; a 960-wide screen gives asp 2.
+	/// </summary>
+	public float dw = 480f;
+	public float dh = 320f;
+	// Use this for initialization
+	void Start () {
+		asp = Screen.width/dw;
+		asph = Screen.height/dh;
+		Vector3 tmp = new Vector3(tw*asp,th*asp,th*asp);
+		transform.localScale =tmp;
+		float tmpx1 = transform.localPosition.x;
+		float tmpx2 = transform.localPosition.y;
+		Vector3 tmp1 = new Vector3(tmpx1*asp,tmpx2*asph,0.0f);
+		transform.localPosition = tmp1;
+	}
+}

@@ -1,0 +1,42 @@
+using UnityEngine;
+
+
+public class titleBack : MonoBehaviour 
+{
+	public		Texture2D[]		someTexture;
+	public	GameObject	loadAsyncObj;
+	public string nextScene;
+
+	
+	void Awake() {
+		
+	}
+	void Start () 
+	{
+
+		
+		
+		float sw = Screen.height;
+		// Size scales with screen height against 768: a 1536-high screen doubles the texture.
+		float rate = sw/768;
+		
+		guiTexture.texture = someTexture[0];
+		float texW = guiTexture.texture.width*rate;
+		float texH = guiTexture.texture.height*rate;
+		
+		// A negative half-size offset centres the image on the object's position.
+		guiTexture.pixelInset = 
+								new Rect(-(texW*0.5f),-(texH*0.5f),texW,texH);
+		
+		
+		// A root object with this name is created only if none exists, so only one loader is made.
+		GameObject o = GameObject.Find("/LoadAsyncObj");
+		if(!o)
+		{
+			GameObject gobj = Instantiate(loadAsyncObj, Vector3.zero,new Quaternion(0,0,0,0)) as GameObject;
+			gobj.name = "LoadAsyncObj";
+			gobj.SendMessage("setSceneName",nextScene,SendMessageOptions.DontRequireReceiver);
+		}
+
+	}
+}
