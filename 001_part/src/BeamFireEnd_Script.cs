@@ -8,9 +8,9 @@ public class BeamFireEnd_Script : UnityEngine.MonoBehaviour
     /// <summary>
     /// Restarts the lifetime whenever the object is enabled for the first time.
     /// </summary>
-    public override void Start() => this.beamEndCount = 0f;
+    public virtual void Start() => this.beamEndCount = 0f;
 
-    public override void Update()
+    public virtual void Update()
     {
         this.beamEndCount = this.beamEndCount + UnityEngine.Time.deltaTime;
         // The beam end object removes itself after about 1.6 seconds.
@@ -21,5 +21,5 @@ public class BeamFireEnd_Script : UnityEngine.MonoBehaviour
         }
     }
 
-    public override void Main() {}
+    public virtual void Main() {}
 }

@@ -11,9 +11,9 @@ public class BeamFire_Script : UnityEngine.MonoBehaviour
     /// </summary>
     public BeamFire_Script() => this.fireCount = 1f;
 
-    public override void Start() => this.fireCount = 1;
+    public virtual void Start() => this.fireCount = 1;
 
-    public override void Update()
+    public virtual void Update()
     {
         this.fireCount = this.fireCount + UnityEngine.Time.deltaTime;
         // Spawns a segment roughly every 0.02 s, which in practice means once per frame at normal
@@ -27,5 +27,5 @@ public class BeamFire_Script : UnityEngine.MonoBehaviour
         }
     }
 
-    public override void Main() {}
+    public virtual void Main() {}
 }

@@ -42,7 +42,7 @@ public class Boss_Script : UnityEngine.MonoBehaviour
         this.velocity = UnityEngine.Vector3.zero;
     }
 
-    public override void Start()
+    public virtual void Start()
     {
         // Clip speeds must be set before CrossFade. boss3's end is detected with IsPlaying, so its
         // speed sets how long the defeat lasts.
@@ -90,7 +90,7 @@ public class Boss_Script : UnityEngine.MonoBehaviour
         }
     }
 
-    public override void Update()
+    public virtual void Update()
     {
         UnityEngine.GameObject gameObject;
         UnityEngine.Transform transform;
@@ -378,7 +378,7 @@ public class Boss_Script : UnityEngine.MonoBehaviour
     /// Resets to the base offsets before adding jitter, so shakes never build up over time. Each
     /// axis moves at most 0.5 from the base.
     /// </summary>
-    public override void CameraShake()
+    public virtual void CameraShake()
     {
         UnityEngine.Vector3 shaken;
         if (this.camEye)
@@ -411,5 +411,5 @@ public class Boss_Script : UnityEngine.MonoBehaviour
         }
     }
 
-    public override void Main() {}
+    public virtual void Main() {}
 }

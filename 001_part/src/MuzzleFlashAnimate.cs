@@ -9,7 +9,7 @@ public class MuzzleFlashAnimate : UnityEngine.MonoBehaviour
     /// Each frame picks a fresh scale between half and one and a half times and a fresh roll
     /// between 0 and 90 degrees, so the flash flickers.
     /// </summary>
-    public override void Update()
+    public virtual void Update()
     {
         this.transform.localScale = UnityEngine.Vector3.one * UnityEngine.Random.Range(0.5f, 1.5f);
         float angle = UnityEngine.Random.Range(0f, 90f);
@@ -18,5 +18,5 @@ public class MuzzleFlashAnimate : UnityEngine.MonoBehaviour
         this.transform.localEulerAngles = euler;
     }
 
-    public override void Main() {}
+    public virtual void Main() {}
 }

@@ -35,13 +35,13 @@ public class SmoothFollow : UnityEngine.MonoBehaviour
         this.rotationDamping = 3f;
     }
 
-    public override void Awake()
+    public virtual void Awake()
     {
         this.camZoomFlag = false;
         this.camZoomTime = 0f;
     }
 
-    public override void Start()
+    public virtual void Start()
     {
         this.startFlag = false;
         this.camSliderValue = 0f;
@@ -53,7 +53,7 @@ public class SmoothFollow : UnityEngine.MonoBehaviour
     /// <summary>
     /// Runs in LateUpdate so the camera follows the target after it has moved this frame.
     /// </summary>
-    public override void LateUpdate()
+    public virtual void LateUpdate()
     {
         // Until the target is found, the frame only looks up the eye and CamPos transforms; no
         // camera movement happens.
@@ -143,13 +143,13 @@ public class SmoothFollow : UnityEngine.MonoBehaviour
         }
     }
 
-    public override void OnSliderChange(float val) {}
+    public virtual void OnSliderChange(float val) {}
 
     /// <summary>
     /// Cycles 0, 1, 2, 3, 0. View 1 keeps the current distance and shrinks it in LateUpdate. View 3
     /// restarts the zoom-in from zero.
     /// </summary>
-    public override void CameraChaneg()
+    public virtual void CameraChaneg()
     {
         this.cameraChangeType = this.cameraChangeType + 1;
         if (this.cameraChangeType > 3) this.cameraChangeType = 0;
@@ -176,5 +176,5 @@ public class SmoothFollow : UnityEngine.MonoBehaviour
         }
     }
 
-    public override void Main() {}
+    public virtual void Main() {}
 }

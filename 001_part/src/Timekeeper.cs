@@ -1,0 +1,26 @@
+using UnityEngine;
+
+/// <summary>
+/// The shooter's clock. It sits on the object tagged "TimeKeeper"; once that object is told
+/// OnGameStart, delta is each frame's scaled time and elapsed their sum. Before that both stay 0.
+/// </summary>
+public class Timekeeper : MonoBehaviour {
+	public static float delta;
+	public static float elapsed;
+
+	private bool gameStarted;
+
+	void Awake() {
+		delta = 0;
+		elapsed = 0;
+	}
+
+	public void OnGameStart() {
+		gameStarted = true;
+	}
+
+	void Update() {
+		delta = gameStarted ? Time.deltaTime : 0;
+		elapsed += delta;
+	}
+}

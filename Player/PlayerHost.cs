@@ -1,0 +1,235 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+
+namespace Player
+{
+	/// <summary>
+	/// Plays the host's part: holds the build's scene list, starts scene 0, steps frames and turns
+	/// typed commands into the player's input. Tests drive it the same way.
+	/// </summary>
+	public class PlayerHost
+	{
+		readonly TextWriter output;
+		readonly string prefsPath, build, gpu;
+		readonly int width, height;
+		public bool Finished { get; private set; }
+
+		public PlayerHost(TextWriter output, string prefsPath, int width = 1024, int height = 768, string build = "game", string gpu = null)
+		{
+			this.gpu = gpu ?? "Stand-in renderer";
+			this.output = output; this.prefsPath = prefsPath; this.width = width; this.height = height; this.build = build;
+		}
+
+		public void Start()
+		{
+			EngineHost.Reset();
+			EngineHost.Output = output.WriteLine;
+			SystemInfo.graphicsDeviceName = gpu;
+			PlayerPrefs.FilePath = prefsPath;
+			PlayerPrefs.Reload();
+			Screen.width = width; Screen.height = height;
+			Scenes.Install(build);
+			EngineHost.LoadLevelNow(EngineHost.Levels[0]);
+			Frame();
+		}
+		public void Stop() { EngineHost.Shutdown(); }
+
+		float FrameTime { get { return 1f / (Application.targetFrameRate > 0 ? Application.targetFrameRate : 30); } }
+		void Frame()
+		{
+			EngineHost.Step(FrameTime);
+			if (EngineHost.QuitRequested) Finished = true;
+		}
+		void Wait(float seconds)
+		{
+			for (float t = 0; t < seconds - 1e-5f && !Finished; t += FrameTime) Frame();
+		}
+
+		static float F(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }
+
+		public void Execute(string line)
+		{
+			string[] a = line.Trim().Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
+			if (a.Length == 0 || a[0].StartsWith("#")) return;
+			try { Run(a, line.Trim()); }
+			catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException)
+			{
+				output.WriteLine("? " + line.Trim() + "  (type help for the commands)");
+			}
+		}
+
+		void Run(string[] a, string line)
+		{
+			switch (a[0])
+			{
+				case "help": output.WriteLine(Help); break;
+				case "wait": Wait(F(a[1])); break;
+				case "step": for (int i = a.Length > 1 ? int.Parse(a[1]) : 1; i > 0 && !Finished; i--) Frame(); break;
+				case "tap":
+					Touch(TouchPhase.Began, a, 1); Frame();
+					Touch(TouchPhase.Ended, a, 1); Frame();
+					break;
+				case "touch":
+					Touch((TouchPhase)Enum.Parse(typeof(TouchPhase), a[1], true), a, 2); Frame();
+					break;
+				case "mouse": Input.MousePosition = new Vector3(F(a[1]), F(a[2]), 0); Frame(); break;
+				case "click":
+					{
+						int b = a.Length > 3 ? int.Parse(a[3]) : 0;
+						Input.MousePosition = new Vector3(F(a[1]), F(a[2]), 0);
+						Input.MouseDown[b] = Input.MouseHeld[b] = true; Frame();
+						Input.MouseHeld[b] = false; Input.MouseUp[b] = true; Frame();
+						break;
+					}
+				case "press":
+					{
+						int b = a.Length > 3 ? int.Parse(a[3]) : 0;
+						Input.MousePosition = new Vector3(F(a[1]), F(a[2]), 0);
+						Input.MouseDown[b] = Input.MouseHeld[b] = true; Frame();
+						break;
+					}
+				case "release":
+					{
+						int b = a.Length > 1 ? int.Parse(a[1]) : 0;
+						Input.MouseHeld[b] = false; Input.MouseUp[b] = true; Frame();
+						break;
+					}
+				case "key":
+					Input.KeysDown.Add(Input.KeyName(a[1])); Input.KeysHeld.Add(Input.KeyName(a[1])); Frame();
+					Input.KeysHeld.Remove(Input.KeyName(a[1])); Input.KeysUp.Add(Input.KeyName(a[1])); Frame();
+					break;
+				case "keydown": Input.KeysDown.Add(Input.KeyName(a[1])); Input.KeysHeld.Add(Input.KeyName(a[1])); Frame(); break;
+				case "keyup": Input.KeysHeld.Remove(Input.KeyName(a[1])); Input.KeysUp.Add(Input.KeyName(a[1])); Frame(); break;
+				case "axis": Input.Axes[a[1]] = F(a[2]); break;
+				case "tilt": Input.Acceleration = new Vector3(F(a[1]), F(a[2]), F(a[3])); break;
+				case "send": Send(a, line); break;
+				case "load": EngineHost.LoadLevelNow(a[1]); break;
+				case "screen": Screen.width = int.Parse(a[1]); Screen.height = int.Parse(a[2]); break;
+				case "show": Show(); break;
+				case "objects": foreach (GameObject g in EngineHost.RootObjects()) Tree(g, 0); break;
+				case "prefs":
+					foreach (KeyValuePair<string, object> kv in PlayerPrefs.All())
+						output.WriteLine(kv.Key + " = " + Convert.ToString(kv.Value, CultureInfo.InvariantCulture));
+					break;
+				case "settings":
+					output.WriteLine("sleepTimeout " + (Screen.sleepTimeout == SleepTimeout.NeverSleep ? "NeverSleep" : Screen.sleepTimeout.ToString())
+						+ ", targetFrameRate " + Application.targetFrameRate + ", antiAliasing " + QualitySettings.antiAliasing
+						+ ", GPU \"" + SystemInfo.graphicsDeviceName + "\", menu font filter " + Scenes.MenuSkin.font.material.mainTexture.filterMode);
+					break;
+				case "quit": Finished = true; break;
+				default: output.WriteLine("? " + line + "  (type help for the commands)"); break;
+			}
+		}
+
+		// Touches: "tap X Y", "touch began|moved|stationary|ended X Y [X2 Y2]" (a second finger after the first).
+		void Touch(TouchPhase phase, string[] a, int at)
+		{
+			List<Touch> touches = new List<Touch>();
+			for (int f = 0; at + 1 < a.Length; f++, at += 2)
+			{
+				Vector2 p = new Vector2(F(a[at]), F(a[at + 1]));
+				Touch old = Input.CurrentTouches.FirstOrDefault(t => t.fingerId == f);
+				bool had = Input.CurrentTouches.Any(t => t.fingerId == f);
+				touches.Add(new Touch
+				{
+					fingerId = f, position = p, phase = phase, tapCount = 1, deltaTime = FrameTime,
+					deltaPosition = had ? p - old.position : Vector2.zero
+				});
+			}
+			if (touches.Count == 0) touches = Input.CurrentTouches.Select(t => { t.phase = phase; return t; }).ToList();
+			Input.CurrentTouches = touches;
+		}
+
+		// "send PATH MESSAGE [VALUE]": what a UI button does, a message to an object.
+		void Send(string[] a, string line)
+		{
+			GameObject g = GameObject.Find(a[1]);
+			if (!g) { output.WriteLine("no object " + a[1]); return; }
+			object value = null;
+			if (a.Length > 3)
+			{
+				string v = line.Substring(line.IndexOf(a[2], line.IndexOf(a[1]) + a[1].Length) + a[2].Length).Trim();
+				int i; float f; bool b;
+				if (int.TryParse(v, NumberStyles.Integer, CultureInfo.InvariantCulture, out i)) value = i;
+				else if (float.TryParse(v, NumberStyles.Float, CultureInfo.InvariantCulture, out f)) value = f;
+				else if (bool.TryParse(v, out b)) value = b;
+				else value = v;
+			}
+			g.SendMessage(a[2], value, SendMessageOptions.DontRequireReceiver);
+		}
+
+		public static string PathOf(GameObject g)
+		{
+			string p = "";
+			for (Transform t = g.transform; t != null; t = t.parent) p = "/" + t.name + p;
+			return p;
+		}
+
+		void Tree(GameObject g, int depth)
+		{
+			Vector3 p = g.transform.localPosition;
+			output.WriteLine(new string(' ', depth * 2) + g.name + (g.activeSelf ? "" : " (inactive)") + " " + p + " ["
+				+ string.Join(", ", g.GetComponents<Component>().Where(c => !(c is Transform)).Select(c => c.GetType().Name)) + "]");
+			foreach (Transform c in g.transform) Tree(c.gameObject, depth + 1);
+		}
+
+		/// <summary>What the screen holds now: the scene, what OnGUI drew, labels, sprites, pictures and texts.</summary>
+		void Show()
+		{
+			output.WriteLine(string.Format(CultureInfo.InvariantCulture, "scene {0} \"{1}\" at {2:0.00}s, timeScale {3}, screen {4}x{5}",
+				Application.loadedLevel, Application.loadedLevelName, Time.timeSinceLevelLoad, Time.timeScale, Screen.width, Screen.height));
+			foreach (string d in GUI.Drawn) output.WriteLine("  gui " + d);
+			foreach (GameObject g in EngineHost.AllObjects().Where(g => g.activeInHierarchy))
+				foreach (Component c in g.GetComponents<Component>())
+				{
+					string what = Describe(c);
+					if (what != null) output.WriteLine("  " + PathOf(g) + " " + what);
+				}
+			foreach (string u in EngineHost.OpenedURLs) output.WriteLine("  url opened: " + u);
+		}
+		static string Describe(Component c)
+		{
+			Vector3 p = c.transform.localPosition;
+			string at = string.Format(CultureInfo.InvariantCulture, " at ({0:0.##}, {1:0.##}, {2:0.##})", p.x, p.y, p.z);
+			if (c is UILabel) return "label \"" + ((UILabel)c).text + "\"" + at;
+			if (c is UISprite) return "sprite " + ((UISprite)c).spriteName + at;
+			if (c is UISlider) return "slider " + ((UISlider)c).sliderValue.ToString("0.##", CultureInfo.InvariantCulture);
+			if (c is UICheckbox) return "checkbox " + (((UICheckbox)c).isChecked ? "on" : "off");
+			if (c is GUIText) return "text \"" + ((GUIText)c).text + "\"";
+			if (c is TextMesh) return "text \"" + ((TextMesh)c).text + "\"";
+			if (c is GUITexture)
+			{
+				GUITexture t = (GUITexture)c;
+				Rect r = t.pixelInset;
+				return string.Format(CultureInfo.InvariantCulture, "picture {0} inset ({1:0.#}, {2:0.#}, {3:0.#}x{4:0.#})",
+					t.texture ? t.texture.name : "none", r.x, r.y, r.width, r.height);
+			}
+			return null;
+		}
+
+		public const string Help = @"commands:
+  wait SECONDS            let the game run
+  step [N]                run N frames (1)
+  tap X Y                 a one-finger tap at screen point X Y (0,0 is bottom left)
+  touch began|moved|stationary|ended X Y [X2 Y2]   set the touches for one frame
+  mouse X Y               move the mouse
+  click X Y [BUTTON]      press and release a mouse button (0 left, 1 right)
+  press X Y [BUTTON] / release [BUTTON]   hold a mouse button / let it go
+  key NAME                press and release a key (escape, space, a, ...)
+  keydown NAME / keyup NAME
+  axis NAME VALUE         set an input axis (Horizontal, Mouse X, ...)
+  tilt X Y Z              set the accelerometer
+  send PATH MESSAGE [VALUE]   send a message to an object, as a UI button does
+  load SCENE              load a scene by name
+  screen W H              set the screen size
+  show                    what the screen holds
+  objects                 the scene's objects
+  prefs                   the stored PlayerPrefs
+  settings                the device settings the game made
+  quit";
+	}
+}
