@@ -53,13 +53,22 @@ namespace Player
 
 		public void Execute(string line)
 		{
-			string[] a = line.Trim().Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
+			string[] a = Words(line);
 			if (a.Length == 0 || a[0].StartsWith("#")) return;
 			try { Run(a, line.Trim()); }
 			catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException)
 			{
 				output.WriteLine("? " + line.Trim() + "  (type help for the commands)");
 			}
+		}
+
+		// Words split at spaces; "a path with spaces" in double quotes is one word.
+		static string[] Words(string line)
+		{
+			List<string> words = new List<string>();
+			foreach (System.Text.RegularExpressions.Match m in System.Text.RegularExpressions.Regex.Matches(line, "\"([^\"]*)\"|(\\S+)"))
+				words.Add(m.Groups[1].Success ? m.Groups[1].Value : m.Groups[2].Value);
+			return words.ToArray();
 		}
 
 		void Run(string[] a, string line)
@@ -106,7 +115,8 @@ namespace Player
 				case "keyup": Input.KeysHeld.Remove(Input.KeyName(a[1])); Input.KeysUp.Add(Input.KeyName(a[1])); Frame(); break;
 				case "axis": Input.Axes[a[1]] = F(a[2]); break;
 				case "tilt": Input.Acceleration = new Vector3(F(a[1]), F(a[2]), F(a[3])); break;
-				case "send": Send(a, line); break;
+				case "send": Send(a); break;
+				case "set": SetWidget(a); break;
 				case "load": EngineHost.LoadLevelNow(a[1]); break;
 				case "screen": Screen.width = int.Parse(a[1]); Screen.height = int.Parse(a[2]); break;
 				case "show": Show(); break;
@@ -145,21 +155,32 @@ namespace Player
 		}
 
 		// "send PATH MESSAGE [VALUE]": what a UI button does, a message to an object.
-		void Send(string[] a, string line)
+		void Send(string[] a)
 		{
 			GameObject g = GameObject.Find(a[1]);
 			if (!g) { output.WriteLine("no object " + a[1]); return; }
-			object value = null;
-			if (a.Length > 3)
-			{
-				string v = line.Substring(line.IndexOf(a[2], line.IndexOf(a[1]) + a[1].Length) + a[2].Length).Trim();
-				int i; float f; bool b;
-				if (int.TryParse(v, NumberStyles.Integer, CultureInfo.InvariantCulture, out i)) value = i;
-				else if (float.TryParse(v, NumberStyles.Float, CultureInfo.InvariantCulture, out f)) value = f;
-				else if (bool.TryParse(v, out b)) value = b;
-				else value = v;
-			}
-			g.SendMessage(a[2], value, SendMessageOptions.DontRequireReceiver);
+			g.SendMessage(a[2], a.Length > 3 ? Value(string.Join(" ", a.Skip(3))) : null, SendMessageOptions.DontRequireReceiver);
+		}
+		static object Value(string v)
+		{
+			int i; float f; bool b;
+			if (int.TryParse(v, NumberStyles.Integer, CultureInfo.InvariantCulture, out i)) return i;
+			if (float.TryParse(v, NumberStyles.Float, CultureInfo.InvariantCulture, out f)) return f;
+			if (bool.TryParse(v, out b)) return b;
+			return v;
+		}
+
+		// "set PATH VALUE": what a finger does to a widget: a slider's value, a checkbox on or off, a popup's choice.
+		void SetWidget(string[] a)
+		{
+			GameObject g = GameObject.Find(a[1]);
+			if (!g) { output.WriteLine("no object " + a[1]); return; }
+			string v = string.Join(" ", a.Skip(2));
+			if (g.GetComponent<UISlider>()) g.GetComponent<UISlider>().sliderValue = F(v);
+			else if (g.GetComponent<UICheckbox>()) g.GetComponent<UICheckbox>().isChecked = v == "on" || v == "true";
+			else if (g.GetComponent<UIPopupList>()) g.GetComponent<UIPopupList>().selection = v;
+			else { output.WriteLine("no widget at " + a[1]); return; }
+			Frame();
 		}
 
 		public static string PathOf(GameObject g)
@@ -171,8 +192,8 @@ namespace Player
 
 		void Tree(GameObject g, int depth)
 		{
-			Vector3 p = g.transform.localPosition;
-			output.WriteLine(new string(' ', depth * 2) + g.name + (g.activeSelf ? "" : " (inactive)") + " " + p + " ["
+			output.WriteLine(new string(' ', depth * 2) + g.name + (g.activeSelf ? "" : " (inactive)") + " at " + g.transform.localPosition
+				+ " scale " + g.transform.localScale + " ["
 				+ string.Join(", ", g.GetComponents<Component>().Where(c => !(c is Transform)).Select(c => c.GetType().Name)) + "]");
 			foreach (Transform c in g.transform) Tree(c.gameObject, depth + 1);
 		}
@@ -199,8 +220,14 @@ namespace Player
 			if (c is UISprite) return "sprite " + ((UISprite)c).spriteName + at;
 			if (c is UISlider) return "slider " + ((UISlider)c).sliderValue.ToString("0.##", CultureInfo.InvariantCulture);
 			if (c is UICheckbox) return "checkbox " + (((UICheckbox)c).isChecked ? "on" : "off");
+			if (c is AudioSource)
+			{
+				AudioSource s = (AudioSource)c;
+				return string.Format(CultureInfo.InvariantCulture, "audio {0} {1}, volume {2:0.##}{3}", s.clip ? s.clip.name : "none",
+					s.isPlaying ? "playing" : "stopped", s.volume, s.mute ? ", muted" : "");
+			}
 			if (c is GUIText) return "text \"" + ((GUIText)c).text + "\"";
-			if (c is TextMesh) return "text \"" + ((TextMesh)c).text + "\"";
+			if (c is TextMesh) return "text \"" + ((TextMesh)c).text.Replace("\n", "\\n") + "\"";
 			if (c is GUITexture)
 			{
 				GUITexture t = (GUITexture)c;
@@ -224,6 +251,8 @@ namespace Player
   axis NAME VALUE         set an input axis (Horizontal, Mouse X, ...)
   tilt X Y Z              set the accelerometer
   send PATH MESSAGE [VALUE]   send a message to an object, as a UI button does
+  set PATH VALUE          set a slider (0..1), a checkbox (on/off) or a popup list's choice
+  (a path with spaces goes in double quotes: ""/UI Root/Camera"")
   load SCENE              load a scene by name
   screen W H              set the screen size
   show                    what the screen holds

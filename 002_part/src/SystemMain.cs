@@ -187,6 +187,24 @@ public class SystemMain : MonoBehaviour {
 	}
 	
 	
+	// ConfigSystem sends SetBGMSE, GameLevelMain SetBGM with the track it plays: the music takes
+	// ConfigObj's volume and mute.
+	private AudioSource bgm;
+	
+	void SetBGM(AudioSource source){
+		bgm = source;
+		SetBGMSE();
+	}
+	
+	void SetBGMSE(){
+		AudioSource music = bgm ? bgm : audio;
+		if(music){
+			music.volume = ConfigObj.bgm_vol;
+			music.mute = (ConfigObj.bgm_mute != 1);
+		}
+	}
+	
+	
 	void OffConfig(){
 		
 	}
