@@ -117,6 +117,7 @@ namespace Player
 				case "tilt": Input.Acceleration = new Vector3(F(a[1]), F(a[2]), F(a[3])); break;
 				case "send": Send(a); break;
 				case "set": SetWidget(a); break;
+				case "contact": Contact(a); break;
 				case "load": EngineHost.LoadLevelNow(a[1]); break;
 				case "screen": Screen.width = int.Parse(a[1]); Screen.height = int.Parse(a[2]); break;
 				case "show": Show(); break;
@@ -181,6 +182,30 @@ namespace Player
 			else if (g.GetComponent<UIPopupList>()) g.GetComponent<UIPopupList>().selection = v;
 			else { output.WriteLine("no widget at " + a[1]); return; }
 			Frame();
+		}
+
+		// "contact A B [enter|stay|exit]": a contact between two objects, reported to both as the
+		// physics engine would: OnTrigger... when either collider is a trigger, else OnCollision...
+		void Contact(string[] a)
+		{
+			GameObject x = GameObject.Find(a[1]), y = GameObject.Find(a[2]);
+			if (!x || !y) { output.WriteLine("no object " + (x ? a[2] : a[1])); return; }
+			string phase = a.Length > 3 ? char.ToUpperInvariant(a[3][0]) + a[3].Substring(1).ToLowerInvariant() : "Enter";
+			bool trigger = (x.collider && x.collider.isTrigger) || (y.collider && y.collider.isTrigger);
+			Report(x, y, phase, trigger);
+			Report(y, x, phase, trigger);
+			Frame();
+		}
+		static void Report(GameObject to, GameObject other, string phase, bool trigger)
+		{
+			if (!to) return;
+			Vector3 v = (other.rigidbody ? other.rigidbody.velocity : Vector3.zero) - (to.rigidbody ? to.rigidbody.velocity : Vector3.zero);
+			object info = trigger ? (object)other.collider : new Collision
+			{
+				gameObject = other, collider = other.collider, relativeVelocity = v,
+				contacts = new[] { new ContactPoint { point = other.transform.position, normal = (to.transform.position - other.transform.position).normalized, thisCollider = to.collider, otherCollider = other.collider } }
+			};
+			to.SendMessage((trigger ? "OnTrigger" : "OnCollision") + phase, info, SendMessageOptions.DontRequireReceiver);
 		}
 
 		public static string PathOf(GameObject g)
@@ -253,6 +278,7 @@ namespace Player
   send PATH MESSAGE [VALUE]   send a message to an object, as a UI button does
   set PATH VALUE          set a slider (0..1), a checkbox (on/off) or a popup list's choice
   (a path with spaces goes in double quotes: ""/UI Root/Camera"")
+  contact A B [enter|stay|exit]   a contact between two objects (OnCollision.../OnTrigger...)
   load SCENE              load a scene by name
   screen W H              set the screen size
   show                    what the screen holds

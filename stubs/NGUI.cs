@@ -5,23 +5,23 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-public class UIWidget : MonoBehaviour
+public partial class UIWidget : MonoBehaviour
 {
 	public Color color = Color.white;
 }
-public class UILabel : UIWidget
+public partial class UILabel : UIWidget
 {
 	public string text = "";
 }
-public class UISprite : UIWidget
+public partial class UISprite : UIWidget
 {
 	public string spriteName = "";
 }
-public class UISlicedSprite : UISprite { }
-public class UIPanel : MonoBehaviour { }
+public partial class UISlicedSprite : UISprite { }
+public partial class UIPanel : MonoBehaviour { }
 
 /// <summary>Sends functionName(value) to eventReceiver (its own object when none is set) when the value changes.</summary>
-public class UISlider : MonoBehaviour
+public partial class UISlider : MonoBehaviour
 {
 	public GameObject eventReceiver;
 	public string functionName = "OnSliderChange";
@@ -40,7 +40,7 @@ public class UISlider : MonoBehaviour
 }
 
 /// <summary>Sends functionName(isChecked) to eventReceiver (its own object when none is set) when it changes.</summary>
-public class UICheckbox : MonoBehaviour
+public partial class UICheckbox : MonoBehaviour
 {
 	public GameObject eventReceiver;
 	public string functionName = "OnActivate";
@@ -58,7 +58,7 @@ public class UICheckbox : MonoBehaviour
 }
 
 /// <summary>Sends functionName(selection) to eventReceiver when an item is chosen.</summary>
-public class UIPopupList : MonoBehaviour
+public partial class UIPopupList : MonoBehaviour
 {
 	public GameObject eventReceiver;
 	public string functionName = "OnSelectionChange";
@@ -78,7 +78,7 @@ public class UIPopupList : MonoBehaviour
 }
 
 /// <summary>Runs from 0 to 1 over duration seconds (forward) or back, and stops at the end.</summary>
-public class UITweener : MonoBehaviour
+public partial class UITweener : MonoBehaviour
 {
 	public float duration = 1;
 	public float delay;
@@ -98,7 +98,7 @@ public class UITweener : MonoBehaviour
 	}
 	protected virtual void Sample(float t) { }
 }
-public class TweenPosition : UITweener
+public partial class TweenPosition : UITweener
 {
 	public Vector3 from, to;
 	public Vector3 position { get { return transform.localPosition; } set { transform.localPosition = value; } }

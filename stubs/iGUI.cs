@@ -5,14 +5,14 @@ using UnityEngine;
 
 namespace iGUI
 {
-	public class iGUIElement : MonoBehaviour { }
-	public class iGUILoadingIndicator : iGUIElement
+	public partial class iGUIElement : MonoBehaviour { }
+	public partial class iGUILoadingIndicator : iGUIElement
 	{
 		public float rotationSpeed;
 		public float rotation;
 		void LateUpdate() { rotation = (rotation + rotationSpeed) % 360; }
 	}
-	public class iGUICountdown : iGUILoadingIndicator
+	public partial class iGUICountdown : iGUILoadingIndicator
 	{
 		public float value = 10;
 		void Update()

@@ -13,7 +13,7 @@ namespace UnityEngine
 	public enum QueueMode { CompleteOthers, PlayNow }
 	public enum AnimationBlendMode { Blend, Additive }
 
-	public class AnimationClip : Object
+	public partial class AnimationClip : Object
 	{
 		public float length;
 		public WrapMode wrapMode;
@@ -22,7 +22,7 @@ namespace UnityEngine
 		public AnimationClip(string name, float length) { this.name = name; this.length = length; }
 	}
 
-	public class AnimationState
+	public partial class AnimationState
 	{
 		public string name;
 		public AnimationClip clip;
@@ -38,7 +38,7 @@ namespace UnityEngine
 		internal AnimationState Copy() { return (AnimationState)MemberwiseClone(); }
 	}
 
-	public class Animation : Behaviour, IEnumerable
+	public partial class Animation : Behaviour, IEnumerable
 	{
 		List<AnimationState> states = new List<AnimationState>();
 		public AnimationClip clip;
@@ -104,7 +104,7 @@ namespace UnityEngine
 		internal override void AfterClone(Dictionary<Object, Object> map) { states = states.Select(s => s.Copy()).ToList(); }
 	}
 
-	public class AudioClip : Object
+	public partial class AudioClip : Object
 	{
 		public float length;
 		public int frequency = 44100, channels = 1;
@@ -115,7 +115,7 @@ namespace UnityEngine
 	public enum AudioRolloffMode { Logarithmic, Linear, Custom }
 	public enum FFTWindow { Rectangular, Triangle, Hamming, Hanning, Blackman, BlackmanHarris }
 
-	public class AudioSource : Behaviour
+	public partial class AudioSource : Behaviour
 	{
 		public AudioClip clip;
 		public float volume = 1, pitch = 1, minDistance = 1, maxDistance = 500, panLevel = 1;
@@ -147,9 +147,9 @@ namespace UnityEngine
 		}
 		internal void Awoken() { if (playOnAwake && enabled) Play(); }
 	}
-	public class AudioListener : Behaviour { public static float volume = 1; public static bool pause; }
+	public partial class AudioListener : Behaviour { public static float volume = 1; public static bool pause; }
 
-	public class AnimationCurve
+	public partial class AnimationCurve
 	{
 		public Keyframe[] keys;
 		public AnimationCurve(params Keyframe[] keys) { this.keys = keys; }
@@ -163,5 +163,5 @@ namespace UnityEngine
 			return keys[keys.Length - 1].value;
 		}
 	}
-	public struct Keyframe { public float time, value; public Keyframe(float t, float v) { time = t; value = v; } }
+	public partial struct Keyframe { public float time, value; public Keyframe(float t, float v) { time = t; value = v; } }
 }

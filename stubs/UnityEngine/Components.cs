@@ -10,7 +10,7 @@ using System.Linq;
 
 namespace UnityEngine
 {
-	public class Texture : Object
+	public partial class Texture : Object
 	{
 		public int width = 64, height = 64;
 		public FilterMode filterMode;
@@ -19,7 +19,7 @@ namespace UnityEngine
 	public enum FilterMode { Point, Bilinear, Trilinear }
 	public enum TextureWrapMode { Repeat, Clamp }
 	public enum TextureFormat { ARGB32, RGB24, Alpha8 }
-	public class Texture2D : Texture
+	public partial class Texture2D : Texture
 	{
 		public Texture2D() { }
 		public Texture2D(int w, int h) { width = w; height = h; }
@@ -43,7 +43,7 @@ namespace UnityEngine
 			return r;
 		}
 	}
-	public class RenderTexture : Texture
+	public partial class RenderTexture : Texture
 	{
 		public RenderTexture(int w, int h, int depth) { width = w; height = h; }
 		public static RenderTexture GetTemporary(int w, int h) { return new RenderTexture(w, h, 0); }
@@ -51,13 +51,13 @@ namespace UnityEngine
 		public static void ReleaseTemporary(RenderTexture t) { }
 	}
 
-	public class Shader : Object
+	public partial class Shader : Object
 	{
 		public static Shader Find(string name) { return new Shader { name = name }; }
 		public bool isSupported { get { return true; } }
 	}
 
-	public class Material : Object
+	public partial class Material : Object
 	{
 		Dictionary<string, object> props = new Dictionary<string, object>();
 		public Shader shader;
@@ -83,7 +83,7 @@ namespace UnityEngine
 		internal override void AfterClone(Dictionary<Object, Object> map) { props = new Dictionary<string, object>(props); }
 	}
 
-	public class Renderer : Component
+	public partial class Renderer : Component
 	{
 		public bool enabled = true;
 		public bool castShadows, receiveShadows;
@@ -114,16 +114,16 @@ namespace UnityEngine
 			EngineHost.Output("Application.CaptureScreenshot: " + file + " (" + Screen.width + "x" + Screen.height + ")");
 		}
 	}
-	public class MeshRenderer : Renderer { }
-	public class SkinnedMeshRenderer : Renderer
+	public partial class MeshRenderer : Renderer { }
+	public partial class SkinnedMeshRenderer : Renderer
 	{
 		public Mesh sharedMesh;
 		public Transform[] bones = new Transform[0];
 		public bool updateWhenOffscreen;
 	}
-	public class LineRenderer : Renderer { }
+	public partial class LineRenderer : Renderer { }
 
-	public class Mesh : Object
+	public partial class Mesh : Object
 	{
 		public Vector3[] vertices = new Vector3[0];
 		public Vector3[] normals = new Vector3[0];
@@ -184,18 +184,18 @@ namespace UnityEngine
 			triangles = (int[])triangles.Clone(); colors = (Color[])colors.Clone();
 		}
 	}
-	public struct CombineInstance
+	public partial struct CombineInstance
 	{
 		public Mesh mesh { get; set; }
 		public int subMeshIndex { get; set; }
 		public Matrix4x4 transform { get; set; }
 	}
-	public struct BoneWeight
+	public partial struct BoneWeight
 	{
 		public int boneIndex0, boneIndex1, boneIndex2, boneIndex3;
 		public float weight0, weight1, weight2, weight3;
 	}
-	public class MeshFilter : Component
+	public partial class MeshFilter : Component
 	{
 		Mesh shared;
 		bool own;
@@ -209,7 +209,7 @@ namespace UnityEngine
 		internal override void AfterClone(Dictionary<Object, Object> map) { own = false; }
 	}
 
-	public class Collider : Component
+	public partial class Collider : Component
 	{
 		public bool enabled = true;
 		public bool isTrigger;
@@ -226,20 +226,20 @@ namespace UnityEngine
 			return true;
 		}
 	}
-	public class PhysicMaterial : Object { }
-	public struct SoftJointLimit { public float limit, spring, damper, bounciness; }
-	public class Joint : Component { public Rigidbody connectedBody; public Vector3 axis, anchor; }
-	public class CharacterJoint : Joint
+	public partial class PhysicMaterial : Object { }
+	public partial struct SoftJointLimit { public float limit, spring, damper, bounciness; }
+	public partial class Joint : Component { public Rigidbody connectedBody; public Vector3 axis, anchor; }
+	public partial class CharacterJoint : Joint
 	{
 		public Vector3 swingAxis;
 		public SoftJointLimit lowTwistLimit, highTwistLimit, swing1Limit, swing2Limit;
 	}
-	public class BoxCollider : Collider
+	public partial class BoxCollider : Collider
 	{
 		public Vector3 center, size = Vector3.one;
 		public override Bounds bounds { get { return new Bounds(transform.TransformPoint(center), Abs(Vector3.Scale(size, transform.lossyScale))); } }
 	}
-	public class SphereCollider : Collider
+	public partial class SphereCollider : Collider
 	{
 		public Vector3 center;
 		public float radius = 0.5f;
@@ -248,7 +248,7 @@ namespace UnityEngine
 			get { Vector3 s = Abs(transform.lossyScale); float r = radius * Math.Max(s.x, Math.Max(s.y, s.z)); return new Bounds(transform.TransformPoint(center), Vector3.one * 2 * r); }
 		}
 	}
-	public class CapsuleCollider : Collider
+	public partial class CapsuleCollider : Collider
 	{
 		public Vector3 center;
 		public float radius = 0.5f, height = 2;
@@ -257,9 +257,9 @@ namespace UnityEngine
 			get { Vector3 s = Abs(transform.lossyScale); return new Bounds(transform.TransformPoint(center), Vector3.Scale(new Vector3(radius * 2, height, radius * 2), s)); }
 		}
 	}
-	public class MeshCollider : Collider { public Mesh sharedMesh; }
+	public partial class MeshCollider : Collider { public Mesh sharedMesh; }
 	public enum CollisionFlags { None = 0, Sides = 1, Above = 2, Below = 4 }
-	public class CharacterController : Collider
+	public partial class CharacterController : Collider
 	{
 		public float radius = 0.5f, height = 2;
 		public Vector3 velocity { get; private set; }
@@ -276,7 +276,7 @@ namespace UnityEngine
 	public enum ForceMode { Force, Acceleration, Impulse, VelocityChange }
 	public enum RigidbodyConstraints { None = 0, FreezeRotation = 112, FreezeAll = 126 }
 	/// <summary>Holds a body's values; it moves by its velocity each physics step, with no collisions.</summary>
-	public class Rigidbody : Component
+	public partial class Rigidbody : Component
 	{
 		public Vector3 velocity, angularVelocity;
 		public float mass = 1, drag, angularDrag = 0.05f;
@@ -323,18 +323,18 @@ namespace UnityEngine
 		}
 	}
 
-	public struct ContactPoint { public Vector3 point, normal; public Collider thisCollider, otherCollider; }
+	public partial struct ContactPoint { public Vector3 point, normal; public Collider thisCollider, otherCollider; }
 	/// <summary>A contact raised by the host between two objects.</summary>
-	public class Collision
+	public partial class Collision
 	{
 		public Collider collider { get; set; }
 		public Vector3 relativeVelocity { get; set; }
 		public ContactPoint[] contacts { get; set; }
-		public GameObject gameObject { get { return collider ? collider.gameObject : null; } }
-		public Transform transform { get { return collider ? collider.transform : null; } }
+		public GameObject gameObject { get; set; }
+		public Transform transform { get { return gameObject ? gameObject.transform : null; } }
 		public Rigidbody rigidbody { get { return collider ? collider.attachedRigidbody : null; } }
 	}
-	public struct RaycastHit
+	public partial struct RaycastHit
 	{
 		public Collider collider { get; set; }
 		public Vector3 point { get; set; }
@@ -343,13 +343,13 @@ namespace UnityEngine
 		public Transform transform { get { return collider ? collider.transform : null; } }
 		public Rigidbody rigidbody { get { return collider ? collider.attachedRigidbody : null; } }
 	}
-	public struct LayerMask
+	public partial struct LayerMask
 	{
 		public int value;
 		public static implicit operator int(LayerMask m) { return m.value; }
 		public static implicit operator LayerMask(int v) { return new LayerMask { value = v }; }
 	}
-	public static class Physics
+	public static partial class Physics
 	{
 		public static Vector3 gravity = new Vector3(0, -9.81f, 0);
 		static List<KeyValuePair<Collider, Collider>> ignored = new List<KeyValuePair<Collider, Collider>>();
@@ -380,7 +380,7 @@ namespace UnityEngine
 
 	public enum CameraClearFlags { Skybox = 1, SolidColor = 2, Depth = 3, Nothing = 4 }
 	/// <summary>A simple perspective (or orthographic) projection; screen (0,0) is the bottom left.</summary>
-	public class Camera : Behaviour
+	public partial class Camera : Behaviour
 	{
 		public float fieldOfView = 60, nearClipPlane = 0.3f, farClipPlane = 1000, orthographicSize = 5, depth;
 		public bool orthographic;
@@ -425,9 +425,9 @@ namespace UnityEngine
 	}
 
 	public enum LightType { Spot, Directional, Point }
-	public class Light : Behaviour { public Color color = Color.white; public float intensity = 1, range = 10; public LightType type; }
+	public partial class Light : Behaviour { public Color color = Color.white; public float intensity = 1, range = 10; public LightType type; }
 
-	public class ParticleEmitter : Component
+	public partial class ParticleEmitter : Component
 	{
 		public bool emit = true, enabled = true;
 		public float minSize, maxSize, minEnergy, maxEnergy, minEmission, maxEmission;
@@ -437,16 +437,16 @@ namespace UnityEngine
 		public void Emit(int count) { particleCount += count; }
 		public void ClearParticles() { particleCount = 0; }
 	}
-	public class ParticleAnimator : Component { public bool autodestruct; }
-	public class ParticleRenderer : Renderer { }
+	public partial class ParticleAnimator : Component { public bool autodestruct; }
+	public partial class ParticleRenderer : Renderer { }
 
-	public class GUIElement : Behaviour
+	public partial class GUIElement : Behaviour
 	{
 		public bool HitTest(Vector3 screenPosition) { return GetScreenRect().Contains(screenPosition); }
 		public virtual Rect GetScreenRect() { return new Rect(); }
 	}
 	/// <summary>A screen-space picture: its rectangle is the object's viewport position plus pixelInset.</summary>
-	public class GUITexture : GUIElement
+	public partial class GUITexture : GUIElement
 	{
 		public Texture texture;
 		public Color color = new Color(0.5f, 0.5f, 0.5f, 0.5f);
@@ -461,7 +461,7 @@ namespace UnityEngine
 	}
 	public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
 	public enum TextAlignment { Left, Center, Right }
-	public class GUIText : GUIElement
+	public partial class GUIText : GUIElement
 	{
 		public string text = "";
 		public Material material = new Material((Shader)null);
@@ -471,7 +471,7 @@ namespace UnityEngine
 		public TextAnchor anchor;
 		public TextAlignment alignment;
 	}
-	public class TextMesh : Component
+	public partial class TextMesh : Component
 	{
 		public string text = "";
 		public Font font;
@@ -481,12 +481,12 @@ namespace UnityEngine
 		public TextAnchor anchor;
 	}
 
-	public class Font : Object
+	public partial class Font : Object
 	{
 		public Material material = new Material(Shader.Find("GUI/Text Shader")) { mainTexture = new Texture2D(256, 256) };
 	}
 
-	public static class Graphics
+	public static partial class Graphics
 	{
 		public static void Blit(Texture source, RenderTexture dest) { }
 		public static void Blit(Texture source, RenderTexture dest, Material mat) { }

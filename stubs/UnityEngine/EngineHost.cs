@@ -10,7 +10,7 @@ using System.Reflection;
 
 namespace UnityEngine
 {
-	public static class EngineHost
+	public static partial class EngineHost
 	{
 		static List<GameObject> objects = new List<GameObject>();
 		static List<Component> pendingAwake = new List<Component>();

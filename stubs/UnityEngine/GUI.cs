@@ -7,9 +7,9 @@ namespace UnityEngine
 {
 	public enum ScaleMode { StretchToFill, ScaleAndCrop, ScaleToFit }
 
-	public class GUIStyleState { public Color textColor = Color.white; public Texture2D background; }
-	public class RectOffset { public int left, right, top, bottom; }
-	public class GUIStyle
+	public partial class GUIStyleState { public Color textColor = Color.white; public Texture2D background; }
+	public partial class RectOffset { public int left, right, top, bottom; }
+	public partial class GUIStyle
 	{
 		public GUIStyleState normal = new GUIStyleState(), hover = new GUIStyleState(), active = new GUIStyleState();
 		public Font font;
@@ -21,13 +21,13 @@ namespace UnityEngine
 		public GUIStyle() { }
 		public GUIStyle(GUIStyle other) { normal = other.normal; font = other.font; fontSize = other.fontSize; alignment = other.alignment; }
 	}
-	public class GUISkin : Object
+	public partial class GUISkin : Object
 	{
 		public Font font = new Font();
 		public GUIStyle label = new GUIStyle(), button = new GUIStyle(), box = new GUIStyle();
 	}
 
-	public static class GUI
+	public static partial class GUI
 	{
 		public static Color color = Color.white, backgroundColor = Color.white, contentColor = Color.white;
 		public static int depth;
@@ -67,7 +67,7 @@ namespace UnityEngine
 			return p.x >= o.x && p.x < e.x && p.y >= o.y && p.y < e.y;
 		}
 	}
-	public class GUIContent
+	public partial class GUIContent
 	{
 		public string text = "";
 		public Texture image;
@@ -75,7 +75,7 @@ namespace UnityEngine
 		public GUIContent(Texture i) { image = i; }
 	}
 
-	public static class GUIUtility
+	public static partial class GUIUtility
 	{
 		public static void ScaleAroundPivot(Vector2 scale, Vector2 pivot)
 		{

@@ -4,7 +4,7 @@ using System;
 
 namespace UnityEngine
 {
-	public struct Vector2
+	public partial struct Vector2
 	{
 		public float x, y;
 		public Vector2(float x, float y) { this.x = x; this.y = y; }
@@ -32,7 +32,7 @@ namespace UnityEngine
 		public override string ToString() { return string.Format("({0:F1}, {1:F1})", x, y); }
 	}
 
-	public struct Vector3
+	public partial struct Vector3
 	{
 		public float x, y, z;
 		public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
@@ -129,14 +129,14 @@ namespace UnityEngine
 		public override string ToString() { return string.Format("({0:F1}, {1:F1}, {2:F1})", x, y, z); }
 	}
 
-	public struct Vector4
+	public partial struct Vector4
 	{
 		public float x, y, z, w;
 		public Vector4(float x, float y, float z, float w) { this.x = x; this.y = y; this.z = z; this.w = w; }
 		public override string ToString() { return string.Format("({0:F1}, {1:F1}, {2:F1}, {3:F1})", x, y, z, w); }
 	}
 
-	public struct Quaternion
+	public partial struct Quaternion
 	{
 		public float x, y, z, w;
 		public Quaternion(float x, float y, float z, float w) { this.x = x; this.y = y; this.z = z; this.w = w; }
@@ -284,7 +284,7 @@ namespace UnityEngine
 		public override string ToString() { return string.Format("({0:F1}, {1:F1}, {2:F1}, {3:F1})", x, y, z, w); }
 	}
 
-	public struct Matrix4x4
+	public partial struct Matrix4x4
 	{
 		public float m00, m01, m02, m03, m10, m11, m12, m13, m20, m21, m22, m23, m30, m31, m32, m33;
 		public float this[int row, int col]
@@ -345,7 +345,7 @@ namespace UnityEngine
 		}
 	}
 
-	public static class Mathf
+	public static partial class Mathf
 	{
 		public const float PI = (float)Math.PI;
 		public const float Infinity = float.PositiveInfinity;
@@ -414,7 +414,7 @@ namespace UnityEngine
 		}
 	}
 
-	public struct Color
+	public partial struct Color
 	{
 		public float r, g, b, a;
 		public Color(float r, float g, float b, float a) { this.r = r; this.g = g; this.b = b; this.a = a; }
@@ -443,7 +443,7 @@ namespace UnityEngine
 		public override string ToString() { return string.Format("RGBA({0:F3}, {1:F3}, {2:F3}, {3:F3})", r, g, b, a); }
 	}
 
-	public struct Rect
+	public partial struct Rect
 	{
 		public float x, y, width, height;
 		public Rect(float x, float y, float width, float height) { this.x = x; this.y = y; this.width = width; this.height = height; }
@@ -455,7 +455,7 @@ namespace UnityEngine
 		public override string ToString() { return string.Format("(x:{0:F2}, y:{1:F2}, width:{2:F2}, height:{3:F2})", x, y, width, height); }
 	}
 
-	public struct Bounds
+	public partial struct Bounds
 	{
 		public Vector3 center, extents;
 		public Bounds(Vector3 center, Vector3 size) { this.center = center; this.extents = size * 0.5f; }
@@ -490,7 +490,7 @@ namespace UnityEngine
 		}
 	}
 
-	public struct Ray
+	public partial struct Ray
 	{
 		Vector3 o, d;
 		public Ray(Vector3 origin, Vector3 direction) { o = origin; d = direction.normalized; }
@@ -499,7 +499,7 @@ namespace UnityEngine
 		public Vector3 GetPoint(float distance) { return o + d * distance; }
 	}
 
-	public static class Random
+	public static partial class Random
 	{
 		static System.Random rng = new System.Random();
 		// The host may fix the seed so that a run can be repeated.

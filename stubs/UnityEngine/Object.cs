@@ -14,16 +14,16 @@ namespace UnityEngine
 	public enum HideFlags { None = 0, HideInHierarchy = 1, HideInInspector = 2, DontSave = 4, NotEditable = 8, HideAndDontSave = 13 }
 
 	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
-	public class RequireComponent : Attribute { public RequireComponent(Type t) { } public RequireComponent(Type a, Type b) { } }
+	public partial class RequireComponent : Attribute { public RequireComponent(Type t) { } public RequireComponent(Type a, Type b) { } }
 	[AttributeUsage(AttributeTargets.Class)]
-	public class ExecuteInEditMode : Attribute { }
+	public partial class ExecuteInEditMode : Attribute { }
 	[AttributeUsage(AttributeTargets.Class)]
-	public class AddComponentMenu : Attribute { public AddComponentMenu(string menu) { } }
-	public class SerializeField : Attribute { }
+	public partial class AddComponentMenu : Attribute { public AddComponentMenu(string menu) { } }
+	public partial class SerializeField : Attribute { }
 	[AttributeUsage(AttributeTargets.Field)]
-	public class HideInInspector : Attribute { }
+	public partial class HideInInspector : Attribute { }
 
-	public class Object
+	public partial class Object
 	{
 		internal bool destroyed;
 		string objName = string.Empty;
@@ -80,7 +80,7 @@ namespace UnityEngine
 		internal virtual void AfterClone(System.Collections.Generic.Dictionary<Object, Object> map) { }
 	}
 
-	public class GameObject : Object
+	public partial class GameObject : Object
 	{
 		internal List<Component> components = new List<Component>();
 		internal bool activeSelfFlag = true;
@@ -233,7 +233,7 @@ namespace UnityEngine
 	}
 	public enum PrimitiveType { Sphere, Capsule, Cylinder, Cube, Plane, Quad }
 
-	public class Component : Object
+	public partial class Component : Object
 	{
 		internal GameObject go;
 		public GameObject gameObject { get { return go; } }
@@ -275,7 +275,7 @@ namespace UnityEngine
 		public void SendMessageUpwards(string m, object v, SendMessageOptions o) { go.SendMessageUpwards(m, v, o); }
 	}
 
-	public class Behaviour : Component
+	public partial class Behaviour : Component
 	{
 		bool isEnabled = true;
 		internal bool enabledRaw { get { return isEnabled; } set { isEnabled = value; } }
@@ -291,7 +291,7 @@ namespace UnityEngine
 		}
 	}
 
-	public class Coroutine : YieldInstruction
+	public partial class Coroutine : YieldInstruction
 	{
 		internal IEnumerator routine;
 		internal MonoBehaviour owner;
@@ -303,7 +303,7 @@ namespace UnityEngine
 		internal int yieldFrame;
 	}
 
-	public class MonoBehaviour : Behaviour
+	public partial class MonoBehaviour : Behaviour
 	{
 		internal bool awoken, started;
 		public bool useGUILayout = true;
@@ -330,7 +330,7 @@ namespace UnityEngine
 		public void StopAllCoroutines() { EngineHost.StopCoroutines(this, null); }
 	}
 
-	public class Transform : Component, IEnumerable
+	public partial class Transform : Component, IEnumerable
 	{
 		internal List<Transform> children = new List<Transform>();
 		Transform parentT;

@@ -10,7 +10,7 @@ using System.Text;
 
 namespace UnityEngine
 {
-	public static class Time
+	public static partial class Time
 	{
 		public static float deltaTime { get; private set; }
 		public static float time { get; private set; }
@@ -38,7 +38,7 @@ namespace UnityEngine
 	}
 
 	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
-	public struct Touch
+	public partial struct Touch
 	{
 		public int fingerId { get; set; }
 		public Vector2 position { get; set; }
@@ -56,7 +56,7 @@ namespace UnityEngine
 		LeftShift, RightShift, LeftControl, RightControl, Mouse0, Mouse1, Mouse2, Menu
 	}
 
-	public static class Input
+	public static partial class Input
 	{
 		// Host side: what the player's hands are doing this frame.
 		public static List<Touch> CurrentTouches = new List<Touch>();
@@ -136,10 +136,10 @@ namespace UnityEngine
 		}
 	}
 
-	public static class SleepTimeout { public const int NeverSleep = -1; public const int SystemSetting = -2; }
+	public static partial class SleepTimeout { public const int NeverSleep = -1; public const int SystemSetting = -2; }
 	public enum ScreenOrientation { Unknown, Portrait, PortraitUpsideDown, LandscapeLeft, LandscapeRight, AutoRotation }
 
-	public static class Screen
+	public static partial class Screen
 	{
 		public static int width = 1024, height = 768;
 		public static int sleepTimeout = SleepTimeout.SystemSetting;
@@ -150,11 +150,11 @@ namespace UnityEngine
 	public enum RuntimePlatform { OSXEditor, OSXPlayer, WindowsPlayer, WindowsEditor, IPhonePlayer, Android, LinuxPlayer }
 	public enum SystemLanguage { English, Japanese, Unknown }
 
-	public class YieldInstruction { }
-	public class WaitForSeconds : YieldInstruction { internal float seconds; public WaitForSeconds(float s) { seconds = s; } }
-	public class WaitForEndOfFrame : YieldInstruction { }
-	public class WaitForFixedUpdate : YieldInstruction { }
-	public class AsyncOperation : YieldInstruction
+	public partial class YieldInstruction { }
+	public partial class WaitForSeconds : YieldInstruction { internal float seconds; public WaitForSeconds(float s) { seconds = s; } }
+	public partial class WaitForEndOfFrame : YieldInstruction { }
+	public partial class WaitForFixedUpdate : YieldInstruction { }
+	public partial class AsyncOperation : YieldInstruction
 	{
 		public bool isDone { get; internal set; }
 		public float progress { get { return isDone ? 1 : 0; } }
@@ -162,7 +162,7 @@ namespace UnityEngine
 		public int priority;
 	}
 
-	public static class Application
+	public static partial class Application
 	{
 		public static RuntimePlatform platform = RuntimePlatform.Android;
 		public static SystemLanguage systemLanguage = SystemLanguage.Japanese;
@@ -196,15 +196,15 @@ namespace UnityEngine
 		public static void CaptureScreenshot(string file) { Renderer.CaptureScreenshot(file); }
 	}
 
-	public static class SystemInfo
+	public static partial class SystemInfo
 	{
 		public static string graphicsDeviceName = "Stand-in renderer";
 		public static string deviceModel = "Stand-in device";
 		public static string deviceUniqueIdentifier = "0";
 	}
-	public static class QualitySettings { public static int antiAliasing; }
+	public static partial class QualitySettings { public static int antiAliasing; }
 
-	public static class Debug
+	public static partial class Debug
 	{
 		public static void Log(object m) { EngineHost.Output("log: " + m); }
 		public static void Log(object m, Object context) { Log(m); }
@@ -217,7 +217,7 @@ namespace UnityEngine
 	}
 
 	/// <summary>Kept in a plain text file, one "kind key value" a line; the host names the file.</summary>
-	public static class PlayerPrefs
+	public static partial class PlayerPrefs
 	{
 		public static string FilePath = "PlayerPrefs.txt";
 		static Dictionary<string, object> values;
