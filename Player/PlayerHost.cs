@@ -223,7 +223,8 @@ namespace Player
 			foreach (Transform c in g.transform) Tree(c.gameObject, depth + 1);
 		}
 
-		/// <summary>What the screen holds now: the scene, what OnGUI drew, labels, sprites, pictures and texts.</summary>
+		/// <summary>What the screen holds now: the scene, what OnGUI drew, labels, sprites (at their world
+		/// positions), sliders, checkboxes, pictures, texts and the sounds playing.</summary>
 		void Show()
 		{
 			output.WriteLine(string.Format(CultureInfo.InvariantCulture, "scene {0} \"{1}\" at {2:0.00}s, timeScale {3}, screen {4}x{5}",
@@ -239,13 +240,13 @@ namespace Player
 		}
 		static string Describe(Component c)
 		{
-			Vector3 p = c.transform.localPosition;
+			Vector3 p = c.transform.position;
 			string at = string.Format(CultureInfo.InvariantCulture, " at ({0:0.##}, {1:0.##}, {2:0.##})", p.x, p.y, p.z);
 			if (c is UILabel) return "label \"" + ((UILabel)c).text + "\"" + at;
 			if (c is UISprite) return "sprite " + ((UISprite)c).spriteName + at;
 			if (c is UISlider) return "slider " + ((UISlider)c).sliderValue.ToString("0.##", CultureInfo.InvariantCulture);
 			if (c is UICheckbox) return "checkbox " + (((UICheckbox)c).isChecked ? "on" : "off");
-			if (c is AudioSource)
+			if (c is AudioSource && ((AudioSource)c).isPlaying)
 			{
 				AudioSource s = (AudioSource)c;
 				return string.Format(CultureInfo.InvariantCulture, "audio {0} {1}, volume {2:0.##}{3}", s.clip ? s.clip.name : "none",

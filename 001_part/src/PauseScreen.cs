@@ -23,6 +23,10 @@ public class PauseScreen : MonoBehaviour {
 		enabled = true;		
 	}///endof PauseGame
 	
+	public virtual void ResumeGame () {
+		enabled = false;
+	}
+	
 	// Update is called once per frame
 	public virtual void Update () {
 		

@@ -2,13 +2,15 @@ using UnityEngine;
 
 /// <summary>
 /// The shooter's clock. It sits on the object tagged "TimeKeeper"; once that object is told
-/// OnGameStart, delta is each frame's scaled time and elapsed their sum. Before that both stay 0.
+/// OnGameStart, delta is each frame's scaled time and elapsed their sum. Before that, and while
+/// the game is paused, delta is 0.
 /// </summary>
 public class Timekeeper : MonoBehaviour {
 	public static float delta;
 	public static float elapsed;
 
 	private bool gameStarted;
+	private bool paused;
 
 	void Awake() {
 		delta = 0;
@@ -19,8 +21,16 @@ public class Timekeeper : MonoBehaviour {
 		gameStarted = true;
 	}
 
+	public void PauseGame() {
+		paused = true;
+	}
+
+	public void ResumeGame() {
+		paused = false;
+	}
+
 	void Update() {
-		delta = gameStarted ? Time.deltaTime : 0;
+		delta = (gameStarted && !paused) ? Time.deltaTime : 0;
 		elapsed += delta;
 	}
 }

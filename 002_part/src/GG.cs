@@ -2,9 +2,10 @@ using UnityEngine;
 
 /// <summary>
 /// The game's global state, shared by the shooter's scripts: level step, score, energy, boss,
-/// weapons and timers. Static, so it holds across scene loads.
+/// weapons and timers. Static, so it holds across scene loads; the shooter scene carries one GG,
+/// whose Awake sets the starting values of a run, so each entry begins with the ready sequence.
 /// </summary>
-public class GG {
+public class GG : MonoBehaviour {
 	public static int gameLevel;
 	public static int before_gameLevel;
 	public static int gbGameLevel;
@@ -18,8 +19,8 @@ public class GG {
 	public static int gbrank;
 	public static bool getFigureFlag;
 
-	public static float enegyValue = 1.0f;
-	public static int playerZanki = 1;
+	public static float enegyValue;
+	public static int playerZanki;
 	public static bool reStartFlag;
 	public static int lazerKaisu;
 	public static bool beamFlag;
@@ -44,10 +45,43 @@ public class GG {
 	public static bool smallBossClearFlag;
 
 	// 制限時間(秒)
-	public static float gbGameClearTime = 180.0f;
+	public static float gbGameClearTime;
 	public static float gbStartTime;
 	public static float gbGameTime;
 	public static int gbGameTimeInt;
 	public static float gbGameLevelTimeStart;
 	public static bool gbGameTimeUpFlag;
+
+	void Awake() {
+		gameLevel = 900;
+		gbGameLevel = 0;
+		gbscore = 0;
+		gbrank = PlayerPrefs.GetInt("gameRank", 0);
+		getFigureFlag = false;
+
+		enegyValue = 1.0f;
+		playerZanki = 1;
+		reStartFlag = false;
+		lazerKaisu = 1;
+		beamFlag = false;
+		barrierKaisu = 0;
+		barrierFlag = false;
+		barrierUseFlag = false;
+
+		enemyNo = 0;
+		enemyEndFlag = false;
+		enemyEndFlag2 = false;
+		enemyLastEndFlag = false;
+		enemyLevelUpNextFlag = false;
+		gbGameStepEnemyCount = 0;
+
+		bossFlag = false;
+		bossReturnFlag = false;
+		bossEnegy = 0;
+		bossEnegyStart = false;
+		smallBossClearFlag = false;
+
+		gbGameClearTime = 180.0f;
+		gbGameTimeUpFlag = false;
+	}
 }

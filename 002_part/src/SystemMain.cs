@@ -165,6 +165,8 @@ public class SystemMain : MonoBehaviour {
 		GG.gameLevel = 10;
 		before_TimeScale = Time.timeScale;
 		Time.timeScale = 0.0f;
+		GameObject timeKeeper = GameObject.FindWithTag("TimeKeeper");
+		if(timeKeeper) timeKeeper.BroadcastMessage("PauseGame", SendMessageOptions.DontRequireReceiver);
 	}
 	
 	
@@ -172,6 +174,8 @@ public class SystemMain : MonoBehaviour {
 		
 		Time.timeScale = before_TimeScale;
 		GG.gameLevel = GG.before_gameLevel;
+		GameObject timeKeeper = GameObject.FindWithTag("TimeKeeper");
+		if(timeKeeper) timeKeeper.BroadcastMessage("ResumeGame", SendMessageOptions.DontRequireReceiver);
 	}
 	
 	
