@@ -168,6 +168,8 @@ namespace Player
 			if (int.TryParse(v, NumberStyles.Integer, CultureInfo.InvariantCulture, out i)) return i;
 			if (float.TryParse(v, NumberStyles.Float, CultureInfo.InvariantCulture, out f)) return f;
 			if (bool.TryParse(v, out b)) return b;
+			// An object's path stands for its Transform (a target handed to ChangeTarget).
+			if (v.StartsWith("/") && GameObject.Find(v)) return GameObject.Find(v).transform;
 			return v;
 		}
 
@@ -219,7 +221,8 @@ namespace Player
 		{
 			output.WriteLine(new string(' ', depth * 2) + g.name + (g.activeSelf ? "" : " (inactive)") + " at " + g.transform.localPosition
 				+ " scale " + g.transform.localScale + " ["
-				+ string.Join(", ", g.GetComponents<Component>().Where(c => !(c is Transform)).Select(c => c.GetType().Name)) + "]");
+				+ string.Join(", ", g.GetComponents<Component>().Where(c => !(c is Transform)).Select(c => c.GetType().Name)) + "]"
+				+ (g.transform.localRotation == Quaternion.identity ? "" : " turned " + g.transform.localEulerAngles));
 			foreach (Transform c in g.transform) Tree(c.gameObject, depth + 1);
 		}
 
@@ -232,6 +235,7 @@ namespace Player
 			foreach (GameObject g in EngineHost.AllObjects().Where(g => g.activeInHierarchy))
 				foreach (Component c in g.GetComponents<Component>())
 				{
+					if (c is Behaviour && !((Behaviour)c).enabled) continue;
 					string what = Describe(c);
 					if (what != null) output.WriteLine("  " + PathOf(g) + " " + what);
 				}
@@ -251,6 +255,15 @@ namespace Player
 				return string.Format(CultureInfo.InvariantCulture, "audio {0} {1}, volume {2:0.##}{3}", s.clip ? s.clip.name : "none",
 					s.isPlaying ? "playing" : "stopped", s.volume, s.mute ? ", muted" : "");
 			}
+			if (c is MeshFilter && ((MeshFilter)c).sharedMesh)
+			{
+				Bounds b = ((MeshFilter)c).sharedMesh.bounds;
+				return string.Format(CultureInfo.InvariantCulture, "mesh {0} vertices, bounds ({1:0.##}, {2:0.##}, {3:0.##}) to ({4:0.##}, {5:0.##}, {6:0.##})",
+					((MeshFilter)c).sharedMesh.vertexCount, b.min.x, b.min.y, b.min.z, b.max.x, b.max.y, b.max.z);
+			}
+			if (c is Animation && ((Animation)c).isPlaying)
+				return "animation " + string.Join(", ", ((Animation)c).Cast<AnimationState>().Where(s => s.enabled)
+					.Select(s => s.name + " at " + s.time.ToString("0.##", CultureInfo.InvariantCulture) + "/" + s.length.ToString("0.##", CultureInfo.InvariantCulture)));
 			if (c is GUIText) return "text \"" + ((GUIText)c).text + "\"";
 			if (c is TextMesh) return "text \"" + ((TextMesh)c).text.Replace("\n", "\\n") + "\"";
 			if (c is GUITexture)
@@ -275,14 +288,14 @@ namespace Player
   keydown NAME / keyup NAME
   axis NAME VALUE         set an input axis (Horizontal, Mouse X, ...)
   tilt X Y Z              set the accelerometer
-  send PATH MESSAGE [VALUE]   send a message to an object, as a UI button does
+  send PATH MESSAGE [VALUE]   send a message to an object, as a UI button does (VALUE /PATH: that object's Transform)
   set PATH VALUE          set a slider (0..1), a checkbox (on/off) or a popup list's choice
   (a path with spaces goes in double quotes: ""/UI Root/Camera"")
   contact A B [enter|stay|exit]   a contact between two objects (OnCollision.../OnTrigger...)
   load SCENE              load a scene by name
   screen W H              set the screen size
   show                    what the screen holds
-  objects                 the scene's objects
+  objects                 the scene's objects (place, scale, parts, turn)
   prefs                   the stored PlayerPrefs
   settings                the device settings the game made
   quit";

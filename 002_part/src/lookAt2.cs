@@ -86,7 +86,7 @@ public class lookAt2 : MonoBehaviour {
 		targetAngleH = Mathf.Max(Mathf.Abs(targetAngleH2) * Mathf.Abs(0.1f), Mathf.Abs(targetAngleH) - 90) * Mathf.Sign(targetAngleH) * Mathf.Sign(0.04f);
 		targetAngleV = Mathf.Max(Mathf.Abs(targetAngleV2) * Mathf.Abs(0.1f), Mathf.Abs(targetAngleV) - 90) * Mathf.Sign(targetAngleV) * Mathf.Sign(0.04f);
 		
-		targetAngleH = Mathf.Clamp(targetAngleH, angleHLimit, angleHLimit_p);
+		targetAngleH = Mathf.Clamp(targetAngleH, -angleHLimit, angleHLimit_p);
 		// Pitch is held between -5 and 0 degrees, so it only ever tilts one way.
 		targetAngleV = Mathf.Clamp(targetAngleV, -5f, 0f);
 		

@@ -24,8 +24,8 @@ public class view_EyeMorpher : MonoBehaviour {
 
 	// Set morph to current time in the morphing loop
 	public void SetMorph(){
-		// The weight is read every frame from the static view_MeshMorpher.EyeFloat.
-		SetComplexMorph(view_MeshMorpher.EyeFloat);
+		// The weight is read every frame from the static game_MeshMorpher_part1.EyeFloat.
+		SetComplexMorph(game_MeshMorpher_part1.EyeFloat);
 	}
 	
 	void Start () {
