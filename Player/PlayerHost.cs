@@ -236,6 +236,7 @@ namespace Player
 					if (what != null) output.WriteLine("  " + PathOf(g) + " " + what);
 				}
 			foreach (string u in EngineHost.OpenedURLs) output.WriteLine("  url opened: " + u);
+			foreach (string b in Graphics.Passes) output.WriteLine("  image pass " + b);
 		}
 		static string Describe(Component c)
 		{
@@ -260,7 +261,31 @@ namespace Player
 				return string.Format(CultureInfo.InvariantCulture, "picture {0} inset ({1:0.#}, {2:0.#}, {3:0.#}x{4:0.#})",
 					t.texture ? t.texture.name : "none", r.x, r.y, r.width, r.height);
 			}
+			if (c is MeshFilter && ((MeshFilter)c).sharedMesh != null) return MeshText(((MeshFilter)c).sharedMesh);
+			if (c is Renderer)
+			{
+				Renderer r = (Renderer)c;
+				SkinnedMeshRenderer s = r as SkinnedMeshRenderer;
+				return (r.enabled ? "" : "hidden ") + (s != null && s.sharedMesh != null ? "skinned " + MeshText(s.sharedMesh) + ", " + s.bones.Length + " bones; " : "")
+					+ "materials " + string.Join(", ", r.sharedMaterials.Select(MaterialText));
+			}
 			return null;
+		}
+		// A material by its name (else its shader's), its picture's name (else size), colour and render queue.
+		static string MaterialText(Material m)
+		{
+			if (m == null) return "none";
+			Texture t = m.mainTexture;
+			return string.Format(CultureInfo.InvariantCulture, "{0}{1} colour ({2:0.##}, {3:0.##}, {4:0.##}, {5:0.##}) queue {6}",
+				m.name != "" || m.shader == null ? m.name : m.shader.name, t ? " " + (t.name != "" ? t.name : t.width + "x" + t.height) : "",
+				m.color.r, m.color.g, m.color.b, m.color.a, m.renderQueue);
+		}
+		static string MeshText(Mesh m)
+		{
+			Bounds b = m.bounds;
+			return string.Format(CultureInfo.InvariantCulture, "mesh {0}: {1} vertices, {2} triangles, bounds ({3:0.##}, {4:0.##}, {5:0.##}) size ({6:0.##}, {7:0.##}, {8:0.##}), uv {9}",
+				m.name, m.vertexCount, m.triangles.Length / 3, b.center.x, b.center.y, b.center.z, b.size.x, b.size.y, b.size.z,
+				string.Join(" ", m.uv.Take(8).Select(u => string.Format(CultureInfo.InvariantCulture, "({0:0.##},{1:0.##})", u.x, u.y))));
 		}
 
 		public const string Help = @"commands:

@@ -30,6 +30,7 @@ public class BulletController : MonoBehaviour {
 		if (col.gameObject.tag == "Player") {
 			col.collider.SendMessage("PlayerDamage" , 0.1f , SendMessageOptions.DontRequireReceiver);
 		}
+		col.collider.SendMessage("InflictDamage" , UnityEngine.Random.Range(MinDamage,MaxDamage) , SendMessageOptions.DontRequireReceiver);
 
 		Transform clone = Instantiate(Explosion,transform.position,transform.rotation) as Transform;
 		Destroy(gameObject);

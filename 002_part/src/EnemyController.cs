@@ -206,8 +206,11 @@ public class EnemyController : MonoBehaviour {
 			Temp.rigidbody.MovePosition(randomVector);
 			Temp.rigidbody.AddExplosionForce(200f, transform.position, 50.0f);
 		}
-		// Set on every death, including the origin kill. While it is set, bullets deal no damage.
-		GG.smallBossClearFlag = true;
+		// The tank sample's GameController counts the kill and its score. Without one (the shooter),
+		// set on every death, including the origin kill. While it is set, bullets deal no damage.
+		GameObject gc = GameObject.Find("GameController");
+		if (gc) { gc.SendMessage("NotifyEnemyDeath", gameObject); gc.SendMessage("UpdateScore", Score); }
+		else GG.smallBossClearFlag = true;
 
 		Material[] sharedMat = coa.sharedMaterials;
 		sharedMat[0] = DefaultTexture;

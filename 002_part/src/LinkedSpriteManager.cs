@@ -69,6 +69,7 @@ public class LinkedSpriteManager : SpriteManager
 				if (!tempSprite.StepAnim (animTimeElapsed))
 				{
 					playingAnimations.Remove (tempSprite);
+					continue;
 				}
 				
 				i++;

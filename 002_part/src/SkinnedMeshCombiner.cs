@@ -96,13 +96,13 @@ public class SkinnedMeshCombiner : MonoBehaviour
 
 		int sum=0;
 
-		// Remaps each vertex UV into its source texture's rect. h advances once j passes the
-		// running vertex count.
+		// Remaps each vertex UV into its source texture's rect. h advances after the last vertex of
+		// each source mesh.
 		for(int j = 0;j<vertexUVs.Length ;j++){
 			vertexUVs[j].x = Mathf.Lerp(packingResult[h].xMin, packingResult[h].xMax, atlasUVs[j].x);
 			vertexUVs[j].y = Mathf.Lerp(packingResult[h].yMin, packingResult[h].yMax, atlasUVs[j].y);
 
-			if (j >= (numberVertices[h] + sum))
+			if (j + 1 >= (numberVertices[h] + sum))
 			{
 				sum += numberVertices[h];
 				h++;

@@ -221,7 +221,8 @@ namespace UnityEngine
 		{
 			float d;
 			hit = new RaycastHit();
-			if (!enabled || !bounds.IntersectRay(ray, out d) || d > distance) return false;
+			// A ray that starts inside a collider does not hit it.
+			if (!enabled || bounds.Contains(ray.origin) || !bounds.IntersectRay(ray, out d) || d > distance) return false;
 			hit = new RaycastHit { collider = this, distance = d, point = ray.GetPoint(d) };
 			return true;
 		}
@@ -488,9 +489,9 @@ namespace UnityEngine
 
 	public static partial class Graphics
 	{
-		public static void Blit(Texture source, RenderTexture dest) { }
-		public static void Blit(Texture source, RenderTexture dest, Material mat) { }
-		public static void Blit(Texture source, RenderTexture dest, Material mat, int pass) { }
+		public static void Blit(Texture source, RenderTexture dest) { Record(source, dest, null); }
+		public static void Blit(Texture source, RenderTexture dest, Material mat) { Record(source, dest, mat); }
+		public static void Blit(Texture source, RenderTexture dest, Material mat, int pass) { Record(source, dest, mat); }
 	}
 
 	/// <summary>Writes a blank (black) PNG picture: what a screenshot is without a renderer.</summary>

@@ -280,7 +280,7 @@ namespace UnityEngine
 			if (pos.HasValue) copy.transform.position = pos.Value;
 			if (rot.HasValue) copy.transform.rotation = rot.Value;
 			foreach (KeyValuePair<Object, Object> kv in map.ToList())
-				if (kv.Value is Component) CopyFields((Component)kv.Key, (Component)kv.Value, map);
+				if (kv.Value is Component && !(kv.Value is Transform)) CopyFields((Component)kv.Key, (Component)kv.Value, map);
 			EndBuild();
 			return map[original];
 		}
@@ -403,6 +403,7 @@ namespace UnityEngine
 			Animation.StepAll();
 			AudioSource.StepAll();
 			Each("LateUpdate");
+			Camera.RenderImages();
 			GUI.BeginFrame();
 			foreach (MonoBehaviour mb in Live())
 				if (mb && mb.enabled && mb.started && mb.go.activeInHierarchy) { GUI.BeginCall(); Call(mb, "OnGUI"); }

@@ -395,7 +395,7 @@ namespace UnityEngine
 		public Quaternion rotation
 		{
 			get { return parentT == null ? lrot : parentT.rotation * lrot; }
-			set { lrot = parentT == null ? value : Quaternion.Inverse(parentT.rotation) * value; }
+			set { value = value.unit; lrot = parentT == null ? value : Quaternion.Inverse(parentT.rotation) * value; }
 		}
 		public Vector3 position
 		{
