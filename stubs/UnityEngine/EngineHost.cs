@@ -403,6 +403,7 @@ namespace UnityEngine
 			Animation.StepAll();
 			AudioSource.StepAll();
 			Each("LateUpdate");
+			Camera.RenderImages();
 			GUI.BeginFrame();
 			foreach (MonoBehaviour mb in Live())
 				if (mb && mb.enabled && mb.started && mb.go.activeInHierarchy) { GUI.BeginCall(); Call(mb, "OnGUI"); }
