@@ -11,7 +11,7 @@ namespace Player
 	/// Plays the host's part: holds the build's scene list, starts scene 0, steps frames and turns
 	/// typed commands into the player's input. Tests drive it the same way.
 	/// </summary>
-	public class PlayerHost
+	public partial class PlayerHost
 	{
 		readonly TextWriter output;
 		readonly string prefsPath, build, gpu;
@@ -118,6 +118,7 @@ namespace Player
 				case "send": Send(a); break;
 				case "set": SetWidget(a); break;
 				case "contact": Contact(a); break;
+				case "static": SetStatic(a); break;
 				case "load": EngineHost.LoadLevelNow(a[1]); break;
 				case "screen": Screen.width = int.Parse(a[1]); Screen.height = int.Parse(a[2]); break;
 				case "show": Show(); break;
@@ -219,7 +220,7 @@ namespace Player
 		{
 			output.WriteLine(new string(' ', depth * 2) + g.name + (g.activeSelf ? "" : " (inactive)") + " at " + g.transform.localPosition
 				+ " scale " + g.transform.localScale + " ["
-				+ string.Join(", ", g.GetComponents<Component>().Where(c => !(c is Transform)).Select(c => c.GetType().Name)) + "]");
+				+ string.Join(", ", g.GetComponents<Component>().Where(c => !(c is Transform)).Select(c => c.GetType().Name + (Off(c) ? " (off)" : ""))) + "]");
 			foreach (Transform c in g.transform) Tree(c.gameObject, depth + 1);
 		}
 
@@ -233,7 +234,7 @@ namespace Player
 				foreach (Component c in g.GetComponents<Component>())
 				{
 					string what = Describe(c);
-					if (what != null) output.WriteLine("  " + PathOf(g) + " " + what);
+					if (what != null && !(c is Behaviour && !((Behaviour)c).enabled)) output.WriteLine("  " + PathOf(g) + " " + what);
 				}
 			foreach (string u in EngineHost.OpenedURLs) output.WriteLine("  url opened: " + u);
 		}
@@ -251,6 +252,7 @@ namespace Player
 				return string.Format(CultureInfo.InvariantCulture, "audio {0} {1}, volume {2:0.##}{3}", s.clip ? s.clip.name : "none",
 					s.isPlaying ? "playing" : "stopped", s.volume, s.mute ? ", muted" : "");
 			}
+			if (c is Animation) return Playing((Animation)c);
 			if (c is GUIText) return "text \"" + ((GUIText)c).text + "\"";
 			if (c is TextMesh) return "text \"" + ((TextMesh)c).text.Replace("\n", "\\n") + "\"";
 			if (c is GUITexture)
@@ -279,6 +281,7 @@ namespace Player
   set PATH VALUE          set a slider (0..1), a checkbox (on/off) or a popup list's choice
   (a path with spaces goes in double quotes: ""/UI Root/Camera"")
   contact A B [enter|stay|exit]   a contact between two objects (OnCollision.../OnTrigger...)
+  static CLASS.FIELD VALUE   set a static field of a game class, as a script no scene holds would
   load SCENE              load a scene by name
   screen W H              set the screen size
   show                    what the screen holds

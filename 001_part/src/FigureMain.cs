@@ -208,16 +208,16 @@ public class FigureMain : MonoBehaviour {
 		SelectFigure(false);
 	}
 
-	public virtual void EyeChange() {
-		if(FigureObj) FigureObj.BroadcastMessage("EyeMorphChange",SendMessageOptions.DontRequireReceiver);
+	public virtual void EyeChange(int no) {
+		if(FigureObj) FigureObj.BroadcastMessage("EyeMorphChange",no,SendMessageOptions.DontRequireReceiver);
 	}
 
-	public virtual void MayuChange() {
-		if(FigureObj) FigureObj.BroadcastMessage("MayuMorphChange",SendMessageOptions.DontRequireReceiver);
+	public virtual void MayuChange(int no) {
+		if(FigureObj) FigureObj.BroadcastMessage("MayuMorphChange",no,SendMessageOptions.DontRequireReceiver);
 	}
 
-	public virtual void KutiChange() {
-		if(FigureObj) FigureObj.BroadcastMessage("KutiMorphChange",SendMessageOptions.DontRequireReceiver);
+	public virtual void KutiChange(int no) {
+		if(FigureObj) FigureObj.BroadcastMessage("KutiMorphChange",no,SendMessageOptions.DontRequireReceiver);
 	}
 
 }

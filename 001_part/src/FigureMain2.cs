@@ -159,16 +159,15 @@ public class FigureMain2 : MonoBehaviour {
 		SelectFigure(false);
 	}
 
-	public virtual void EyeChange() {
-		// These send no argument, unlike the per-page calls in changePosY.
-		if(figure_obj) figure_obj.BroadcastMessage("EyeMorphChange",SendMessageOptions.DontRequireReceiver);
+	public virtual void EyeChange(int no) {
+		if(figure_obj) figure_obj.BroadcastMessage("EyeMorphChange",no,SendMessageOptions.DontRequireReceiver);
 	}
 
-	public virtual void MayuChange() {
-		if(figure_obj) figure_obj.BroadcastMessage("MayuMorphChange",SendMessageOptions.DontRequireReceiver);
+	public virtual void MayuChange(int no) {
+		if(figure_obj) figure_obj.BroadcastMessage("MayuMorphChange",no,SendMessageOptions.DontRequireReceiver);
 	}
 
-	public virtual void KutiChange() {
-		if(figure_obj) figure_obj.BroadcastMessage("KutiMorphChange",SendMessageOptions.DontRequireReceiver);
+	public virtual void KutiChange(int no) {
+		if(figure_obj) figure_obj.BroadcastMessage("KutiMorphChange",no,SendMessageOptions.DontRequireReceiver);
 	}
 }

@@ -255,17 +255,16 @@ public class FigureMain3 : MonoBehaviour
 		SelectFigure (false);
 	}
 	
-	public virtual void  EyeChange (){
-		// Sent to the figure without an argument. It reaches the face while the face sits under
-		// the figure's locator.
-		if ((FigureObj))FigureObj.BroadcastMessage ("EyeMorphChange", SendMessageOptions.DontRequireReceiver);
+	public virtual void  EyeChange ( int no ){
+		// Sent to the figure. It reaches the face while the face sits under the figure's locator.
+		if ((FigureObj))FigureObj.BroadcastMessage ("EyeMorphChange", no, SendMessageOptions.DontRequireReceiver);
 	}
 	
-	public virtual void  MayuChange (){
-		if ((FigureObj))FigureObj.BroadcastMessage ("MayuMorphChange", SendMessageOptions.DontRequireReceiver);
+	public virtual void  MayuChange ( int no ){
+		if ((FigureObj))FigureObj.BroadcastMessage ("MayuMorphChange", no, SendMessageOptions.DontRequireReceiver);
 	}
-	public virtual void  KutiChange (){
-		if ((FigureObj))FigureObj.BroadcastMessage ("KutiMorphChange", SendMessageOptions.DontRequireReceiver);
+	public virtual void  KutiChange ( int no ){
+		if ((FigureObj))FigureObj.BroadcastMessage ("KutiMorphChange", no, SendMessageOptions.DontRequireReceiver);
 	}
 	public virtual void  Main (){
 	}

@@ -116,7 +116,7 @@ public class DeviceMenu : MonoBehaviour
                     // sound.
                     if( !FadeScene.endFlag ) {
                         FadeScene.btnState0 = true;
-                        PlayAudioClip(btn_se, transform.position, 1f);
+                        PlayAudioClip(btn_se, transform.position, ConfigObj.se_vol);
                     }
                 }
             }
@@ -149,7 +149,7 @@ public class DeviceMenu : MonoBehaviour
                     }
                     HeadLookController.IsEnabled = true;
 
-                    PlayAudioClip(btn_se_cancel, transform.position, 1f);
+                    PlayAudioClip(btn_se_cancel, transform.position, ConfigObj.se_vol);
                 }
             }
         }else {

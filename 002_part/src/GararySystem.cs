@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Gallery page: each of the five slots shows its picture and takes clicks only if its stored flag
-/// is nonzero.
+/// Gallery page: each of the five slots shows its picture and takes clicks only if the stored
+/// gameRank (the figures won by clears) reaches its number.
 /// </summary>
 public class GararySystem : MonoBehaviour {
 
@@ -29,13 +29,12 @@ public class GararySystem : MonoBehaviour {
 
 	void Start () {
 
-		g1 = PlayerPrefs.GetInt ("g1", 0);
-		g2 = PlayerPrefs.GetInt ("g2", 0);
-		g3 = PlayerPrefs.GetInt ("g3", 0);
-		g4 = PlayerPrefs.GetInt ("g4", 0);
-		g5 = PlayerPrefs.GetInt ("g5", 0);
+		g1 = PlayerPrefs.GetInt ("gameRank", 0) >= 1 ? 1 : 0;
+		g2 = PlayerPrefs.GetInt ("gameRank", 0) >= 2 ? 1 : 0;
+		g3 = PlayerPrefs.GetInt ("gameRank", 0) >= 3 ? 1 : 0;
+		g4 = PlayerPrefs.GetInt ("gameRank", 0) >= 4 ? 1 : 0;
+		g5 = PlayerPrefs.GetInt ("gameRank", 0) >= 5 ? 1 : 0;
 
-		// Any nonzero stored value counts as collected here.
 		if (g1 == 0) {
 			g1_sprite.spriteName = "not collect";
 			g1_collider.enabled = false;

@@ -279,8 +279,9 @@ namespace UnityEngine
 			copy.name = src.name + "(Clone)";
 			if (pos.HasValue) copy.transform.position = pos.Value;
 			if (rot.HasValue) copy.transform.rotation = rot.Value;
+			// Transforms were laid out by CloneGO; copying their fields would share the children lists.
 			foreach (KeyValuePair<Object, Object> kv in map.ToList())
-				if (kv.Value is Component) CopyFields((Component)kv.Key, (Component)kv.Value, map);
+				if (kv.Value is Component && !(kv.Value is Transform)) CopyFields((Component)kv.Key, (Component)kv.Value, map);
 			EndBuild();
 			return map[original];
 		}
