@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using UnityEngine;
 
 namespace Player
@@ -7,6 +8,8 @@ namespace Player
 	public static partial class Scenes
 	{
 		public const int EnemyLayer = 14;
+		/// <summary>The shooter's bullet prefab (BulletController), which nothing in the scene fires.</summary>
+		public static GameObject Bullet;
 
 		static AudioSource Sound(GameObject parent, string name, float length = 1)
 		{
@@ -43,7 +46,7 @@ namespace Player
 			// ---- sounds, music, spawn points ----
 			GameObject se = Obj("SE");
 			foreach (string n in new[] { "Gun_se", "Beam_se", "Barrier_se", "PlayerDamage1_se", "PlayerDamage2_se", "Enemy_se",
-				"RensaBomb_se", "BossStart_se", "BossWalk_se", "BossEnd1_se", "BossEnd2_se", "BeamEnemy_se", "EnemyStart_se" })
+				"RensaBomb_se", "BossStart_se", "BossWalk_se", "BossEnd1_se", "BossEnd2_se", "BeamEnemy_se", "EnemyStart_se", "Pe_se" })
 				Sound(se, n, 0.5f);
 			GameObject bgmRoot = Obj("BGM");
 			GameObject[] bgm = new GameObject[5];
@@ -186,6 +189,8 @@ namespace Player
 				g.getFigure = Ui<UISprite>(clearPanel, "GetFigure", 370, 0, s => s.spriteName = "figure").gameObject;
 			});
 			UISlicedSprite rankSprite = Ui<UISlicedSprite>(clearPanel, "RankSprite", 100, 0);
+			Add<SetClearScoreLabel>(clearPanel, c => c.score = new[] { "ClearScore", "ClearBarrier", "ClearLaser", "ClearEnergy", "ClearTotal" }
+				.Select((n, i) => Ui<UILabel>(clearPanel, n, -100, 80 - i * 30)).ToArray());
 			GameObject ready = Ui<UISprite>(anchor, "GameReady", 0, 40, s => s.spriteName = "ready").gameObject;
 			GameObject order = Ui<UISprite>(anchor, "GameStartOrder", 0, -40, s => s.spriteName = "start_order").gameObject;
 			GameObject go = Ui<UISprite>(anchor, "GameGo", 0, 0, s => s.spriteName = "go").gameObject;
@@ -234,9 +239,44 @@ namespace Player
 				g.rankLabel = rankSprite; g.beamKaisu = beamKaisu; g.gamenKoukaUI = kouka; g.BGM = bgm;
 			});
 
+			// ---- the boss, and the small boss dango that Character_Script.makeBossDango sends out ----
+			GameObject dust = Obj("BossDust");
+			Add<ParticleEmitter>(dust);
+			Prefab(dust);
+			GameObject boss = Obj("Boss", null, 0, 0, 150);
+			Clips(boss, "boss1", "boss2", "boss3");
+			boss.animation["boss1"].wrapMode = boss.animation["boss2"].wrapMode = WrapMode.Loop;
+			MeshRenderer bossBody = Add<MeshRenderer>(Obj("BossBody", boss), r => r.sharedMaterial = Mat("boss"));
+			Add<Boss_Script>(boss, b => { b.bossDustStorm = dust; b.bossRender = bossBody; b.systemObj = sys; });
+			GameObject explosion = Obj("Explosion");
+			Add<MeshRenderer>(explosion);
+			Add<DestroySet_Script>(explosion, d => d.destroyTime = 1);
+			Prefab(explosion);
+			GameObject bossDango = Obj("bossDango");
+			bossDango.tag = "Enemy";
+			Add<SphereCollider>(bossDango, c => c.radius = 2);
+			Add<Rigidbody>(bossDango, r => r.useGravity = false);
+			Add<ParticleEmitter>(Obj("Smoke", bossDango));
+			GameObject bossDangoModel = Obj("dango", bossDango);
+			Clips(bossDangoModel, "dango_walk", "dango_rota");
+			Add<EnemyController>(bossDango, e =>
+			{
+				e.Explosion = explosion.transform; e.Shard = shard.transform; e.dango = bossDangoModel;
+				e.coa = Add<MeshRenderer>(Obj("coa", bossDangoModel), r => r.sharedMaterials = new[] { Mat("boss_dango") });
+				e.DefaultTexture = Mat("boss_dango"); e.DamagedTexture = Mat("boss_dango_damaged"); e.DamagedTexture2 = Mat("boss_dango_damaged2");
+			});
+			Prefab(bossDango);
+			GameObject bullet = Obj("Bullet");
+			Add<SphereCollider>(bullet);
+			Add<Rigidbody>(bullet, r => r.useGravity = false);
+			Add<BulletController>(bullet, b => b.Explosion = explosion.transform);
+			Prefab(bullet);
+			Bullet = bullet;
+
 			GameObject player = Obj("Player");
 			player.tag = "Player";
 			Add<Rigidbody>(player, r => { r.isKinematic = true; r.useGravity = false; });
+			Add<CapsuleCollider>(player);
 			Add<homing_Script>(player, h => { h.rocketPrefab = rocket; h.targeter = targeter; });
 			Add<Character_Script>(player, c =>
 			{
@@ -245,7 +285,27 @@ namespace Player
 				c.SystemMain = sys; c.SkirtObj = skirt; c.camEye = eye; c.camPos = pos;
 				c.Weapon_gun1 = muzzle; c.gunFlash = flash; c.RotateNULL = rot; c.RotateNULL2 = ship; c.BarrierPoint = barrierPoint;
 				c.BeamWepon = rifle; c.newDango = newDango; c.greenDango = greenDango;
+				c.bossDango = new[] { bossDango, bossDango };
 				c.damageArea_mate_blue = blue; c.damageArea_mate_red = red; c.Shard = shard.transform; c.GameClearPanel = clearPanel;
+			});
+		}
+
+		// ---- the ranking screen ----
+		static void RankingScene()
+		{
+			Add<FadeScene>(Obj("FadeScene"), f => f.background = Tex("fade_black", 16, 16));
+			Add<SystemMain>(Obj("SystemMain"), m => m.nextSceneString = "GameMode");
+			GameObject panel = Obj("RankingPanel", Obj("Anchor", Obj("Camera", Obj("UI Root"))));
+			GameObject[] rows = Enumerable.Range(1, 5).Select(i => Obj("Rank" + i, panel, 0, 150 - i * 50)).ToArray();
+			Add<ScoreSystem>(panel, r =>
+			{
+				r.scoreDataMain = rows;
+				r.NoCountMain = rows.Select(g => Ui<UILabel>(g, "NoData", 0, 0, l => l.text = "----").gameObject).ToArray();
+				r.scoreLabel = rows.Select(g => Ui<UILabel>(g, "Score", -100, 0)).ToArray();
+				r.scoreDataY = rows.Select(g => Ui<UILabel>(g, "Year", 50, 0)).ToArray();
+				r.scoreDataM = rows.Select(g => Ui<UILabel>(g, "Month", 100, 0)).ToArray();
+				r.scoreDataD = rows.Select(g => Ui<UILabel>(g, "Day", 130, 0)).ToArray();
+				r.scoreNew = rows.Select(g => Ui<UISprite>(g, "New", 170, 0, n => n.spriteName = "new")).ToArray();
 			});
 		}
 

@@ -31,5 +31,12 @@ namespace Tests
 			return output.ToString();
 		}
 		public void Dispose() { Host.Stop(); }
+
+		/// <summary>A shot of the shooter's gun meeting the named object.</summary>
+		public static void Shoot(Session s, string target)
+		{
+			UnityEngine.Object.Instantiate(UnityEngine.GameObject.Find("/Player").GetComponent<Character_Script>().Object_gun1).name = "Shot";
+			s.Run("contact Shot " + target);
+		}
 	}
 }

@@ -193,7 +193,12 @@ namespace Tests
 				GameObject red = null;
 				for (int t = 0; t < 60 && !red; t++)
 				{
-					foreach (GameObject d in Dango()) { d.name = "Target"; s.Run("contact \"Projectile1(Clone)\" Target", "contact \"Projectile1(Clone)\" Target"); }
+					int n = 0;
+					foreach (GameObject d in Dango().Where(d => !d.GetComponent<Skeleton_Script>().rensaFlag))
+					{
+						d.name = "Target" + n++;
+						for (int i = 0; i < 40 && d; i++) Session.Shoot(s, d.name);
+					}
 					s.Run("wait 1");
 					red = Dango().FirstOrDefault(d => d.GetComponent<Skeleton_Script>().rensaFlag);
 				}

@@ -56,6 +56,7 @@ public class GG : MonoBehaviour {
 		gameLevel = 900;
 		gbGameLevel = 0;
 		gbscore = 0;
+		gbmaxscore = PlayerPrefs.GetInt("gbmaxscore", 0);
 		gbrank = PlayerPrefs.GetInt("gameRank", 0);
 		getFigureFlag = false;
 
