@@ -76,20 +76,20 @@ public class ChikuwaFire : MonoBehaviour
 		GameObject mb;
 		if(hammerFlag){
 				hammerFlag = false;
-				if(game_EatChikuwa.ChikuwaEatCount > 9){
+				if(EatChikuwa.ChikuwaEatCount > 9){
 						
 				}
-				else if(game_EatChikuwa.ChikuwaEatCount > 19){
+				else if(EatChikuwa.ChikuwaEatCount > 19){
 						defPos.y -=1.4f;
 				}
 				else {
 						defPos.y +=1.4f;
 				}
 				mb = Instantiate(target2,defPos, transform.rotation) as GameObject;
-				if(game_EatChikuwa.ChikuwaEatCount > 9){
+				if(EatChikuwa.ChikuwaEatCount > 9){
 						mb.rigidbody.mass=2f;
 				}
-				else if(game_EatChikuwa.ChikuwaEatCount > 19){
+				else if(EatChikuwa.ChikuwaEatCount > 19){
 						mb.rigidbody.mass=1f;
 				}
 				else{
@@ -97,21 +97,21 @@ public class ChikuwaFire : MonoBehaviour
 				}
 		}
 		else{
-				if(game_EatChikuwa.ChikuwaEatCount > 9){
+				if(EatChikuwa.ChikuwaEatCount > 9){
 						defPos.y -=0.6f;
 				}
-				else if(game_EatChikuwa.ChikuwaEatCount > 19){
+				else if(EatChikuwa.ChikuwaEatCount > 19){
 						defPos.y -=1.4f;
 				}
 				else{
 						
 				}
 				mb = Instantiate(target,defPos, transform.rotation) as GameObject;
-				if(game_EatChikuwa.ChikuwaEatCount > 9){
+				if(EatChikuwa.ChikuwaEatCount > 9){
 						mb.rigidbody.mass=1.5f;
 
 				}
-				else if(game_EatChikuwa.ChikuwaEatCount > 19){
+				else if(EatChikuwa.ChikuwaEatCount > 19){
 						mb.rigidbody.mass=1f;
 				}
 				else {

@@ -22,8 +22,8 @@ public class EatChikuwa : MonoBehaviour
     void OnCollisionEnter(Collision collisionInfo)
     {
         //  チクワちぎりフラグを立てる
-        MeshMorpher.morpFlag = true;
-        MeshMorpher.morpNo = 1;
+        game_MeshMorpher_part1.morpFlag = true;
+        game_MeshMorpher_part1.morpNo = 1;
     }
 
     void OnCollisionExit(Collision collisionInfo)

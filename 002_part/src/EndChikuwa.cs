@@ -22,12 +22,12 @@ public class EndChikuwa : MonoBehaviour {
 		moveObject.ikResetFlag = true;
 		// Only morph states 1, 4 and 5 switch to state 2 and add to the count; other states leave
 		// both unchanged.
-		if(MeshMorpher.morpNo == 1
-			||MeshMorpher.morpNo == 4
-			||MeshMorpher.morpNo == 5){
-			MeshMorpher.morpNo = 2;
+		if(game_MeshMorpher_part1.morpNo == 1
+			||game_MeshMorpher_part1.morpNo == 4
+			||game_MeshMorpher_part1.morpNo == 5){
+			game_MeshMorpher_part1.morpNo = 2;
 			ChikuwaEatCount++;
-			MeshMorpher.morpFlag = true;
+			game_MeshMorpher_part1.morpFlag = true;
 		}
 	}
 	void OnCollisionExit(Collision collisionInfo)

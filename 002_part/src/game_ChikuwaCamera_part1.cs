@@ -794,7 +794,7 @@ public class game_ChikuwaCamera_part1 : MonoBehaviour {
 		if(EatCountGUI.step_stroke < 80)	return;
 		EatCountGUI.step_stroke = 0;
 		EatCountGUI.step_clear_count = 0;
-		game_EndChikuwa_part1.ChikuwaEatCount ++;
+		EndChikuwa.ChikuwaEatCount ++;
 		PlayAudioClip(eat_se, transform.position, 1.0f);
 		EatCountGUI.spGameModeFlag = false;
 		game_moveObject_part1.ikResetFlag = true;

@@ -94,7 +94,7 @@ public class game_MeshMorpher_part1 : MonoBehaviour
 		{
 			if(peaceFlag)
 			{	
-				if(game_EndChikuwa_part1.ChikuwaTexChangeFlag)
+				if(EndChikuwa.ChikuwaTexChangeFlag)
 				{
 					EYE_Max = Mathf.Lerp(EYE_Max, 0.5f, Time.deltaTime*10f);
 				}
@@ -136,9 +136,9 @@ public class game_MeshMorpher_part1 : MonoBehaviour
 		
 		
 		
-		game_EndChikuwa_part1.ChikuwaTexChangeFlag = false;
+		EndChikuwa.ChikuwaTexChangeFlag = false;
 		
-		game_EndChikuwa_part1.ChikuwaEatCount = 0;
+		EndChikuwa.ChikuwaEatCount = 0;
 		game_moveObject_part1.chikuwaMode = 0;
 		
 		initFlag = false;
@@ -249,10 +249,10 @@ public class game_MeshMorpher_part1 : MonoBehaviour
 				
 				initFlag = false;
 				
-				game_EndChikuwa_part1.ChikuwaEatCount = 0;
+				EndChikuwa.ChikuwaEatCount = 0;
 				game_moveObject_part1.chikuwaMode = 0;
 				
-				game_EndChikuwa_part1.ChikuwaTexChangeFlag = false;
+				EndChikuwa.ChikuwaTexChangeFlag = false;
 				renderer.material.mainTexture = DefaultTex;
 				type2Flag = false;
 				peaceFlag = false;
@@ -294,7 +294,7 @@ public class game_MeshMorpher_part1 : MonoBehaviour
 				case 1:
 					SNo = ENo;
 					
-					if(game_EndChikuwa_part1.ChikuwaEatCount > 13)
+					if(EndChikuwa.ChikuwaEatCount > 13)
 					{
 						ENo = 5;
 					}
@@ -351,7 +351,7 @@ public class game_MeshMorpher_part1 : MonoBehaviour
 							// 5 snacks, then more than 13, then more than 20.
 							if(!type2Flag)
 							{
-								if(game_EndChikuwa_part1.ChikuwaEatCount > 5)
+								if(EndChikuwa.ChikuwaEatCount > 5)
 								{
 									type2Flag = true;
 									a.CrossFade("pp1");
@@ -360,7 +360,7 @@ public class game_MeshMorpher_part1 : MonoBehaviour
 							}
 							if(!peaceFlag)
 							{
-								if(game_EndChikuwa_part1.ChikuwaEatCount > 13)
+								if(EndChikuwa.ChikuwaEatCount > 13)
 								{
 									peaceFlag = true;
 									a.CrossFade("ppp1");
@@ -370,11 +370,11 @@ public class game_MeshMorpher_part1 : MonoBehaviour
 							}
 							
 							
-							if(!game_EndChikuwa_part1.ChikuwaTexChangeFlag)
+							if(!EndChikuwa.ChikuwaTexChangeFlag)
 							{
-								if(game_EndChikuwa_part1.ChikuwaEatCount > 20)
+								if(EndChikuwa.ChikuwaEatCount > 20)
 								{
-									game_EndChikuwa_part1.ChikuwaTexChangeFlag = true;
+									EndChikuwa.ChikuwaTexChangeFlag = true;
 									renderer.material.mainTexture = ChangeTex;
 								}
 							}
