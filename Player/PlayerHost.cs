@@ -170,7 +170,8 @@ namespace Player
 			if (float.TryParse(v, NumberStyles.Float, CultureInfo.InvariantCulture, out f)) return f;
 			if (bool.TryParse(v, out b)) return b;
 			// An object's path stands for its Transform (a target handed to ChangeTarget).
-			if (v.StartsWith("/") && GameObject.Find(v)) return GameObject.Find(v).transform;
+			GameObject named = v.StartsWith("/") ? GameObject.Find(v) : null;
+			if (named) return named.transform;
 			return v;
 		}
 
@@ -237,9 +238,9 @@ namespace Player
 			foreach (GameObject g in EngineHost.AllObjects().Where(g => g.activeInHierarchy))
 				foreach (Component c in g.GetComponents<Component>())
 				{
-					if (c is Behaviour && !((Behaviour)c).enabled) continue;
+					if (Off(c)) continue;
 					string what = Describe(c);
-					if (what != null && !(c is Behaviour && !((Behaviour)c).enabled)) output.WriteLine("  " + PathOf(g) + " " + what);
+					if (what != null) output.WriteLine("  " + PathOf(g) + " " + what);
 				}
 			foreach (string u in EngineHost.OpenedURLs) output.WriteLine("  url opened: " + u);
 			foreach (string b in Graphics.Passes) output.WriteLine("  image pass " + b);

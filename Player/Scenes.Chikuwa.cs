@@ -112,7 +112,7 @@ namespace Player
 			GameObject face = Obj("face", chara, 0, 5, 0);
 			Add<MeshFilter>(face);
 			Texture2D tex = Tex("face_default");
-			Add<MeshRenderer>(face, r => r.sharedMaterial = new Material((Shader)null) { name = "face", mainTexture = tex });
+			Add<MeshRenderer>(face, r => r.sharedMaterial = Mat("face", tex));
 			Add<game_MeshMorpher_part1>(face, m =>
 			{
 				m.a = anim; m.animeS = "p1"; m.DefaultTex = tex; m.ChangeTex = Tex("face_change");

@@ -22,7 +22,6 @@ namespace Player
 			return a;
 		}
 		static AnimationClip Clip2(string name, float length = 1) { return new AnimationClip(name, length); }
-		static Material Mat(string name) { return new Material((Shader)null) { name = name }; }
 		static T Ui<T>(GameObject parent, string name, float x, float y, Action<T> setup = null) where T : Component
 		{
 			return Add<T>(Obj(name, parent, x, y), setup);

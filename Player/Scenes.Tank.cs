@@ -11,7 +11,6 @@ namespace Player
 	{
 		public static readonly string[] TankBuild = { "TankTitle", "TankGame" };
 
-		static Material Mat(string name, Texture tex = null) { return new Material(Shader.Find("Diffuse")) { name = name, mainTexture = tex }; }
 		// A 3D text: its mesh's renderer and its TextMesh.
 		static GameObject Text3D(string name, float x, float y, string text)
 		{

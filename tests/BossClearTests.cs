@@ -1,23 +1,13 @@
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static Tests.Session;
 
 namespace Tests
 {
 	/// <summary>Issue 5: the boss, the clear with its ranking, and the ranking screen.</summary>
 	public class BossClearTests
 	{
-		static GameObject[] Dango() { return EngineHost.AllObjects().Where(g => g.name == "dango" && g.GetComponent<Skeleton_Script>()).ToArray(); }
-		static void KillAll(Session s)
-		{
-			int n = 0;
-			foreach (GameObject d in Dango())
-			{
-				d.name = "Target" + n++;
-				for (int i = 0; i < 40 && d; i++) Session.Shoot(s, d.name);
-			}
-		}
-
 		[Fact]
 		public void TheBossWalksInWhileItsBarFillsThenKillsDrainItAndAtHalfItWalksAway()
 		{

@@ -2,13 +2,13 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static Tests.Session;
 
 namespace Tests
 {
 	/// <summary>Issue 8: the chikuwa scenes: feeding viewer, gesture game, throw and dodge.</summary>
 	public class ChikuwaTests
 	{
-		static Transform T(string path) { return GameObject.Find(path).transform; }
 		static float MouthKey() { return T("/chara/face").GetComponent<MeshFilter>().sharedMesh.bounds.max.z; }
 		const string Mouth = "contact /chikuwa/atari /chara/face/kuti";
 

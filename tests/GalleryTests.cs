@@ -2,6 +2,7 @@ using System.Linq;
 using Player;
 using UnityEngine;
 using Xunit;
+using static Tests.Session;
 
 namespace Tests
 {
@@ -15,7 +16,6 @@ namespace Tests
 			s.Run("load " + scene, "step");
 			return s;
 		}
-		static Transform T(string path) { return GameObject.Find(path).transform; }
 		static Vector3 Cam() { return T("/Main Camera").position; }
 		// The placeholder shape a part shows: shape i has its vertices at x = i.
 		static float Shape(string path, int vertex) { return T(path).GetComponent<MeshFilter>().sharedMesh.vertices[vertex].x; }

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using Player;
+using UnityEngine;
 using Xunit;
 
 // The engine's world is one per process: tests run one at a time.
@@ -31,6 +32,21 @@ namespace Tests
 			return output.ToString();
 		}
 		public void Dispose() { Host.Stop(); }
+
+		public static Transform T(string path) { return GameObject.Find(path).transform; }
+		public static int Count(string name) { return EngineHost.AllObjects().Count(g => g.name == name); }
+		/// <summary>The shooter's walking dango.</summary>
+		public static GameObject[] Dango() { return EngineHost.AllObjects().Where(g => g.name == "dango" && g.GetComponent<Skeleton_Script>()).ToArray(); }
+		/// <summary>Shoots every dango (those the filter picks) until it is dead.</summary>
+		public static void KillAll(Session s, Func<GameObject, bool> which = null)
+		{
+			int n = 0;
+			foreach (GameObject d in Dango().Where(which ?? (d => true)))
+			{
+				d.name = "Target" + n++;
+				for (int i = 0; i < 40 && d; i++) Shoot(s, d.name);
+			}
+		}
 
 		/// <summary>A shot of the shooter's gun meeting the named object.</summary>
 		public static void Shoot(Session s, string target)

@@ -1,23 +1,13 @@
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static Tests.Session;
 
 namespace Tests
 {
 	/// <summary>Issue 4: the shooter's start, weapons, waves, damage, game over, pause, camera and effects.</summary>
 	public class ShooterTests
 	{
-		const string Hud = "/UI Root (2D)/Camera2D/Anchor/";
-		static Session Shooter(float seconds = 1.2f)
-		{
-			Session s = new Session();
-			s.Run("load Game", "wait " + seconds);
-			return s;
-		}
-		static Transform T(string path) { return GameObject.Find(path).transform; }
-		static int Count(string name) { return EngineHost.AllObjects().Count(g => g.name == name); }
-		static GameObject[] Dango() { return EngineHost.AllObjects().Where(g => g.name == "dango" && g.GetComponent<Skeleton_Script>()).ToArray(); }
-
 		[Fact]
 		public void EntryShowsReadyThenGoStartsTheClockAndTheHud()
 		{
@@ -45,8 +35,6 @@ namespace Tests
 {
 	public class ShooterWeaponTests
 	{
-		static int Count(string name) { return EngineHost.AllObjects().Count(g => g.name == name); }
-		static Transform T(string path) { return GameObject.Find(path).transform; }
 
 		[Fact]
 		public void TurningStopsAtItsLimitsAndTiltTakesOver()
@@ -126,8 +114,6 @@ namespace Tests
 {
 	public class ShooterWaveTests
 	{
-		static int Count(string name) { return EngineHost.AllObjects().Count(g => g.name == name); }
-		static GameObject[] Dango() { return EngineHost.AllObjects().Where(g => g.name == "dango" && g.GetComponent<Skeleton_Script>()).ToArray(); }
 
 		[Fact]
 		public void WavesSpawnDangoThatWalkTheirRoutesAndDieByEachWeapon()
@@ -193,12 +179,7 @@ namespace Tests
 				GameObject red = null;
 				for (int t = 0; t < 60 && !red; t++)
 				{
-					int n = 0;
-					foreach (GameObject d in Dango().Where(d => !d.GetComponent<Skeleton_Script>().rensaFlag))
-					{
-						d.name = "Target" + n++;
-						for (int i = 0; i < 40 && d; i++) Session.Shoot(s, d.name);
-					}
+					KillAll(s, d => !d.GetComponent<Skeleton_Script>().rensaFlag);
 					s.Run("wait 1");
 					red = Dango().FirstOrDefault(d => d.GetComponent<Skeleton_Script>().rensaFlag);
 				}
@@ -223,8 +204,6 @@ namespace Tests
 {
 	public class ShooterEndTests
 	{
-		const string Anchor = "/UI Root (2D)/Camera2D/Anchor/";
-		static int Count(string name) { return EngineHost.AllObjects().Count(g => g.name == name); }
 
 		[Fact]
 		public void DamageShakesTheCameraAndAtZeroTheShipBreaksAndTheGameIsOver()

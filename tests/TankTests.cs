@@ -1,6 +1,7 @@
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static Tests.Session;
 
 namespace Tests
 {
@@ -10,7 +11,6 @@ namespace Tests
 		// A fresh process's shared state: the shooter's small boss not cleared, energy left.
 		static Session Tank() { GG.smallBossClearFlag = false; GG.enegyValue = 1; return new Session(build: "tank"); }
 		static Session Play() { Session s = Tank(); s.Run("click 512 384", "step"); return s; }
-		static int Count(string name) { return EngineHost.AllObjects().Count(g => g.name == name); }
 		static Vector3 At(string path) { return GameObject.Find(path).transform.position; }
 
 		[Fact]

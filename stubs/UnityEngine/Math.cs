@@ -187,6 +187,8 @@ namespace UnityEngine
 			float d = Math.Min(Math.Abs(Dot(a, b)), 1f);
 			return (float)Math.Acos(d) * 2 * Mathf.Rad2Deg;
 		}
+		// The unit rotation a Transform keeps.
+		internal Quaternion unit { get { return Norm(this); } }
 		static Quaternion Norm(Quaternion q)
 		{
 			float n = (float)Math.Sqrt(Dot(q, q));

@@ -1,6 +1,6 @@
 // Stand-in for the engine's image effects: each frame a camera hands its image to the OnRenderImage
 // receivers on its object, and Graphics.Blit records each pass (source and target sizes, shader)
-// without drawing. Also AnimationCurve.length and the unit rotation a Transform keeps.
+// without drawing. Also AnimationCurve.length.
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
@@ -39,10 +39,5 @@ namespace UnityEngine
 	{
 		/// <summary>The number of keys.</summary>
 		public int length { get { return keys.Length; } }
-	}
-
-	public partial struct Quaternion
-	{
-		internal Quaternion unit { get { return Norm(this); } }
 	}
 }
