@@ -147,7 +147,8 @@ namespace Player
 			GameObject bgCam = Obj("BGCamera");
 			Transform eye = Obj("Eye", bgCam, 0, 1, 0).transform, pos = Obj("Pos", bgCam, 0, 2, -3).transform;
 			GameObject skirt = Obj("Skirt", character);
-			Add<MeshRenderer>(skirt, r => r.enabled = false);
+			Add<MeshRenderer>(skirt);
+			skirt.SetActive(false);
 			GameObject damageArea = Obj("DamageArea");
 			Material blue = Mat("damage_blue"), red = Mat("damage_red");
 			Add<MeshRenderer>(damageArea, r => r.sharedMaterial = blue);
@@ -226,6 +227,7 @@ namespace Player
 			flag.animation.playAutomatically = true;
 			Add<PauseAnimation>(flag);
 
+			Add<FadeScene>(Obj("FadeScene"), f => f.background = Tex("fade_black", 16, 16));
 			GameObject sys = Obj("SystemMain");
 			Add<GG>(sys);
 			Add<Config>(sys);

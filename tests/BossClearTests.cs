@@ -94,6 +94,9 @@ namespace Tests
 				Assert.Equal(0, Time.timeScale);
 				Assert.Equal(370, GameObject.Find("GetFigure").transform.localPosition.x);
 				Assert.Contains("scene: GameMode", s.Run("send /SystemMain GameClear", "step"));
+				Assert.Equal(1, Time.timeScale);
+				s.Run("wait 4", "send /ControlMenu GameModeStart", "wait 4");
+				Assert.Equal("Game", Application.loadedLevelName);
 			}
 		}
 

@@ -217,8 +217,11 @@ namespace Tests
 				s.Run("wait 0.5");
 				Assert.Equal(new Vector3(0, 2, -3), GameObject.Find("/BGCamera/Pos").transform.localPosition);
 
+				GameObject skirt = GameObject.Find("/Player").GetComponent<Character_Script>().SkirtObj;
+				Assert.False(skirt.activeSelf);
 				s.Run("send /Player PlayerDamage 1", "step");
 				Assert.Equal(0, GG.enegyValue);
+				Assert.True(skirt.activeSelf);
 				Assert.Equal(30, Count("Shard(Clone)"));
 				Assert.Null(GameObject.Find("/Player"));
 				Assert.Equal(-1000, GameObject.Find("/RotateNULL2").transform.position.y);
@@ -227,6 +230,12 @@ namespace Tests
 				Assert.Equal(3, GG.gameLevel);
 				Assert.Equal(0, Time.timeScale);
 				Assert.Contains("scene: GameMode", s.Run("send /SystemMain GameInit", "step"));
+				// The menu runs at normal speed again: it fades in and its buttons answer.
+				Assert.Equal(1, Time.timeScale);
+				s.Run("wait 4");
+				Assert.True(FadeScene.display);
+				s.Run("send /ControlMenu GameModeStart", "wait 4");
+				Assert.Equal("Game", Application.loadedLevelName);
 			}
 		}
 
@@ -264,6 +273,10 @@ namespace Tests
 				Assert.Equal(1, flag.speed);
 				Assert.True(Timekeeper.elapsed > elapsed);
 				Assert.DoesNotContain("gui texture black", s.Run("show"));
+				// The pause's way back: the scene fades out into the mode menu.
+				s.Run("wait 2", "send /SystemMain GamePause", "send /SystemMain GoTitle", "wait 1");
+				Assert.Equal(1, Time.timeScale);
+				Assert.Contains("scene: GameMode", s.Run("wait 3"));
 			}
 		}
 

@@ -853,12 +853,13 @@ public class GameLevelMain : MonoBehaviour
 	}
 
 	/// <summary>
-	/// GameInit and GameClear both stop music and reload the "GameMode" scene.
+	/// GameInit and GameClear both stop music, set normal speed and reload the "GameMode" scene.
 	/// </summary>
 	void GameInit ()
 	{
 		BGM [GG.nowBGMNo].audio.Stop ();
 		ConfigObj.bgm_flag = false;
+		Time.timeScale = 1;
 		
 		Application.LoadLevel ("GameMode");
 	}
@@ -867,6 +868,7 @@ public class GameLevelMain : MonoBehaviour
 	{
 		BGM [GG.nowBGMNo].audio.Stop ();
 		ConfigObj.bgm_flag = false;
+		Time.timeScale = 1;
 		
 		Application.LoadLevel ("GameMode");
 	}
