@@ -8,7 +8,8 @@ namespace Tests
 	/// <summary>Issue 9: the tank sample's own build: title, menu, cursor, and play.</summary>
 	public class TankTests
 	{
-		// A fresh process's shared state: the shooter's small boss not cleared, energy left.
+		// A fresh process's shared state (the shooter's small boss not cleared, energy left), put back
+		// over what an earlier test in this test process left.
 		static Session Tank() { GG.smallBossClearFlag = false; GG.enegyValue = 1; return new Session(build: "tank"); }
 		static Session Play() { Session s = Tank(); s.Run("click 512 384", "step"); return s; }
 		static Vector3 At(string path) { return GameObject.Find(path).transform.position; }
@@ -71,12 +72,14 @@ namespace Tests
 		}
 
 		[Fact]
-		public void ABulletHurtsWhatItHitsAndExplodes()
+		public void TheEnemyMovesByItselfAndABulletHurtsWhatItHitsExplodesAndAKillScores()
 		{
 			using (Session s = Play())
 			{
+				s.Run("wait 0.2");
+				Assert.NotEqual(new Vector3(0, 0, 100), At("Enemy(Clone)"));
 				// 70 health left; a bullet's 5 to 10 takes it below two thirds: the damaged material.
-				s.Run("wait 0.2", "send Enemy(Clone) InflictDamage 30");
+				s.Run("send Enemy(Clone) InflictDamage 30");
 				Assert.Contains("/Enemy(Clone) materials enemy colour", s.Run("show"));
 				string shown = s.Run("contact Bullet(Clone) Enemy(Clone)", "show");
 				Assert.Contains("/Enemy(Clone) materials enemy_damaged colour", shown);
@@ -84,6 +87,9 @@ namespace Tests
 				// The explosion's flare ends after its half second.
 				s.Run("wait 0.6");
 				Assert.Equal(0, Count("Explosion(Clone)"));
+				// At most 65 health left: thirteen more bullets kill it.
+				for (int i = 0; i < 13; i++) s.Run("wait 0.2", "contact Bullet(Clone) Enemy(Clone)");
+				Assert.Contains("ScoreText text \"Score: 100\"", s.Run("show"));
 			}
 		}
 

@@ -19,7 +19,7 @@ public class GG : MonoBehaviour {
 	public static int gbrank;
 	public static bool getFigureFlag;
 
-	public static float enegyValue;
+	public static float enegyValue = 1.0f;
 	public static int playerZanki;
 	public static bool reStartFlag;
 	public static int lazerKaisu;
