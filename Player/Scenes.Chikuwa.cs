@@ -36,7 +36,7 @@ namespace Player
 			});
 		}
 
-		// ---- throw and dodge: the launcher and its prefabs, the moving eating target, the aimed arm, the dropping chikuwa ----
+		// ---- throw and dodge: the launcher and its prefabs (tagged by name), the moving eating target, the aimed arm, the dropping chikuwa ----
 		static void ChikuwaThrowScene()
 		{
 			Cam(0, 5, -20);
@@ -51,10 +51,12 @@ namespace Player
 			Add<BoxCollider>(eat);
 			Add<EatChikuwa>(eat);
 			Add<eatTargetMove>(eat);
+			Add<game_MeshMorpher>(eat);
 
 			GameObject[] thrown = new[] { "chikuwa", "hammer" }.Select(n =>
 			{
 				GameObject g = Obj(n);
+				g.tag = n;
 				Add<BoxCollider>(g);
 				Add<Rigidbody>(g);
 				Add<chikuwa_moveObject>(g);
@@ -65,6 +67,7 @@ namespace Player
 			Add<ChikuwaFire>(fire, f => { f.target = thrown[0]; f.target2 = thrown[1]; f.headLook = headLook; });
 
 			GameObject drop = Obj("dropChikuwa", null, 0, 8, -5);
+			Add<BoxCollider>(drop);
 			Add<game_moveobject>(drop, m =>
 			{
 				m.eyeL = eyes[0]; m.eyeR = eyes[1];

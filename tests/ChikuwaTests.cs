@@ -59,6 +59,33 @@ namespace Tests
 			}
 		}
 
+		// A push to the mouth, the bite at the end, and the chewing after the finger lifts; gives what the push and the bite showed.
+		static string[] Bite(Session s)
+		{
+			string push = s.Run("touch began 500 300", "wait 0.3", "touch moved 500 400", "show");
+			string bite = s.Run(Mouth, "wait 0.2", "contact /chikuwa/atari /chara/face/nodo", "show");
+			s.Run("touch ended 500 400", "wait 1.5");
+			return new[] { push, bite };
+		}
+
+		[Fact]
+		public void MoreThanFiveAndThenThirteenEatenTurnThePushAndTheBitesResetToTheMorphersClips()
+		{
+			using (Session s = new Session())
+			{
+				s.Run("load Chikuwa", "wait 0.5");
+				for (int i = 0; i < 6; i++) Bite(s);
+				string[] seen = Bite(s);
+				Assert.Contains("/chara animation pp3 ", seen[0]);
+				Assert.Contains("/chara animation pp1 ", seen[1]);
+				for (int i = 7; i < 14; i++) Bite(s);
+				Assert.Equal(14, EndChikuwa.ChikuwaEatCount);
+				seen = Bite(s);
+				Assert.Contains("/chara animation ppp3 ", seen[0]);
+				Assert.Contains("/chara animation ppp1 ", seen[1]);
+			}
+		}
+
 		// ---- the gesture game ----
 		static Session Game(int mode)
 		{
@@ -175,20 +202,15 @@ namespace Tests
 		static List<GameObject> Thrown() { return EngineHost.AllObjects().Where(g => g.name.EndsWith("(Clone)")).ToList(); }
 
 		[Fact]
-		public void WhileTheGamePlaysThrowsComeEveryHalfSecondAndTheMouseMovesTargetAndArm()
+		public void ThrowsComeEveryHalfSecondTheMouseMovesTargetAndArmAChikuwaIsEatenAndAHammerEndsTheRound()
 		{
 			using (Session s = new Session())
 			{
-				s.Run("load ChikuwaThrow", "static ikLimb.IsEnabled true", "static game_MeshMorpher.gamePlayMode 0", "static game_MeshMorpher.damegaFlag false", "static EatChikuwa.ChikuwaEatCount 0", "wait 1");
-				Assert.Empty(Thrown());
-				s.Run("static game_MeshMorpher.gamePlayMode 1", "wait 0.5");
+				s.Run("load ChikuwaThrow", "static ikLimb.IsEnabled true", "wait 0.5");
 				Assert.Single(Thrown());
 				s.Run("wait 0.5");
 				Assert.Equal(2, Thrown().Count);
-				s.Run("static game_MeshMorpher.damegaFlag true", "axis \"Mouse X\" 1", "wait 2.5");
-				Assert.Empty(Thrown());
-				Assert.Equal(0, T("/EatTarget").position.x);
-				s.Run("static game_MeshMorpher.damegaFlag false", "wait 0.5");
+				s.Run("axis \"Mouse X\" 1", "wait 0.5");
 				Assert.Equal(-5, T("/EatTarget").position.x);
 				s.Run("axis \"Mouse X\" -0.5", "wait 0.5");
 				Assert.Equal(5, T("/EatTarget").position.x);
@@ -198,12 +220,29 @@ namespace Tests
 				s.Run("release 1", "static ChikuwaMove.defFlag 1", "wait 0.5", "static ikLimb.IsEnabled false", "press 900 700 1");
 				Assert.Equal(Quaternion.identity, T("/chara/ude").rotation);
 
+				// The dropping chikuwa falls; eaten, it plays its sound and drops again.
 				float y = T("/dropChikuwa").position.y;
 				s.Run("step 5");
 				Assert.True(T("/dropChikuwa").position.y < y);
-				Assert.Contains("/dropChikuwa/se_eat audio se_eat playing", s.Run("static game_moveobject.eatResetFlag true", "step", "show"));
+				Assert.Contains("/dropChikuwa/se_eat audio se_eat playing", s.Run("contact /dropChikuwa /EatTarget", "show"));
 				Assert.Equal(new Vector3(0, 8, -5), T("/dropChikuwa").position);
+				Assert.Equal(1, EatChikuwa.ChikuwaEatCount);
+				Contact(s, "chikuwa(Clone)");
+				Assert.Equal(2, EatChikuwa.ChikuwaEatCount);
+
+				// A hammer is the hit: no more throws, and the target stays.
+				Contact(s, "hammer(Clone)");
+				Assert.Equal(2, EatChikuwa.ChikuwaEatCount);
+				s.Run("axis \"Mouse X\" 1", "wait 2.5");
+				Assert.Empty(Thrown());
+				Assert.Equal(5, T("/EatTarget").position.x);
 			}
+		}
+		// The next thrown object of that name reaching the eat target.
+		static void Contact(Session s, string thrown)
+		{
+			for (int i = 0; i < 40 && !GameObject.Find(thrown); i++) s.Run("wait 0.5");
+			s.Run("contact " + thrown + " /EatTarget");
 		}
 
 		[Fact]
@@ -213,7 +252,8 @@ namespace Tests
 				using (Session s = new Session())
 				{
 					Random.seed = 3;
-					s.Run("load ChikuwaThrow", "static game_MeshMorpher.damegaFlag false", "static game_MeshMorpher.gamePlayMode 1", "static EatChikuwa.ChikuwaEatCount " + count);
+					s.Run("load ChikuwaThrow");
+					for (int i = 0; i < count; i++) s.Run("contact /dropChikuwa /EatTarget");
 					HashSet<string> seen = new HashSet<string>();
 					for (int i = 0; i < 600; i++)
 					{

@@ -73,7 +73,7 @@ public class moveObject : MonoBehaviour {
 			chikuwa_atari.active = false;
 			
 			//モーションb(逃げ)
-			switch(chikuwaMode){
+			switch(game_moveObject_part1.chikuwaMode){
 				case 0:a.CrossFade("p1");break;
 				case 1:a.CrossFade("pp1");break;
 				case 2:a.CrossFade("ppp1");break;
@@ -147,7 +147,7 @@ public class moveObject : MonoBehaviour {
 				motion_a_to_b_flag = true;
 				
 				//モーションa
-				switch(chikuwaMode){
+				switch(game_moveObject_part1.chikuwaMode){
 					case 0:a.CrossFade("p3");break;
 					case 1:a.CrossFade("pp3");break;
 					case 2:a.CrossFade("ppp3");break;
