@@ -261,9 +261,10 @@ namespace Player
 			}
 			if (c is MeshFilter && ((MeshFilter)c).sharedMesh)
 			{
-				Bounds b = ((MeshFilter)c).sharedMesh.bounds;
+				Mesh m = ((MeshFilter)c).sharedMesh;
+				Bounds b = m.bounds;
 				return string.Format(CultureInfo.InvariantCulture, "mesh {0} vertices, bounds ({1:0.##}, {2:0.##}, {3:0.##}) to ({4:0.##}, {5:0.##}, {6:0.##})",
-					((MeshFilter)c).sharedMesh.vertexCount, b.min.x, b.min.y, b.min.z, b.max.x, b.max.y, b.max.z);
+					m.vertexCount, b.min.x, b.min.y, b.min.z, b.max.x, b.max.y, b.max.z) + (m.uv.Length > 0 ? ", uv " + Uvs(m) : "");
 			}
 			if (c is Animation && ((Animation)c).isPlaying)
 				return "animation " + string.Join(", ", ((Animation)c).Cast<AnimationState>().Where(s => s.enabled)
@@ -274,10 +275,9 @@ namespace Player
 			{
 				GUITexture t = (GUITexture)c;
 				Rect r = t.pixelInset;
-				return string.Format(CultureInfo.InvariantCulture, "picture {0} inset ({1:0.#}, {2:0.#}, {3:0.#}x{4:0.#})",
-					t.texture ? t.texture.name : "none", r.x, r.y, r.width, r.height);
+				return string.Format(CultureInfo.InvariantCulture, "picture {0} inset ({1:0.#}, {2:0.#}, {3:0.#}x{4:0.#}) colour ({5:0.##}, {6:0.##}, {7:0.##}, {8:0.##})",
+					t.texture ? t.texture.name : "none", r.x, r.y, r.width, r.height, t.color.r, t.color.g, t.color.b, t.color.a);
 			}
-			if (c is MeshFilter && ((MeshFilter)c).sharedMesh != null) return MeshText(((MeshFilter)c).sharedMesh);
 			if (c is Renderer)
 			{
 				Renderer r = (Renderer)c;
@@ -287,22 +287,25 @@ namespace Player
 			}
 			return null;
 		}
-		// A material by its name (else its shader's), its picture's name (else size), colour and render queue.
+		// A material by its name (else its shader's), its picture's name (else size), colour, render queue
+		// and, when it is moved, its picture's offset.
 		static string MaterialText(Material m)
 		{
 			if (m == null) return "none";
 			Texture t = m.mainTexture;
+			Vector2 o = m.mainTextureOffset;
 			return string.Format(CultureInfo.InvariantCulture, "{0}{1} colour ({2:0.##}, {3:0.##}, {4:0.##}, {5:0.##}) queue {6}",
 				m.name != "" || m.shader == null ? m.name : m.shader.name, t ? " " + (t.name != "" ? t.name : t.width + "x" + t.height) : "",
-				m.color.r, m.color.g, m.color.b, m.color.a, m.renderQueue);
+				m.color.r, m.color.g, m.color.b, m.color.a, m.renderQueue)
+				+ (o == Vector2.zero ? "" : string.Format(CultureInfo.InvariantCulture, " offset ({0:0.##}, {1:0.##})", o.x, o.y));
 		}
 		static string MeshText(Mesh m)
 		{
 			Bounds b = m.bounds;
 			return string.Format(CultureInfo.InvariantCulture, "mesh {0}: {1} vertices, {2} triangles, bounds ({3:0.##}, {4:0.##}, {5:0.##}) size ({6:0.##}, {7:0.##}, {8:0.##}), uv {9}",
-				m.name, m.vertexCount, m.triangles.Length / 3, b.center.x, b.center.y, b.center.z, b.size.x, b.size.y, b.size.z,
-				string.Join(" ", m.uv.Take(8).Select(u => string.Format(CultureInfo.InvariantCulture, "({0:0.##},{1:0.##})", u.x, u.y))));
+				m.name, m.vertexCount, m.triangles.Length / 3, b.center.x, b.center.y, b.center.z, b.size.x, b.size.y, b.size.z, Uvs(m));
 		}
+		static string Uvs(Mesh m) { return string.Join(" ", m.uv.Take(8).Select(u => string.Format(CultureInfo.InvariantCulture, "({0:0.##},{1:0.##})", u.x, u.y))); }
 
 		public const string Help = @"commands:
   wait SECONDS            let the game run

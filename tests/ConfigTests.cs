@@ -46,6 +46,8 @@ namespace Tests
 				string shown = s.Run("load Config", "step", "show");
 				Assert.Contains("ConfigPanel/BGM Slider slider 0.8", shown);
 				Assert.Contains("ConfigPanel/Effect checkbox off", shown);
+				Assert.Contains("ConfigPanel/BGM checkbox off", shown);
+				Assert.Contains("/SystemMain audio bgm_config playing, volume 0.8, muted", shown);
 			}
 		}
 

@@ -55,7 +55,7 @@ namespace Tests
 				Assert.Equal("Diffuse", body.sharedMaterial.shader.name);
 				Assert.Null(GameObject.Find("Skin0"));
 				// The card's copy of its quad has the four corners' UVs set anew.
-				Assert.Contains("/Card skinned mesh card: 4 vertices, 2 triangles, bounds (0, 0, 0) size (0, 0, 0), uv (0,1) (1,1) (1,0) (0,0)", shown);
+				Assert.Contains("/Card skinned mesh card: 4 vertices, 2 triangles, bounds (0, 0, 0) size (1, 1, 0), uv (0,1) (1,1) (1,0) (0,0)", shown);
 				Assert.Contains("/Glass materials glass colour (1, 1, 1, 1) queue 3100, frame colour (1, 1, 1, 1) queue 2000", shown);
 				Assert.Contains("/Water materials water colour (1, 1, 1, 1) queue 2900, foam colour (1, 1, 1, 1) queue 2950", shown);
 				Assert.Contains("/Effects/Spark materials spark colour (1, 1, 1, 1) queue 3000", shown);

@@ -11,8 +11,8 @@ public class ConfigObj : MonoBehaviour
 	
 	// Use this for initialization
 	void Awake(){
-		bgm_mute = 1;
-		se_mute = 1;
+		bgm_mute = PlayerPrefs.GetInt("bgm_mute",1);
+		se_mute = PlayerPrefs.GetInt("se_mute",1);
 		bgm_vol = PlayerPrefs.GetFloat("bgm_vol",0.5f);
 		se_vol = PlayerPrefs.GetFloat("se_vol",0.5f);
 		

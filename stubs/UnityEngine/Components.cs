@@ -13,7 +13,7 @@ namespace UnityEngine
 	public partial class Texture : Object
 	{
 		public int width = 64, height = 64;
-		public FilterMode filterMode;
+		public FilterMode filterMode = FilterMode.Bilinear;
 		public TextureWrapMode wrapMode;
 	}
 	public enum FilterMode { Point, Bilinear, Trilinear }
@@ -131,7 +131,9 @@ namespace UnityEngine
 		public Vector2[] uv = new Vector2[0];
 		public Vector2[] uv2 = new Vector2[0];
 		public Color[] colors = new Color[0];
-		public int[] triangles = new int[0];
+		int[] tris = new int[0];
+		// Assigning the triangles recalculates the bounds, as the engine does.
+		public int[] triangles { get { return tris; } set { tris = value; RecalculateBounds(); } }
 		public BoneWeight[] boneWeights = new BoneWeight[0];
 		public Matrix4x4[] bindposes = new Matrix4x4[0];
 		public int subMeshCount = 1;
@@ -181,7 +183,7 @@ namespace UnityEngine
 		internal override void AfterClone(Dictionary<Object, Object> map)
 		{
 			vertices = (Vector3[])vertices.Clone(); normals = (Vector3[])normals.Clone(); uv = (Vector2[])uv.Clone();
-			triangles = (int[])triangles.Clone(); colors = (Color[])colors.Clone();
+			tris = (int[])tris.Clone(); colors = (Color[])colors.Clone();
 		}
 	}
 	public partial struct CombineInstance
