@@ -11,7 +11,7 @@ public class game_MeshMorpher : MonoBehaviour
 	public static int gamePlayMode;
 	public static bool damegaFlag;
 
-	// Statics outlive the scene, so each entry starts from zero.
+	// Statics outlive the scene, so each entry starts play again from zero eaten.
 	void Start ()
 	{
 		gamePlayMode = 1;
