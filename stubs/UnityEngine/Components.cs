@@ -175,8 +175,8 @@ namespace UnityEngine
 				w.AddRange(c.mesh.boneWeights);
 				t.AddRange(c.mesh.triangles.Select(i => i + o));
 			}
+			// Setting the triangles after the vertices recalculates the bounds.
 			vertices = v.ToArray(); normals = n.ToArray(); uv = u.ToArray(); triangles = t.ToArray(); boneWeights = w.ToArray();
-			RecalculateBounds();
 		}
 		public int[] GetTriangles(int sub) { return triangles; }
 		public void SetTriangles(int[] t, int sub) { triangles = t; }
