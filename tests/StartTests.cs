@@ -82,7 +82,7 @@ namespace Tests
 			{
 				s.Run("wait 4", "tap 10 10", "wait 4");
 				Assert.Contains("Application.OpenURL: http://www.studio.example/", s.Run("send /ControlMenu WebModeStart"));
-				Assert.Contains("Application.Quit", s.Run("key escape"));
+				Assert.Contains("Application.Quit", s.Run("key escape", "wait 0.3"));
 				Assert.True(s.Host.Finished);
 			}
 		}

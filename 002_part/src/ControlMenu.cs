@@ -29,6 +29,7 @@ public class ControlMenu : MonoBehaviour
 	private IEnumerator GameEnd()
 	{
 		yield return new WaitForSeconds(0.2f);
+		Application.Quit();
 	}
 	
 	// Use this for initialization
@@ -51,8 +52,7 @@ public class ControlMenu : MonoBehaviour
 	{
 		if(Input.GetKey("escape"))
     		{
-				GameEnd();
-        		Application.Quit();
+				StartCoroutine(GameEnd());
 					
     		}
 	}
@@ -61,9 +61,9 @@ public class ControlMenu : MonoBehaviour
 	{
 		if(fadeFlag)
 		{
-			// With speed 0.3 a full fade takes about 3.3 seconds. OnGUI can run more than once per
-			// frame, which makes the fade faster.
-			alpha += fadeDir * fadeSpeed * Time.deltaTime;
+			// With speed 0.3 a full fade takes about 3.3 seconds: it advances once a frame, on the
+			// repaint, though OnGUI can run more than once per frame.
+			if(Event.current.type == EventType.Repaint) alpha += fadeDir * fadeSpeed * Time.deltaTime;
 
 			alpha = Mathf.Clamp01(alpha);
 			if(alpha >= 1)
@@ -89,6 +89,8 @@ public class ControlMenu : MonoBehaviour
 			
 		}else if(alpha >=1)
 		{
+			// A scene still streaming when the fade ended is checked again until it has loaded.
+			if(endFlag) ChangeControls();
 			GUI.DrawTexture(new Rect(0,0,Screen.width,Screen.height),background,ScaleMode.StretchToFill,false);	
 		}
 	}
@@ -104,6 +106,7 @@ public class ControlMenu : MonoBehaviour
 			}
 			
 			Application.LoadLevel(controllers[selection].controlScene);	//画面を切り替える
+			endFlag = false;
 			// Destroyed one second later so the full-screen cover stays drawn through the switch.
 			Destroy(this.gameObject,1);													//各画面ごとに存在するコントロールメニューは破棄する
 			

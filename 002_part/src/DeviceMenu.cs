@@ -57,6 +57,7 @@ public class DeviceMenu : MonoBehaviour
 
         dummyTex = new Texture2D(1, 1);
         dummyTex.SetPixel(0, 0, Color.clear);
+        dummyTex.Apply();
     }
 
     public void Update()

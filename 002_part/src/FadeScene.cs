@@ -58,8 +58,9 @@ public class FadeScene : MonoBehaviour
 	void OnGUI(){
 		// Frames with zero deltaTime, such as while paused, neither advance nor draw the fade.
 		if(fadeFlag && (Time.deltaTime > 0)){
-			// At fadeSpeed 0.3 a full fade takes about 3.3 seconds.
-			alpha += fadeDir * fadeSpeed * Time.deltaTime;
+			// At fadeSpeed 0.3 a full fade takes about 3.3 seconds: it advances on the repaint alone,
+			// once a frame, though OnGUI can run more than once per frame.
+			if(Event.current.type == EventType.Repaint) alpha += fadeDir * fadeSpeed * Time.deltaTime;
 			alpha = Mathf.Clamp01(alpha);
 			
 			if(alpha >= 1.0f){

@@ -33,7 +33,7 @@ public class SetGameTime : MonoBehaviour {
 			string scc="";
 			if(second<10)scc="0"+second;else scc=""+second;
 			string mcc="";if(minute<10)mcc=""+minute;else mcc=""+minute;
-			string tsc=""+(10-roundedRestSeconds2);
+			string tsc=""+((10-roundedRestSeconds2)%10);
 			gametime.text=mcc+":"+scc+"."+tsc;
 		}
 	}

@@ -176,8 +176,8 @@ public class ZoomPan : MonoBehaviour
 						}
 						//避ける
 						else if(dp > 0.5f){
-							float tmpx = point.x;
-							float tmpy = point.y;
+							float tmpx = 0;
+							float tmpy = 0;
 							// In AR mode the pan goes the other way.
 							if(!viewer_or_ar){
 								tmpx += (touch2.position.x - touchBefore1.position.x);
@@ -323,7 +323,7 @@ public class ZoomPan : MonoBehaviour
 		}
 		
 		if (TPoint.x < -20) {
-			adjust = TPoint.x + 20; 
+			adjust = -20 - TPoint.x; 
 			point.x += adjust;
 			TPoint.x = -20;
 		}
@@ -335,7 +335,7 @@ public class ZoomPan : MonoBehaviour
 		}
 		
 		if (TPoint.y < -20) {
-			adjust = TPoint.y + 20; 
+			adjust = -20 - TPoint.y; 
 			point.y += adjust;
 			TPoint.y = -20;
 		}

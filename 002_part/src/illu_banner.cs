@@ -15,6 +15,7 @@ public class illu_banner : MonoBehaviour {
 		// is visible.
 		dummyTex = new Texture2D(1, 1);
 		dummyTex.SetPixel(0, 0, Color.clear);
+		dummyTex.Apply();
 	
 	}
 	

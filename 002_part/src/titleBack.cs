@@ -33,7 +33,7 @@ public class titleBack : MonoBehaviour
 		GameObject o = GameObject.Find("/LoadAsyncObj");
 		if(!o)
 		{
-			GameObject gobj = Instantiate(loadAsyncObj, Vector3.zero,new Quaternion(0,0,0,0)) as GameObject;
+			GameObject gobj = Instantiate(loadAsyncObj, Vector3.zero,Quaternion.identity) as GameObject;
 			gobj.name = "LoadAsyncObj";
 			gobj.SendMessage("setSceneName",nextScene,SendMessageOptions.DontRequireReceiver);
 		}

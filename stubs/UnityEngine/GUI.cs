@@ -6,6 +6,9 @@ using System.Collections.Generic;
 namespace UnityEngine
 {
 	public enum ScaleMode { StretchToFill, ScaleAndCrop, ScaleToFit }
+	public enum EventType { Layout, Repaint }
+	/// <summary>The GUI event in hand: the host calls OnGUI once a frame, as the repaint.</summary>
+	public partial class Event { public EventType type = EventType.Repaint; public static Event current = new Event(); }
 
 	public partial class GUIStyleState { public Color textColor = Color.white; public Texture2D background; }
 	public partial class RectOffset { public int left, right, top, bottom; }
