@@ -17,6 +17,7 @@ namespace Tests
 				s.Run("load Game", "wait 2", "static GG.enemyLevelUpNextFlag true");
 				for (int t = 0; t < 20 && GG.gameLevel == 1; t++) { KillAll(s); s.Run("step"); }
 				Assert.Equal(93, GG.gameLevel);
+				int sent = GG.gbGameStepEnemyCount;
 				Assert.Contains("/BGM/bgm2 audio bgm2 playing", s.Run("show"));
 				Transform eye = GameObject.Find("/character1/poze_obj01/A00_null_ue/eye").transform;
 				s.Run("wait 3.2");
@@ -30,6 +31,11 @@ namespace Tests
 				Assert.Equal(1, GG.gameLevel);
 				Assert.Equal(1.5f, eye.localPosition.y, 2);
 				Assert.Contains("GameBossEnegy/BossSlider slider 1", s.Run("show"));
+				// One pass of the boss table sends its ten steps' 42 dango, then starts again.
+				float passStart = GG.enemyLevelUpTime;
+				for (int t = 0; t < 400 && GG.enemyLevelUpTime == passStart; t++) { KillAll(s); s.Run("step"); }
+				Assert.NotEqual(passStart, GG.enemyLevelUpTime);
+				Assert.Equal(42, GG.gbGameStepEnemyCount - sent);
 
 				GG.bossEnegy = 0.505f;
 				for (int t = 0; t < 20 && !GG.bossReturnFlag; t++) { KillAll(s); s.Run("wait 0.2"); }

@@ -598,9 +598,10 @@ public class Character_Script : MonoBehaviour{
 		no++;
 
 		
-		// The boss table is filled the same way. Its frames are 0 to 2, so all steps start within
+		// The boss table is filled the same way, but its last entry is followed by no++, so no is
+		// already the number of filled entries. Its frames are 0 to 2, so all steps start within
 		// the first few seconds.
-		eManager[current].maxStep=no+1;
+		eManager[current].maxStep=no;
 		
 		
 	}
