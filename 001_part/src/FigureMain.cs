@@ -142,10 +142,9 @@ public class FigureMain : MonoBehaviour {
 				FigureObj.transform.position = vecty;
 				break;
 				
-			// These heights are not the ones changePosY uses for the same index: here 2 gets -4.2
-			// and 4 gets -14, the reverse of changePosY.
+			// Each copy gets the height changePosY gives the same slot.
 			case 2:
-				float z = -4.2f;
+				float z = -14;
 				Vector3 vectz = FigureObj.transform.position;
 				vectz.y = z;
 				FigureObj.transform.position = vectz;
@@ -159,7 +158,7 @@ public class FigureMain : MonoBehaviour {
 				break;
 				
 			case 4:
-				float b = -14;
+				float b = -4.2f;
 				Vector3 vectb = FigureObj.transform.position;
 				vectb.y = b;
 				FigureObj.transform.position = vectb;
