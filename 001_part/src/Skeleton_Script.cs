@@ -368,7 +368,7 @@ reStartTime = 0;
 if (reStartFlag) {
 reStartFlag = false;
 dango.animation[animeName[2]].speed = 2f;
-MyBlob.active = true;
+if (MyBlob) MyBlob.active = true;
 }
 if (!dango_coa.enabled) dango_coa.enabled = true;
 int i11 = 0;
@@ -696,7 +696,7 @@ RensaArea.transform.localScale = v3;
 }
 GameObject go = ((GameObject)(UnityEngine.Object.Instantiate(RensaArea, transform.position, transform.rotation)));
 GameObject go2;
-if (GG.fps > 10) go2 = ((GameObject)(UnityEngine.Object.Instantiate(RensaFlame, transform.position, transform.rotation)));
+if (GG.ggParticleFlag && GG.fps > 10) go2 = ((GameObject)(UnityEngine.Object.Instantiate(RensaFlame, transform.position, transform.rotation)));
 float r2 = a;
 Vector3 v4 = RensaArea.transform.localScale;
 v4.x = r2;
@@ -1041,7 +1041,9 @@ freezTime = 0;
 wantToStrafe = false;
  }
     public virtual void Death() {
-// Destroy is deferred, so the boss update below still runs.
+// Destroy is deferred: the unit takes no more hits until it is gone, so a second hit in the same
+// step cannot count its death again. The boss update below still runs.
+mutekiFlag = true;
 if (MyBlob) UnityEngine.Object.Destroy(MyBlob);
 if (gameObject) UnityEngine.Object.Destroy(gameObject);
 // Each kill drains boss energy: 0.008 on level 0, down to 0.5, which ends the wave and sends the
