@@ -166,7 +166,7 @@ public class GameClear_Script : MonoBehaviour
 		else if (GG.gameLevel == 107)
 		{
 			timeCount += Time.deltaTime;
-			gameClearRank.transform.RotateAroundLocal(Vector3.forward, Time.time);
+			gameClearRank.transform.RotateAroundLocal(Vector3.forward, Time.deltaTime);
 			// The rank grows over about 1 s to 1.5 times its base size while spinning. timeCount
 			// is capped at 1 so the next state starts from a known value.
 			if (timeCount >= 1)
@@ -535,8 +535,7 @@ public class Projectile_Script : MonoBehaviour
 			GameObject gameObject2 = (GameObject) UnityEngine.Object.Instantiate(BeamTrail, Vector3.zero, transform.rotation);
 			gameObject2.transform.parent = gameObject.transform;
 			gameObject2.transform.localPosition = new Vector3(1.6F, (float) 0, (float) 0);
-			// An all-zero quaternion is not a valid rotation.
-			gameObject2.transform.localRotation = new Quaternion((float) 0, (float) 0, (float) 0, (float) 0);
+			gameObject2.transform.localRotation = Quaternion.identity;
 			gameObject2.transform.localScale = new Vector3((float) 1, (float) 1, (float) 1);
 			gameObject2.SendMessage("SetTip", BeamTip.transform, SendMessageOptions.DontRequireReceiver);
 		}

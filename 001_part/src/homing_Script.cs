@@ -38,7 +38,7 @@ private bool touchFlag;
 						if (Physics.Raycast(ray, out hit, Mathf.Infinity, layerMask)) {
 							// The marker is placed 0.1 above the hit point.
 							Vector3 targetPos=hit.point+new Vector3(0,0.1f,0);
-							GameObject target_obj = (GameObject) Instantiate(targeter,targetPos,new Quaternion(0,0,0,0));
+							GameObject target_obj = (GameObject) Instantiate(targeter,targetPos,Quaternion.identity);
 		
 							GameObject rocket;
 							rocket=(GameObject)Instantiate(rocketPrefab,transform.position,transform.rotation);
