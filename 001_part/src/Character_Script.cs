@@ -837,7 +837,7 @@ public class Character_Script : MonoBehaviour{
 		}
 		
 		if(GG.gameLevel == 93){//ゲームレベルはす向げリセット
-			RotateNULL.transform.rotation = new Quaternion(0,0,0,0);
+			RotateNULL.transform.rotation = Quaternion.identity;
 			if(gunFlash.active){
  				gunFlash.active = false;
 				gunFlashCount = 0;
@@ -847,12 +847,12 @@ public class Character_Script : MonoBehaviour{
 		// Level 100 and level 1000 reset the heading for one frame, then move on to the next
 		// state.
 		if(GG.gameLevel == 100){//ゲームレベルはす向げリセット
-			RotateNULL.transform.rotation = new Quaternion(0,0,0,0);
+			RotateNULL.transform.rotation = Quaternion.identity;
 			GG.gameLevel = 101;
 		}
 		
 		if(GG.gameLevel == 1000){//ゲームレベルはす向げリセット
-			RotateNULL.transform.rotation = new Quaternion(0,0,0,0);
+			RotateNULL.transform.rotation = Quaternion.identity;
 			GG.gameLevel = 1001;
 		}
 
