@@ -248,11 +248,11 @@ namespace Tests
 		[Fact]
 		public void TheEatenCountSetsWhereAndHowHeavyEachThrowIs()
 		{
-			foreach (int count in new[] { 0, 12 })
+			foreach (int count in new[] { 0, 12, 20 })
 				using (Session s = new Session())
 				{
 					Random.seed = 3;
-					s.Run("load ChikuwaThrow");
+					s.Run("load ChikuwaThrow", "step");
 					for (int i = 0; i < count; i++) s.Run("contact /dropChikuwa /EatTarget");
 					HashSet<string> seen = new HashSet<string>();
 					for (int i = 0; i < 600; i++)
@@ -261,7 +261,8 @@ namespace Tests
 						foreach (GameObject g in Thrown().Where(g => g.rigidbody.velocity.z > 0 && g.transform.position.z == -9.3f))
 							seen.Add(g.name + " " + g.transform.position.y.ToString("0.0") + " " + g.rigidbody.mass);
 					}
-					Assert.Equal(count == 0 ? new[] { "chikuwa(Clone) 2.8 1", "hammer(Clone) 4.2 1" } : new[] { "chikuwa(Clone) 2.2 1.5", "hammer(Clone) 2.8 2" }, seen.OrderBy(x => x));
+					Assert.Equal(count == 0 ? new[] { "chikuwa(Clone) 2.8 1", "hammer(Clone) 4.2 1" } : count == 12 ? new[] { "chikuwa(Clone) 2.2 1.5", "hammer(Clone) 2.8 2" }
+						: new[] { "chikuwa(Clone) 1.4 1", "hammer(Clone) 1.4 1" }, seen.OrderBy(x => x));
 				}
 		}
 	}

@@ -76,7 +76,7 @@ public class ChikuwaFire : MonoBehaviour
 		GameObject mb;
 		if(hammerFlag){
 				hammerFlag = false;
-				if(EatChikuwa.ChikuwaEatCount > 9){
+				if(EatChikuwa.ChikuwaEatCount > 9 && EatChikuwa.ChikuwaEatCount <= 19){
 						
 				}
 				else if(EatChikuwa.ChikuwaEatCount > 19){
@@ -86,7 +86,7 @@ public class ChikuwaFire : MonoBehaviour
 						defPos.y +=1.4f;
 				}
 				mb = Instantiate(target2,defPos, transform.rotation) as GameObject;
-				if(EatChikuwa.ChikuwaEatCount > 9){
+				if(EatChikuwa.ChikuwaEatCount > 9 && EatChikuwa.ChikuwaEatCount <= 19){
 						mb.rigidbody.mass=2f;
 				}
 				else if(EatChikuwa.ChikuwaEatCount > 19){
@@ -97,7 +97,7 @@ public class ChikuwaFire : MonoBehaviour
 				}
 		}
 		else{
-				if(EatChikuwa.ChikuwaEatCount > 9){
+				if(EatChikuwa.ChikuwaEatCount > 9 && EatChikuwa.ChikuwaEatCount <= 19){
 						defPos.y -=0.6f;
 				}
 				else if(EatChikuwa.ChikuwaEatCount > 19){
@@ -107,7 +107,7 @@ public class ChikuwaFire : MonoBehaviour
 						
 				}
 				mb = Instantiate(target,defPos, transform.rotation) as GameObject;
-				if(EatChikuwa.ChikuwaEatCount > 9){
+				if(EatChikuwa.ChikuwaEatCount > 9 && EatChikuwa.ChikuwaEatCount <= 19){
 						mb.rigidbody.mass=1.5f;
 
 				}
