@@ -36,6 +36,8 @@ namespace Tests
 			using (Session s = new Session())
 			{
 				s.Run("load Chikuwa", "wait 0.5", "axis \"Mouse X\" 1", "touch began 500 300", "touch moved 500 400", "touch moved 500 500");
+				// The eyes' look target adds up the drag from its rest place: 100 pixels a frame at 60 frames a second is 400 * 100 / 60, and 1 more up.
+				Assert.Equal(6.445545f + 2 * (400 * 100 / 60f + 1), T("/LookTarget").position.y, 1);
 				string shown = s.Run("step 2", "show", "objects");
 				Assert.Contains("/chara animation p3", shown);
 				Assert.Contains("/se_push audio se_push playing, volume 1", shown);
@@ -107,6 +109,8 @@ namespace Tests
 				Assert.Equal(1, MouthKey());
 				// A 600-pixel move adds 10 at 60 frames a second, after the check: the ninth move's check is the first to see 80.
 				s.Run(Rub(8, "500 100", "500 700"));
+				// The look target adds up the strokes from its rest place: the ups and downs cancel, each move lifts it by 1.
+				Assert.Equal(5 + 8, T("/LookTarget").position.y, 1);
 				Assert.Contains("EAT 0", Eaten(s));
 				s.Run(Rub(1, "500 100", "500 700"));
 				string shown = s.Run("show");

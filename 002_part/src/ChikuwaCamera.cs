@@ -264,11 +264,12 @@ public class ChikuwaCamera : MonoBehaviour
 				//ちーたん撃ち抜き時
 				case 1:
 				    // pakuFlag 1 drops the look target at 200 units per second until it falls
-				    // below y -30, then switches to the drag phase.
+				    // below y -30, then switches to the drag phase, whose drag builds on lastPos.
 				    if(pakuFlag==1){
 							targetPos = new Vector3(0,(-200f*Time.deltaTime),0);
 
 							look_target.transform.position += targetPos;
+							targetPos = lastPos;
 							chikuwa2.transform.position = cccPoint;
 							chikuwa2.transform.rotation = cccRote;
 							if(look_target.transform.position.y < -30){
@@ -308,7 +309,6 @@ public class ChikuwaCamera : MonoBehaviour
 							}
 					
 					}
-					targetPos = lastPos;
 				break;
 		}
 
@@ -342,6 +342,7 @@ public class ChikuwaCamera : MonoBehaviour
 			look_target.transform.rotation = new Quaternion(0,0,0,0);
 			 reset_targetPos = look_target.transform.position;
 			 lastPos = reset_targetPos;
+			 targetPos = lastPos;
 			 cccPoint = chikuwa2.transform.position;
 			 cccRote = chikuwa2.transform.rotation;
 

@@ -596,7 +596,9 @@ public class game_ChikuwaCamera_part1 : MonoBehaviour {
 					targetPos = new Vector3(0,-200.0f*Time.deltaTime,0);
 					
 					look_target.transform.position += targetPos;
-					
+					// lastPos is captured in case 0/2 and in Start, so the next bite's drag starts
+					// from the rest pose.
+					targetPos = lastPos;
 					
 					chikuwa2.transform.position = cccPoint;
 					chikuwa2.transform.rotation = cccRote;
@@ -698,10 +700,6 @@ public class game_ChikuwaCamera_part1 : MonoBehaviour {
 					
 					
 				}
-				
-				// lastPos is captured in case 0/2 and in Start, so the next bite starts from the
-				// rest pose.
-				targetPos = lastPos;
 				
 				break;
 			}
