@@ -339,7 +339,7 @@ public class ChikuwaCamera : MonoBehaviour
 			chikuwa2.active = false;
 			
 			look_target.transform.position = new Vector3(0f, 6.445545f, -14.30775f);
-			look_target.transform.rotation = new Quaternion(0,0,0,0);
+			look_target.transform.rotation = Quaternion.identity;
 			 reset_targetPos = look_target.transform.position;
 			 lastPos = reset_targetPos;
 			 targetPos = lastPos;

@@ -725,7 +725,7 @@ public class game_ChikuwaCamera_part1 : MonoBehaviour {
 		// Fixed starting camera target. reset_targetPos and lastPos copy it, so later resets
 		// return here.
 		look_target.transform.position = new Vector3(0f, 6.445545f, -14.30775f);
-		look_target.transform.rotation = new Quaternion(0, 0, 0, 0);
+		look_target.transform.rotation = Quaternion.identity;
 		reset_targetPos = look_target.transform.position;
 		lastPos = reset_targetPos;
 				
