@@ -145,12 +145,12 @@ public class ChikuwaCamera : MonoBehaviour
 								}
 						}
 		
-						// touches is at least 2 in this branch, so only the two-touch case stores
-						// new previous touches; each delta then covers one frame.
+						// touches is at least 2 in this branch, so the second case stores the new
+						// previous touches; each delta then covers one frame.
 						if(touches==1){
 								touchBefore0=Input.GetTouch(0);
 						}
-						else if(touches==2){
+						else if(touches>=2){
 								touchBefore0=Input.GetTouch(0);
 								touchBefore1=Input.GetTouch(1);
 						}
