@@ -139,7 +139,7 @@ namespace Tests
 				Assert.Contains("STEP 0/3", s.Run("show"));
 			}
 			// Circles: a right (clockwise) loop is four strokes; left circles do not count it, right circles do.
-			// The finger's first frame counts as a stroke from where the last touch was (none: 0,0), here rightward.
+			// The finger's first frame is no stroke.
 			using (Session s = Game(3))
 			{
 				string[] loop = Moves("800 100", "200 100", "200 600", "800 600");

@@ -67,7 +67,7 @@ public class game_ChikuwaCamera_part1 : MonoBehaviour {
 			
 			
 			if(EatCountGUI.spGameModeFlag){
-				if(EatCountGUI.spGameModeNo == 2 || EatCountGUI.spGameModeNo == 3){
+				if((EatCountGUI.spGameModeNo == 2 || EatCountGUI.spGameModeNo == 3) && touch0.phase != TouchPhase.Began){
 					float mp = Vector2.Distance(touchBefore0.position, touch0.position);
 					if(Mathf.Abs(touchBefore0.position.x - touch0.position.x) > Mathf.Abs(touchBefore0.position.y - touch0.position.y)){
 						if(touchBefore0.position.x - touch0.position.x > 0){
