@@ -36,6 +36,8 @@ namespace Tests
 			using (Session s = new Session())
 			{
 				s.Run("load Chikuwa", "wait 0.5", "axis \"Mouse X\" 1", "touch began 500 300", "touch moved 500 400", "touch moved 500 500");
+				// The eyes' look target adds up the drag from its rest place: 100 pixels a frame at 60 frames a second is 400 * 100 / 60, and 1 more up.
+				Assert.Equal(6.445545f + 2 * (400 * 100 / 60f + 1), T("/LookTarget").position.y, 1);
 				string shown = s.Run("step 2", "show", "objects");
 				Assert.Contains("/chara animation p3", shown);
 				Assert.Contains("/se_push audio se_push playing, volume 1", shown);
@@ -107,6 +109,8 @@ namespace Tests
 				Assert.Equal(1, MouthKey());
 				// A 600-pixel move adds 10 at 60 frames a second, after the check: the ninth move's check is the first to see 80.
 				s.Run(Rub(8, "500 100", "500 700"));
+				// The look target adds up the strokes from its rest place: the ups and downs cancel, each move lifts it by 1.
+				Assert.Equal(5 + 8, T("/LookTarget").position.y, 1);
 				Assert.Contains("EAT 0", Eaten(s));
 				s.Run(Rub(1, "500 100", "500 700"));
 				string shown = s.Run("show");
@@ -135,7 +139,7 @@ namespace Tests
 				Assert.Contains("STEP 0/3", s.Run("show"));
 			}
 			// Circles: a right (clockwise) loop is four strokes; left circles do not count it, right circles do.
-			// The finger's first frame counts as a stroke from where the last touch was (none: 0,0), here rightward.
+			// The finger's first frame is no stroke.
 			using (Session s = Game(3))
 			{
 				string[] loop = Moves("800 100", "200 100", "200 600", "800 600");
@@ -248,11 +252,11 @@ namespace Tests
 		[Fact]
 		public void TheEatenCountSetsWhereAndHowHeavyEachThrowIs()
 		{
-			foreach (int count in new[] { 0, 12 })
+			foreach (int count in new[] { 0, 12, 20 })
 				using (Session s = new Session())
 				{
 					Random.seed = 3;
-					s.Run("load ChikuwaThrow");
+					s.Run("load ChikuwaThrow", "step");
 					for (int i = 0; i < count; i++) s.Run("contact /dropChikuwa /EatTarget");
 					HashSet<string> seen = new HashSet<string>();
 					for (int i = 0; i < 600; i++)
@@ -261,7 +265,8 @@ namespace Tests
 						foreach (GameObject g in Thrown().Where(g => g.rigidbody.velocity.z > 0 && g.transform.position.z == -9.3f))
 							seen.Add(g.name + " " + g.transform.position.y.ToString("0.0") + " " + g.rigidbody.mass);
 					}
-					Assert.Equal(count == 0 ? new[] { "chikuwa(Clone) 2.8 1", "hammer(Clone) 4.2 1" } : new[] { "chikuwa(Clone) 2.2 1.5", "hammer(Clone) 2.8 2" }, seen.OrderBy(x => x));
+					Assert.Equal(count == 0 ? new[] { "chikuwa(Clone) 2.8 1", "hammer(Clone) 4.2 1" } : count == 12 ? new[] { "chikuwa(Clone) 2.2 1.5", "hammer(Clone) 2.8 2" }
+						: new[] { "chikuwa(Clone) 1.4 1", "hammer(Clone) 1.4 1" }, seen.OrderBy(x => x));
 				}
 		}
 	}

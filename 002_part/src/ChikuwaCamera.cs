@@ -145,12 +145,12 @@ public class ChikuwaCamera : MonoBehaviour
 								}
 						}
 		
-						// touches is at least 2 in this branch, so only the two-touch case stores
-						// new previous touches; each delta then covers one frame.
+						// touches is at least 2 in this branch, so the second case stores the new
+						// previous touches; each delta then covers one frame.
 						if(touches==1){
 								touchBefore0=Input.GetTouch(0);
 						}
-						else if(touches==2){
+						else if(touches>=2){
 								touchBefore0=Input.GetTouch(0);
 								touchBefore1=Input.GetTouch(1);
 						}
@@ -264,11 +264,12 @@ public class ChikuwaCamera : MonoBehaviour
 				//ちーたん撃ち抜き時
 				case 1:
 				    // pakuFlag 1 drops the look target at 200 units per second until it falls
-				    // below y -30, then switches to the drag phase.
+				    // below y -30, then switches to the drag phase, whose drag builds on lastPos.
 				    if(pakuFlag==1){
 							targetPos = new Vector3(0,(-200f*Time.deltaTime),0);
 
 							look_target.transform.position += targetPos;
+							targetPos = lastPos;
 							chikuwa2.transform.position = cccPoint;
 							chikuwa2.transform.rotation = cccRote;
 							if(look_target.transform.position.y < -30){
@@ -308,7 +309,6 @@ public class ChikuwaCamera : MonoBehaviour
 							}
 					
 					}
-					targetPos = lastPos;
 				break;
 		}
 
@@ -339,9 +339,10 @@ public class ChikuwaCamera : MonoBehaviour
 			chikuwa2.active = false;
 			
 			look_target.transform.position = new Vector3(0f, 6.445545f, -14.30775f);
-			look_target.transform.rotation = new Quaternion(0,0,0,0);
+			look_target.transform.rotation = Quaternion.identity;
 			 reset_targetPos = look_target.transform.position;
 			 lastPos = reset_targetPos;
+			 targetPos = lastPos;
 			 cccPoint = chikuwa2.transform.position;
 			 cccRote = chikuwa2.transform.rotation;
 

@@ -67,7 +67,7 @@ public class game_ChikuwaCamera_part1 : MonoBehaviour {
 			
 			
 			if(EatCountGUI.spGameModeFlag){
-				if(EatCountGUI.spGameModeNo == 2 || EatCountGUI.spGameModeNo == 3){
+				if((EatCountGUI.spGameModeNo == 2 || EatCountGUI.spGameModeNo == 3) && touch0.phase != TouchPhase.Began){
 					float mp = Vector2.Distance(touchBefore0.position, touch0.position);
 					if(Mathf.Abs(touchBefore0.position.x - touch0.position.x) > Mathf.Abs(touchBefore0.position.y - touch0.position.y)){
 						if(touchBefore0.position.x - touch0.position.x > 0){
@@ -596,7 +596,9 @@ public class game_ChikuwaCamera_part1 : MonoBehaviour {
 					targetPos = new Vector3(0,-200.0f*Time.deltaTime,0);
 					
 					look_target.transform.position += targetPos;
-					
+					// lastPos is captured in case 0/2 and in Start, so the next bite's drag starts
+					// from the rest pose.
+					targetPos = lastPos;
 					
 					chikuwa2.transform.position = cccPoint;
 					chikuwa2.transform.rotation = cccRote;
@@ -699,10 +701,6 @@ public class game_ChikuwaCamera_part1 : MonoBehaviour {
 					
 				}
 				
-				// lastPos is captured in case 0/2 and in Start, so the next bite starts from the
-				// rest pose.
-				targetPos = lastPos;
-				
 				break;
 			}
 		}
@@ -727,7 +725,7 @@ public class game_ChikuwaCamera_part1 : MonoBehaviour {
 		// Fixed starting camera target. reset_targetPos and lastPos copy it, so later resets
 		// return here.
 		look_target.transform.position = new Vector3(0f, 6.445545f, -14.30775f);
-		look_target.transform.rotation = new Quaternion(0, 0, 0, 0);
+		look_target.transform.rotation = Quaternion.identity;
 		reset_targetPos = look_target.transform.position;
 		lastPos = reset_targetPos;
 				
