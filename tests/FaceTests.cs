@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -11,6 +13,8 @@ namespace Tests
 		static Session Face(params string[] commands)
 		{
 			Session s = new Session();
+			// The blinks come at random: a fixed seed repeats them from run to run.
+			Random.seed = 1;
 			s.Run("load Face");
 			s.Run(commands);
 			return s;
@@ -35,6 +39,26 @@ namespace Tests
 				Assert.Contains("/Face/ha mesh 4 vertices, bounds (0, 0, 12) to (3, 0, 12)", shown);
 				Assert.Contains("/Face/sita animation sita_7 at 0/1", shown);
 				Assert.Contains("medama_R at (0.1, 1.0, -0.3) scale (0.4, 0.4, 0.4)", shown);
+			}
+		}
+
+		[Fact]
+		public void TheEyesBlinkWithinTheRangeTheEyeSliderLeaves()
+		{
+			using (Session s = Face("wait 2.5", "set " + UI + "EyeSlider\" 0.3", "wait 1"))
+			{
+				// Open, the eyes rest at 0.7 between preset 0 and its pair; a blink (one in at most 9.5 s) shuts them to 1
+				// and opens them again.
+				List<float> eye = new List<float>();
+				for (int i = 0; i < 600; i++)
+				{
+					s.Run("step");
+					eye.Add(Session.T("/Face/eye").GetComponent<MeshFilter>().sharedMesh.bounds.max.y);
+				}
+				int shut = eye.IndexOf(eye.Max());
+				Assert.Equal(1, eye[shut], 3);
+				Assert.Equal(0.7f, eye.Min(), 3);
+				Assert.Contains(eye.Skip(shut), y => Mathf.Abs(y - 0.7f) < 0.001f);
 			}
 		}
 

@@ -507,7 +507,6 @@ public class Main_EyeMorph : MonoBehaviour
 	{
 		float nt = Time.time * 1000;
 		// 目瞬き
-		nt=0;
 		// Before sets EL_Frame for this frame's blend; After advances the blink phase afterwards.
 		_FaceMabatakiBefore(nt);
 		
