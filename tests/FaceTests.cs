@@ -39,6 +39,11 @@ namespace Tests
 				Assert.Contains("/Face/ha mesh 4 vertices, bounds (0, 0, 12) to (3, 0, 12)", shown);
 				Assert.Contains("/Face/sita animation sita_7 at 0/1", shown);
 				Assert.Contains("medama_R at (0.1, 1.0, -0.3) scale (0.4, 0.4, 0.4)", shown);
+				// The mouth slider opens the mouth parts and the tongue clip halfway to the preset's pair.
+				shown = s.Run("set " + UI + "KutiSlider\" 0.5", "step", "show");
+				Assert.Contains("/Face/ha mesh 4 vertices, bounds (0, 0, 12.5) to (3, 0, 12.5)", shown);
+				Assert.Contains("/Face/kutinaka mesh 4 vertices, bounds (0, 0, 12.5) to (3, 0, 12.5)", shown);
+				Assert.Contains("/Face/sita animation sita_7 at 0.5/1", shown);
 			}
 		}
 

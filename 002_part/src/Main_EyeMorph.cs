@@ -339,9 +339,9 @@ public class Main_EyeMorph : MonoBehaviour
 		}
 		
 		// 口
-		kuti_paku = Mathf.Lerp(0.0f, 1.0f, VoiceChanger.voiceValue);
-		kuti_paku = kuti_open;
-		// The mouth factor is kuti_open: 0 gives the srcIndex2 shape and 1 the dstIndex2 shape.
+		kuti_paku = Mathf.Lerp(kuti_open, 1.0f, VoiceChanger.voiceValue);
+		// The mouth factor is the slider's kuti_open, opened further by the voice: 0 gives the
+		// srcIndex2 shape and 1 the dstIndex2 shape.
 		t2 = kuti_paku;
 		Vector3[] v3 = mouth_Meshes[srcIndex2].vertices;
 		Vector3[] v4 = mouth_Meshes[dstIndex2].vertices;
@@ -716,7 +716,7 @@ public class Main_EyeMorph : MonoBehaviour
 	
 	private void OnSliderChange_kuti(float input)
 	{
-		kuti_paku = input;
+		kuti_open = input;
 		ZoomPan.cameraONOFF = false;
 	}
 }
