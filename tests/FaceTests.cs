@@ -148,6 +148,15 @@ namespace Tests
 				Assert.Equal(paku.position.y, paku.position.z);
 				s.Run("wait 1");
 				Assert.InRange(paku.position.z, -9, 9);
+
+				// On a child of an object away from the origin, lookat turns to the face all the same.
+				GameObject rig = new GameObject("rig"), view = new GameObject("view");
+				rig.transform.position = new Vector3(10, 1.5f, -10);
+				view.transform.parent = rig.transform;
+				view.transform.localPosition = new Vector3(-5, 0, 0);
+				view.AddComponent<lookat>().target = GameObject.Find("/Face").transform;
+				s.Run("wait 3");
+				Assert.Equal(-26.6f, Yaw("/rig/view"), 1.0);
 			}
 		}
 	}

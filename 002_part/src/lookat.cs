@@ -7,7 +7,7 @@ public class lookat : MonoBehaviour {
 	
 	void Update () {
 		// Turns deltaTime*2 of the remaining rotation toward the target each frame.
-		Vector3 relativePos = target.position - transform.localPosition;
+		Vector3 relativePos = target.position - transform.position;
 		Quaternion rotation = Quaternion.LookRotation(relativePos);
 		
 		transform.rotation = Quaternion.Slerp(transform.rotation, rotation, Time.deltaTime * speed);
