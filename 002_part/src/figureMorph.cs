@@ -142,6 +142,7 @@ public GameObject medama_r_obj;
 			{
 				Debug.Log("MeshMorpher mesh  "+i.ToString()+" has not been setup correctly");
 				m_AnimateAutomatically = false;
+				enabled = false;
 				return;
 			}
 		}
@@ -150,6 +151,7 @@ public GameObject medama_r_obj;
 		{
 			Debug.Log("The mesh morpher needs at least 2 source meshes");
 			m_AnimateAutomatically = false;
+			enabled = false;
 			return;
 		}
 
@@ -183,6 +185,7 @@ public GameObject medama_r_obj;
 			{
 				Debug.Log("Mesh "+i.ToString()+" doesn't have the same number of vertices as the first mesh");
 				m_AnimateAutomatically = false;
+				enabled = false;
 				return;
 			}
 		}
