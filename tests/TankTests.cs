@@ -50,7 +50,7 @@ namespace Tests
 			using (Session s = Play())
 			{
 				string shown = s.Run("show");
-				foreach (string t in new[] { "ScoreText text \"Score: 0\"", "LifeText text \"LIFE x 3\"", "HealthText text \"IIIIIIIIII\"", "EnergyText text \"IIIIIIIIII\"" })
+				foreach (string t in new[] { "ScoreText text \"Score: 0\"", "LifeText text \"LIFE x 3\"", "HealthText text \"IIIIIIIIII\"", "EnergyText text \"IIIIIIIIII\"", "Player(Clone) materials tank tank colour" })
 					Assert.Contains(t, shown);
 				Assert.True(Screen.lockCursor);
 				Assert.Equal(1, Count("Enemy(Clone)"));

@@ -29,12 +29,11 @@ public class PlayerController : MonoBehaviour {
 	void Awake() {
 		Health = MaxHealth;
 		Energy = MaxEnergy;
+		if (DefaultTexture == null) { DefaultTexture = renderer.material.mainTexture; }
 		// Draws both bars at start. lastHealthBar and lastEnergyBar start at 0, so full bars get
 		// written.
 		ChangeHealth(0);
 		ChangeEnergy(0);
-		
-		DefaultTexture = renderer.material.mainTexture;
 
 		lastFiredTime = Time.timeSinceLevelLoad;
 	}
