@@ -127,10 +127,12 @@ namespace Tests
 			{
 				for (int life = 2; life >= 0; life--)
 				{
-					string shown = s.Run("send Player(Clone) InflictDamage 100", "step 2", "show");
+					// A second hit in the frame of the death costs no second life, explosion or shards.
+					string shown = s.Run("send Player(Clone) InflictDamage 100", "send Player(Clone) InflictDamage 10", "step 2", "show");
 					Assert.Contains("CenterText text \"Respawn in 3\"", shown);
 					Assert.Contains("LifeText text \"LIFE x " + life + "\"", shown);
 					Assert.Equal(20, Count("Shard(Clone)"));
+					Assert.Equal(1, Count("Explosion(Clone)"));
 					s.Run("wait 3");
 					Assert.Equal(1, Count("Player(Clone)"));
 				}

@@ -86,6 +86,8 @@ public class PlayerController : MonoBehaviour {
 	}
 
 	void ChangeHealth(float amount) {
+		// A dead tank waits for its destruction at the end of the frame: a later hit there dies no more.
+		if (Health <= 0.0f) { return; }
 		Health += amount;
 		// Health stays within 0..MaxHealth, so a 60 heal cannot overfill it.
 		if (Health<0.0f) {
