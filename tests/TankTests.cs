@@ -102,7 +102,8 @@ namespace Tests
 				for (int i = 0; i < 100 && Count("BigEnemy(Clone)") == 0; i++)
 				{
 					if (Count("Enemy(Clone)") == 0) { s.Run("wait 0.1"); continue; }
-					s.Run("send Enemy(Clone) InflictDamage 500", "step");
+					// A second hit in the frame of the kill scores nothing more.
+					s.Run("send Enemy(Clone) InflictDamage 500", "send Enemy(Clone) InflictDamage 500", "step");
 					Assert.Contains("ScoreText text \"Score: " + ++kills * 100 + "\"", s.Run("show"));
 				}
 				Assert.Equal(6, kills);

@@ -163,6 +163,8 @@ public class EnemyController : MonoBehaviour {
 	}
 	
 	void InflictDamage(float damage) {
+		// A dead enemy waits for its destruction at the end of the frame: a later hit dies no more.
+		if (Health <= 0.0f) { return; }
 		Health -= damage;
 		// Smoke appears only below half health. At MaxHealth 100 and Health 30, (100-60)/100 = 0.4
 		// gives 8 particles.
