@@ -39,7 +39,12 @@ namespace Tests
 		{
 			using (Session s = new Session())
 			{
-				string shown = s.Run("load MeshTools", "step", "show");
+				// Body is placed away from the origin, turned and scaled before its first frame.
+				s.Run("load MeshTools");
+				Transform root = GameObject.Find("Body").transform;
+				root.position = new Vector3(3, 1, 2); root.rotation = Quaternion.Euler(0, 90, 0); root.localScale = Vector3.one * 2;
+				Vector3[] placed = new[] { "Skin0", "Skin1" }.SelectMany(n => Get<SkinnedMeshRenderer>(n).sharedMesh.vertices.Select(GameObject.Find(n).transform.TransformPoint)).ToArray();
+				string shown = s.Run("step", "show");
 				// Merged: the second quad's triangles point past the first's four vertices; each
 				// vertex weighs fully on its own part; the parts are no longer drawn.
 				Mesh merged = Get<SkinnedMeshRenderer>("Merged").sharedMesh;
@@ -50,7 +55,10 @@ namespace Tests
 				// Body: the second skin's bone index moves past the first's bone; each skin's UVs land
 				// in its own half of the atlas; the skins are gone.
 				SkinnedMeshRenderer body = Get<SkinnedMeshRenderer>("Body");
-				Assert.Equal(new[] { 0, 0, 0, 0, 1, 1, 1, 1 }, body.sharedMesh.boneWeights.Select(w => w.boneIndex0));
+				Mesh skin = body.sharedMesh;
+				Assert.Equal(new[] { 0, 0, 0, 0, 1, 1, 1, 1 }, skin.boneWeights.Select(w => w.boneIndex0));
+				// Skinned by its bones and bind poses, each vertex is drawn where its skin had it.
+				Assert.Equal(placed, skin.vertices.Select((v, k) => (body.bones[k / 4].localToWorldMatrix * skin.bindposes[k / 4]).MultiplyPoint(v)));
 				Assert.Equal(new[] { 0, 0, 0.5f, 0.5f, 0.5f, 0.5f, 1, 1 }, body.sharedMesh.uv.Select(u => u.x));
 				Assert.Equal("Diffuse", body.sharedMaterial.shader.name);
 				Assert.Null(GameObject.Find("Skin0"));

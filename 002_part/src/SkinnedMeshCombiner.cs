@@ -61,7 +61,7 @@ public class SkinnedMeshCombiner : MonoBehaviour
 			CombineInstance ci = new CombineInstance();
 			ci.mesh = smr.sharedMesh;
 			numberVertices[i] = ci.mesh.vertexCount;
-			ci.transform = smr.transform.localToWorldMatrix;
+			ci.transform = transform.worldToLocalMatrix * smr.transform.localToWorldMatrix;
 			combiners.Add(ci);
 
 			// Destroy is deferred to the end of the frame, so this renderer's data stays readable
@@ -74,13 +74,13 @@ public class SkinnedMeshCombiner : MonoBehaviour
 		for (int index = 0; index < bones.Count; index++)
 		{
 			// Each bind pose is taken from the bone's current pose.
-			bindposes.Add(bones[index].worldToLocalMatrix * transform.worldToLocalMatrix);
+			bindposes.Add(bones[index].worldToLocalMatrix * transform.localToWorldMatrix);
 		}
 
 		SkinnedMeshRenderer r =  gameObject.AddComponent<SkinnedMeshRenderer>();
         r.sharedMesh = new Mesh();
   		// Merging submeshes gives a single material slot. useMatrices applies each source's
-  		// localToWorldMatrix.
+  		// matrix, which puts its vertices in this object's local space.
   		r.sharedMesh.CombineMeshes(combiners.ToArray(), true, true);
 
 		// Combine textures
