@@ -61,12 +61,12 @@ namespace Player
 			}
 			Add<MeshMerger>(merged, m => m.meshFilters = new MeshFilter[0]);
 
-			// Two skinned quads, one bone and one texture each, combined into one.
+			// Three skinned quads, one bone each, combined into one; the third's material has no texture.
 			GameObject body = Obj("Body");
-			for (int i = 0; i < 2; i++)
+			for (int i = 0; i < 3; i++)
 			{
 				Transform bone = Obj("Bone" + i, body, i * 2, 1, 0).transform;
-				Texture2D tex = Tex("skin" + i, 64, 64);
+				Texture2D tex = i < 2 ? Tex("skin" + i, 64, 64) : null;
 				Add<SkinnedMeshRenderer>(Obj("Skin" + i, body, i * 2, 0, 0), r => { r.sharedMesh = Quad("skin"); r.bones = new[] { bone }; r.sharedMaterial = Mat("skin", tex); });
 			}
 			Add<SkinnedMeshCombiner>(body);

@@ -43,7 +43,7 @@ namespace Tests
 				s.Run("load MeshTools");
 				Transform root = GameObject.Find("Body").transform;
 				root.position = new Vector3(3, 1, 2); root.rotation = Quaternion.Euler(0, 90, 0); root.localScale = Vector3.one * 2;
-				Vector3[] placed = new[] { "Skin0", "Skin1" }.SelectMany(n => Get<SkinnedMeshRenderer>(n).sharedMesh.vertices.Select(GameObject.Find(n).transform.TransformPoint)).ToArray();
+				Vector3[] placed = new[] { "Skin0", "Skin1", "Skin2" }.SelectMany(n => Get<SkinnedMeshRenderer>(n).sharedMesh.vertices.Select(GameObject.Find(n).transform.TransformPoint)).ToArray();
 				string shown = s.Run("step", "show");
 				// Merged: the second quad's triangles point past the first's four vertices; each
 				// vertex weighs fully on its own part; the parts are no longer drawn.
@@ -52,14 +52,15 @@ namespace Tests
 				Assert.Equal(new[] { 0, 0, 0, 0, 1, 1, 1, 1 }, merged.boneWeights.Select(w => w.boneIndex0));
 				Assert.Equal(new[] { "PartA", "PartB" }, Get<SkinnedMeshRenderer>("Merged").bones.Select(b => b.name));
 				Assert.Contains("/Merged/PartA hidden materials stone", shown);
-				// Body: the second skin's bone index moves past the first's bone; each skin's UVs land
-				// in its own half of the atlas; the skins are gone.
+				// Body: each skin's bone index moves past the earlier skins' bones; each skin's UVs land in
+				// its own part of the atlas (64, 64 and the untextured one's 4 white pixels wide); the
+				// skins are gone.
 				SkinnedMeshRenderer body = Get<SkinnedMeshRenderer>("Body");
 				Mesh skin = body.sharedMesh;
-				Assert.Equal(new[] { 0, 0, 0, 0, 1, 1, 1, 1 }, skin.boneWeights.Select(w => w.boneIndex0));
+				Assert.Equal(new[] { 0, 0, 0, 0, 1, 1, 1, 1, 2, 2, 2, 2 }, skin.boneWeights.Select(w => w.boneIndex0));
 				// Skinned by its bones and bind poses, each vertex is drawn where its skin had it.
 				Assert.Equal(placed, skin.vertices.Select((v, k) => (body.bones[k / 4].localToWorldMatrix * skin.bindposes[k / 4]).MultiplyPoint(v)));
-				Assert.Equal(new[] { 0, 0, 0.5f, 0.5f, 0.5f, 0.5f, 1, 1 }, body.sharedMesh.uv.Select(u => u.x));
+				Assert.Equal(new[] { 0, 0, 64, 64, 64, 64, 128, 128, 128, 128, 132, 132 }, skin.uv.Select(u => Mathf.RoundToInt(u.x * 132)));
 				Assert.Equal("Diffuse", body.sharedMaterial.shader.name);
 				Assert.Null(GameObject.Find("Skin0"));
 				// The card's copy of its quad has the four corners' UVs set anew.

@@ -51,11 +51,12 @@ public class SkinnedMeshCombiner : MonoBehaviour
 				bones.Add(bone);
 			}
 
-			// Collect textures
+			// Collect textures, one per mesh: a material without one is drawn white
 			if (smr.material.mainTexture != null)
 			{
 				textures.Add(smr.renderer.material.mainTexture as Texture2D);
 			}
+			else textures.Add(Texture2D.whiteTexture);
 
 			// Collect mesh data
 			CombineInstance ci = new CombineInstance();

@@ -24,6 +24,7 @@ namespace UnityEngine
 		public Texture2D() { }
 		public Texture2D(int w, int h) { width = w; height = h; }
 		public Texture2D(int w, int h, TextureFormat f, bool mipmap) { width = w; height = h; }
+		public static readonly Texture2D whiteTexture = new Texture2D(4, 4) { name = "white" };
 		Color[] pixels;
 		public void SetPixel(int x, int y, Color c) { if (pixels == null) pixels = new Color[width * height]; pixels[y * width + x] = c; }
 		public Color GetPixel(int x, int y) { return pixels == null ? Color.clear : pixels[y * width + x]; }
