@@ -50,7 +50,7 @@ namespace Tests
 			using (Session s = Play())
 			{
 				string shown = s.Run("show");
-				foreach (string t in new[] { "ScoreText text \"Score: 0\"", "LifeText text \"LIFE x 3\"", "HealthText text \"IIIIIIIIII\"", "EnergyText text \"IIIIIIIIII\"" })
+				foreach (string t in new[] { "ScoreText text \"Score: 0\"", "LifeText text \"LIFE x 3\"", "HealthText text \"IIIIIIIIII\"", "EnergyText text \"IIIIIIIIII\"", "Player(Clone) materials tank tank colour" })
 					Assert.Contains(t, shown);
 				Assert.True(Screen.lockCursor);
 				Assert.Equal(1, Count("Enemy(Clone)"));
@@ -102,7 +102,8 @@ namespace Tests
 				for (int i = 0; i < 100 && Count("BigEnemy(Clone)") == 0; i++)
 				{
 					if (Count("Enemy(Clone)") == 0) { s.Run("wait 0.1"); continue; }
-					s.Run("send Enemy(Clone) InflictDamage 500", "step");
+					// A second hit in the frame of the kill scores nothing more.
+					s.Run("send Enemy(Clone) InflictDamage 500", "send Enemy(Clone) InflictDamage 500", "step");
 					Assert.Contains("ScoreText text \"Score: " + ++kills * 100 + "\"", s.Run("show"));
 				}
 				Assert.Equal(6, kills);
@@ -127,10 +128,12 @@ namespace Tests
 			{
 				for (int life = 2; life >= 0; life--)
 				{
-					string shown = s.Run("send Player(Clone) InflictDamage 100", "step 2", "show");
+					// A second hit in the frame of the death costs no second life, explosion or shards.
+					string shown = s.Run("send Player(Clone) InflictDamage 100", "send Player(Clone) InflictDamage 10", "step 2", "show");
 					Assert.Contains("CenterText text \"Respawn in 3\"", shown);
 					Assert.Contains("LifeText text \"LIFE x " + life + "\"", shown);
 					Assert.Equal(20, Count("Shard(Clone)"));
+					Assert.Equal(1, Count("Explosion(Clone)"));
 					s.Run("wait 3");
 					Assert.Equal(1, Count("Player(Clone)"));
 				}

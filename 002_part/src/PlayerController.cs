@@ -29,12 +29,11 @@ public class PlayerController : MonoBehaviour {
 	void Awake() {
 		Health = MaxHealth;
 		Energy = MaxEnergy;
+		if (DefaultTexture == null) { DefaultTexture = renderer.material.mainTexture; }
 		// Draws both bars at start. lastHealthBar and lastEnergyBar start at 0, so full bars get
 		// written.
 		ChangeHealth(0);
 		ChangeEnergy(0);
-		
-		DefaultTexture = renderer.material.mainTexture;
 
 		lastFiredTime = Time.timeSinceLevelLoad;
 	}
@@ -87,6 +86,8 @@ public class PlayerController : MonoBehaviour {
 	}
 
 	void ChangeHealth(float amount) {
+		// A dead tank waits for its destruction at the end of the frame: a later hit there dies no more.
+		if (Health <= 0.0f) { return; }
 		Health += amount;
 		// Health stays within 0..MaxHealth, so a 60 heal cannot overfill it.
 		if (Health<0.0f) {
