@@ -62,7 +62,9 @@ namespace Player
 			Add<MeshMerger>(merged, m => m.meshFilters = new MeshFilter[0]);
 
 			// Three skinned quads, one bone each, combined into one; the third's material has no texture.
-			GameObject body = Obj("Body");
+			// Body stands away from the origin, turned and scaled.
+			GameObject body = Obj("Body", null, 3, 1, 2);
+			body.transform.rotation = Quaternion.Euler(0, 90, 0); body.transform.localScale = Vector3.one * 2;
 			for (int i = 0; i < 3; i++)
 			{
 				Transform bone = Obj("Bone" + i, body, i * 2, 1, 0).transform;

@@ -39,10 +39,7 @@ namespace Tests
 		{
 			using (Session s = new Session())
 			{
-				// Body is placed away from the origin, turned and scaled before its first frame.
 				s.Run("load MeshTools");
-				Transform root = GameObject.Find("Body").transform;
-				root.position = new Vector3(3, 1, 2); root.rotation = Quaternion.Euler(0, 90, 0); root.localScale = Vector3.one * 2;
 				Vector3[] placed = new[] { "Skin0", "Skin1", "Skin2" }.SelectMany(n => Get<SkinnedMeshRenderer>(n).sharedMesh.vertices.Select(GameObject.Find(n).transform.TransformPoint)).ToArray();
 				string shown = s.Run("step", "show");
 				// Merged: the second quad's triangles point past the first's four vertices; each
