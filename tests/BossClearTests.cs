@@ -5,7 +5,7 @@ using static Tests.Session;
 
 namespace Tests
 {
-	/// <summary>Issue 5: the boss, the clear with its ranking, and the ranking screen.</summary>
+	/// <summary>The boss, the clear with its ranking, and the ranking screen.</summary>
 	public class BossClearTests
 	{
 		[Fact]

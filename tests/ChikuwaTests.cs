@@ -6,7 +6,7 @@ using static Tests.Session;
 
 namespace Tests
 {
-	/// <summary>Issue 8: the chikuwa scenes: feeding viewer, gesture game, throw and dodge.</summary>
+	/// <summary>The chikuwa scenes: feeding viewer, gesture game, throw and dodge.</summary>
 	public class ChikuwaTests
 	{
 		static float MouthKey() { return T("/chara/face").GetComponent<MeshFilter>().sharedMesh.bounds.max.z; }

@@ -8,7 +8,7 @@ using Xunit;
 
 namespace Tests
 {
-	/// <summary>Issue 3: config, going back, screen fitting, clock, banner, news feed, screenshot.</summary>
+	/// <summary>Config, going back, screen fitting, clock, banner, news feed, screenshot.</summary>
 	public class ConfigTests
 	{
 		// One feed host for the process: the proxy setting is read once, as a process reads http_proxy.

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Tests
 {
-	/// <summary>Issue 7: the face scene: expression editor, voices, look-at helpers.</summary>
+	/// <summary>The face scene: expression editor, voices, look-at helpers.</summary>
 	public class FaceTests
 	{
 		const string UI = "\"/UI Root/Camera/Anchor/";

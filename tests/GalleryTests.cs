@@ -6,7 +6,7 @@ using static Tests.Session;
 
 namespace Tests
 {
-	/// <summary>Issue 6: the gallery and figure viewer.</summary>
+	/// <summary>The gallery and figure viewer.</summary>
 	public class GalleryTests
 	{
 		static Session Gallery(int rank, string scene = "Garary")

@@ -5,7 +5,7 @@ using static Tests.Session;
 
 namespace Tests
 {
-	/// <summary>Issue 4: the shooter's start, weapons, waves, damage, game over, pause, camera and effects.</summary>
+	/// <summary>The shooter's start, weapons, waves, damage, game over, pause, camera and effects.</summary>
 	public class ShooterTests
 	{
 		[Fact]

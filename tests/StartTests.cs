@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Tests
 {
-	/// <summary>Issue 2: start-up, the loading screen, the title and the mode menu.</summary>
+	/// <summary>Start-up, the loading screen, the title and the mode menu.</summary>
 	public class StartTests
 	{
 		[Fact]

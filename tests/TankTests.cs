@@ -5,7 +5,7 @@ using static Tests.Session;
 
 namespace Tests
 {
-	/// <summary>Issue 9: the tank sample's own build: title, menu, cursor, and play.</summary>
+	/// <summary>The tank sample's own build: title, menu, cursor, and play.</summary>
 	public class TankTests
 	{
 		// A fresh process's shared state (the shooter's small boss not cleared, energy left), put back

@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Tests
 {
-	/// <summary>Issue 9: GUITexture buttons, mesh and render tools, linked sprites (scenes loaded by name).</summary>
+	/// <summary>GUITexture buttons, mesh and render tools, linked sprites (scenes loaded by name).</summary>
 	public class ToolsTests
 	{
 		static T Get<T>(string path) where T : Component { return GameObject.Find(path).GetComponent<T>(); }
