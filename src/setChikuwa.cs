@@ -2,7 +2,6 @@ using UnityEngine;
 
 public class setChikuwa : MonoBehaviour {
 	public GameObject target;
-	Quaternion rotation;
 	// Use this for initialization
 	void Start () {
 	
@@ -12,7 +11,6 @@ public class setChikuwa : MonoBehaviour {
 	void Update () {
 		// Copies this object's world position and rotation onto target every frame.
 		target.transform.position = transform.position;
-		rotation = transform.rotation;
-		target.transform.rotation = rotation;
+		target.transform.rotation = transform.rotation;
 	}
 }
