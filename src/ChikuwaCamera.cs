@@ -50,13 +50,13 @@ public class ChikuwaCamera : MonoBehaviour
 	private static float addmovex;
 	private static float addmovey;
 	private static float adddistance;
-	private Vector3 cccPoint = Vector3.zero;
+	private Vector3 chikuwa2Point = Vector3.zero;
 	private Vector3 lastPos = Vector3.zero;
 	private int pakuFlag;
 	private Vector3 pakuGoalPos;
 	private Vector3 pakuStartPos;
 	private Vector3 reset_targetPos = new Vector3(0,0,0);
-	private Quaternion cccRote;
+	private Quaternion chikuwa2Rote;
 	private static float adddiffx;
 	private static float adddiffy;
 	private Touch touchBefore0;
@@ -255,8 +255,8 @@ public class ChikuwaCamera : MonoBehaviour
 					look_target.transform.rotation = this.transform.rotation;
 					reset_targetPos = look_target.transform.position;
 					lastPos = this.transform.position;
-					cccPoint = chikuwa2.transform.position;
-					cccRote = chikuwa2.transform.rotation;
+					chikuwa2Point = chikuwa2.transform.position;
+					chikuwa2Rote = chikuwa2.transform.rotation;
 					pakuFlag=1;
 
 					chikuwa2.active = true;
@@ -270,8 +270,8 @@ public class ChikuwaCamera : MonoBehaviour
 
 							look_target.transform.position += targetPos;
 							targetPos = lastPos;
-							chikuwa2.transform.position = cccPoint;
-							chikuwa2.transform.rotation = cccRote;
+							chikuwa2.transform.position = chikuwa2Point;
+							chikuwa2.transform.rotation = chikuwa2Rote;
 							if(look_target.transform.position.y < -30){
 									pakuFlag = 2;
 							}
@@ -279,8 +279,8 @@ public class ChikuwaCamera : MonoBehaviour
 							chikuwa2.active = false;
 							chikuwa3.active =true;
 							chikuwa3_atari.active = true;
-							cccPoint = chikuwa2.transform.position;
-							cccRote = chikuwa2.transform.rotation;
+							chikuwa2Point = chikuwa2.transform.position;
+							chikuwa2Rote = chikuwa2.transform.rotation;
 							
 							
 							Matrix4x4 camera_mat23 = chikuwa3.transform.worldToLocalMatrix;
@@ -343,8 +343,8 @@ public class ChikuwaCamera : MonoBehaviour
 			 reset_targetPos = look_target.transform.position;
 			 lastPos = reset_targetPos;
 			 targetPos = lastPos;
-			 cccPoint = chikuwa2.transform.position;
-			 cccRote = chikuwa2.transform.rotation;
+			 chikuwa2Point = chikuwa2.transform.position;
+			 chikuwa2Rote = chikuwa2.transform.rotation;
 
 		
 		}

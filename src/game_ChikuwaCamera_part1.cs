@@ -17,13 +17,13 @@ public class game_ChikuwaCamera_part1 : MonoBehaviour {
 	public GameObject banana2;
 	
 	private Vector3 targetPos = new Vector3(0, 0, 0);
-	private Vector3 cccPoint = Vector3.zero;
+	private Vector3 chikuwa2Point = Vector3.zero;
 	public static bool cameraResetFlag;
 	private Vector3 reset_targetPos = new Vector3(0, 0, 0);
 	private Vector3 lastPos;
 	private int pakuFlag=0;
 	
-	private Quaternion cccRote;
+	private Quaternion chikuwa2Rote;
 	
 	private Touch touchBefore0;
 	private Touch touchBefore1;
@@ -582,8 +582,8 @@ public class game_ChikuwaCamera_part1 : MonoBehaviour {
 				
 				lastPos = transform.position;
 				
-				cccPoint = chikuwa2.transform.position;
-				cccRote = chikuwa2.transform.rotation;
+				chikuwa2Point = chikuwa2.transform.position;
+				chikuwa2Rote = chikuwa2.transform.rotation;
 				
 				pakuFlag = 1;
 				chikuwa2.SetActive(true);		
@@ -600,8 +600,8 @@ public class game_ChikuwaCamera_part1 : MonoBehaviour {
 					// from the rest pose.
 					targetPos = lastPos;
 					
-					chikuwa2.transform.position = cccPoint;
-					chikuwa2.transform.rotation = cccRote;
+					chikuwa2.transform.position = chikuwa2Point;
+					chikuwa2.transform.rotation = chikuwa2Rote;
 					if(look_target.transform.position.y < -30.0f){
 						pakuFlag = 2;
 					}
@@ -617,10 +617,10 @@ public class game_ChikuwaCamera_part1 : MonoBehaviour {
 						banana.SetActive(true);
 					}
 
-					// The pose is taken before chikuwa2 is moved, so cccPoint and cccRote keep its
+					// The pose is taken before chikuwa2 is moved, so chikuwa2Point and chikuwa2Rote keep its
 					// pre-swap position.
-					cccPoint = chikuwa2.transform.position;
-					cccRote = chikuwa2.transform.rotation;
+					chikuwa2Point = chikuwa2.transform.position;
+					chikuwa2Rote = chikuwa2.transform.rotation;
 					
 					
 					// The rows of chikuwa3's world-to-local matrix, normalised, give unit axes.
@@ -729,8 +729,8 @@ public class game_ChikuwaCamera_part1 : MonoBehaviour {
 		reset_targetPos = look_target.transform.position;
 		lastPos = reset_targetPos;
 				
-		cccPoint = chikuwa2.transform.position;
-		cccRote = chikuwa2.transform.rotation;
+		chikuwa2Point = chikuwa2.transform.position;
+		chikuwa2Rote = chikuwa2.transform.rotation;
 		
 		stageMainNo = 0;
 	}
