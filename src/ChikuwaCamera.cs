@@ -70,7 +70,7 @@ public class ChikuwaCamera : MonoBehaviour
 	/// </summary>
 	void LateUpdate()
 	{
-		Vector2 intcp = new Vector2(0,0);
+		Vector2 dragDelta = new Vector2(0,0);
 		
 		b_point = point;
 		int touches= Input.touchCount;
@@ -102,7 +102,7 @@ public class ChikuwaCamera : MonoBehaviour
 						// look-target drag in case 1 below.
 						if(pakuFlag==2){
 								touch0 = Input.GetTouch( 0 );
-								intcp =touch0.deltaPosition;
+								dragDelta =touch0.deltaPosition;
 						}
 				}
 				else if(touches >=2)
@@ -283,10 +283,10 @@ public class ChikuwaCamera : MonoBehaviour
 							chikuwa2Rote = chikuwa2.transform.rotation;
 							
 							
-							Matrix4x4 camera_mat23 = chikuwa3.transform.worldToLocalMatrix;
-							var vx1 = new Vector3( camera_mat23.m00, camera_mat23.m01, camera_mat23.m02 ).normalized;
-							var vy1 = new Vector3( camera_mat23.m10, camera_mat23.m11, camera_mat23.m12 ).normalized;
-							var vz1 = new Vector3( camera_mat23.m20, camera_mat23.m21, camera_mat23.m22 ).normalized;
+							Matrix4x4 chikuwa3_mat = chikuwa3.transform.worldToLocalMatrix;
+							var vx1 = new Vector3( chikuwa3_mat.m00, chikuwa3_mat.m01, chikuwa3_mat.m02 ).normalized;
+							var vy1 = new Vector3( chikuwa3_mat.m10, chikuwa3_mat.m11, chikuwa3_mat.m12 ).normalized;
+							var vz1 = new Vector3( chikuwa3_mat.m20, chikuwa3_mat.m21, chikuwa3_mat.m22 ).normalized;
 							// Built from direction vectors only, so this is a world point one unit
 							// along each of chikuwa3's axes, not an offset from chikuwa3.
 							chikuwa2.transform.position=vx1 * (1) +vy1 *(1) +vz1 *(1);
@@ -295,12 +295,12 @@ public class ChikuwaCamera : MonoBehaviour
 							chikuwaMoveValue = 0.0f;
 							look_target.transform.position = reset_targetPos;
 						
-							if(intcp.x!=0 || intcp.y!=0 ){
+							if(dragDelta.x!=0 || dragDelta.y!=0 ){
 									// The +1 lifts the target one unit each frame a drag is
 									// active; the sum builds up in targetPos across frames.
-									targetPos += new Vector3((intcp.x * Time.deltaTime * 400f),((intcp.y * Time.deltaTime * 400f) +1f) ,0f);
+									targetPos += new Vector3((dragDelta.x * Time.deltaTime * 400f),((dragDelta.y * Time.deltaTime * 400f) +1f) ,0f);
 									look_target.transform.position = targetPos;
-									chikuwaMoveValue = -0.05f * Time.deltaTime * ((Mathf.Abs(intcp.x)) + (Mathf.Abs(intcp.y)));
+									chikuwaMoveValue = -0.05f * Time.deltaTime * ((Mathf.Abs(dragDelta.x)) + (Mathf.Abs(dragDelta.y)));
 									// chikuwaMoveValue is never more negative than -0.1, however
 									// fast the drag.
 									if(chikuwaMoveValue< -0.1f){
