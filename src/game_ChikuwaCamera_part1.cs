@@ -756,9 +756,9 @@ public class game_ChikuwaCamera_part1 : MonoBehaviour {
 	private float GetAngleZ(Vector3 _v){
 		float vx = Mathf.Sqrt(_v.x * _v.x);
 		float vy = Mathf.Sqrt(_v.y * _v.y);
-		float rad = Mathf.Asin( _v.x / Mathf.Sqrt(vx + vy) ) * _RAD_TO_DEG;
-		rad = RoundAngle(rad);
-		return rad;
+		float angle_z = Mathf.Asin( _v.x / Mathf.Sqrt(vx + vy) ) * _RAD_TO_DEG;
+		angle_z = RoundAngle(angle_z);
+		return angle_z;
 	}
 	private float RoundAngle(float _a){
 		// A negative angle becomes 360 + a/360 and is then divided by 360. For example -90 gives
