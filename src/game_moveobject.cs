@@ -40,18 +40,18 @@ public class game_moveobject : MonoBehaviour {
 			transform.position = resPos;
 		}
 		
-		Matrix4x4 v = transform.worldToLocalMatrix;
+		Matrix4x4 mat = transform.worldToLocalMatrix;
 		
-		Vector3 ar = new Vector3(v.m10,v.m11,v.m12).normalized;
+		Vector3 vy = new Vector3(mat.m10,mat.m11,mat.m12).normalized;
 		
 		Vector3 targetPos = new Vector3(randomPosX,transform.position.y,transform.position.z);
 		
 		
 		// moveY is cumulative and is added to the current position each frame, so the object
-		// speeds up along -ar through a cycle.
+		// speeds up along -vy through a cycle.
 		moveY = moveY - (Time.deltaTime*1.2f);
 		
-		targetPos = targetPos + moveY*ar;
+		targetPos = targetPos + moveY*vy;
 		
 		// A cycle ends when moveY passes -0.4, after about 0.33 s at 1.2 per second, or on an eat
 		// reset, which also plays audio_b. The next cycle starts from resPos at a new x in [-2,
