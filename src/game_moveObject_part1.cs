@@ -195,24 +195,24 @@ public class game_moveObject_part1 : MonoBehaviour {
 			if(!move_stop_flag)
 			{
 				
-				Matrix4x4 v = chikuwa.transform.worldToLocalMatrix;
+				Matrix4x4 mat = chikuwa.transform.worldToLocalMatrix;
 				
 				// Row 1 of worldToLocalMatrix, normalized, is the snack's local Y axis in world
 				// space.
-				Vector3 ar = new Vector3(v.m10,v.m11,v.m12).normalized;
+				Vector3 vy = new Vector3(mat.m10,mat.m11,mat.m12).normalized;
 				
 				targetPos = chikuwa.transform.position;
 				tiltPosY = game_ChikuwaCamera_part1.chikuwaMoveValue;
 				
-				// TotalPosY tracks displacement along ar and is kept above 0. A step that would
+				// TotalPosY tracks displacement along vy and is kept above 0. A step that would
 				// take it to 0 or below is undone whole. For example, Total 0 with tilt -0.3 gives
-				// 0.3 and the snack moves +0.3·ar. A following tilt of +0.5 would give -0.2, so
+				// 0.3 and the snack moves +0.3·vy. A following tilt of +0.5 would give -0.2, so
 				// Total reverts to 0.3 and the snack does not move.
 				TotalPosY = TotalPosY - tiltPosY;
 				
 				if(TotalPosY > 0)
 				{
-					targetPos = targetPos - tiltPosY*ar;
+					targetPos = targetPos - tiltPosY*vy;
 				}
 				else
 				{
