@@ -18,9 +18,9 @@ public class game_moveObject_part1 : MonoBehaviour {
 	public GameObject audio_b;
 	public GameObject audio_c;
 	
-	private Vector3 resWPos = new Vector3(0,0,0);
+	private Vector3 resLocalPos = new Vector3(0,0,0);
 	private Vector3 targetPos = new Vector3(0,0,0);
-	private Quaternion worldRot = new Quaternion(0,0,0,0);
+	private Quaternion resLocalRot = new Quaternion(0,0,0,0);
 	
 	private float audio_c_volume = 1f;
 	
@@ -42,8 +42,8 @@ public class game_moveObject_part1 : MonoBehaviour {
 	void Start () 
 	{
 		ikResetFlag = false;
-		resWPos = chikuwa.transform.localPosition;
-		worldRot = chikuwa.transform.localRotation;
+		resLocalPos = chikuwa.transform.localPosition;
+		resLocalRot = chikuwa.transform.localRotation;
 		
 		TotalPosY = 0;
 		
@@ -118,8 +118,8 @@ public class game_moveObject_part1 : MonoBehaviour {
 			}
 			
 			
-			chikuwa.transform.localPosition = resWPos;
-			chikuwa.transform.localRotation = worldRot;
+			chikuwa.transform.localPosition = resLocalPos;
+			chikuwa.transform.localRotation = resLocalRot;
 			TotalPosY = 0;
 			
 			audio_a_start_flag = false;

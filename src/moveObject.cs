@@ -20,9 +20,9 @@ public class moveObject : MonoBehaviour {
 	private bool motion_a_to_b_flag = false;
 	private bool startFlag = true;
 	
-	private Vector3 resWPos = new Vector3(0,0,0);
+	private Vector3 resLocalPos = new Vector3(0,0,0);
 	private Vector3 targetPos = new Vector3(0,0,0);
-	private Quaternion worldRot = new Quaternion(0,0,0,0);
+	private Quaternion resLocalRot = new Quaternion(0,0,0,0);
 	
 	public static float tiltPosY = 0;
 	public static float chikuwaT;
@@ -35,8 +35,8 @@ public class moveObject : MonoBehaviour {
 	void Start () {
 		ikResetFlag = false;
 		// The starting local pose is saved so each reset can put the object back.
-		resWPos = chikuwa.transform.localPosition;
-		worldRot = chikuwa.transform.localRotation;
+		resLocalPos = chikuwa.transform.localPosition;
+		resLocalRot = chikuwa.transform.localRotation;
 		TotalPosY = 0;
 		motion_a_to_b_flag = false;
 		startFlag = true;
@@ -61,8 +61,8 @@ public class moveObject : MonoBehaviour {
 				audio_b_start_flag = true;
 			}
 			
-			chikuwa.transform.localPosition = resWPos;
-			chikuwa.transform.localRotation = worldRot;
+			chikuwa.transform.localPosition = resLocalPos;
+			chikuwa.transform.localRotation = resLocalRot;
 			TotalPosY = 0;
 			audio_a_start_flag = false;
 			audio_b_start_flag = false;
