@@ -73,7 +73,7 @@ public class ChikuwaFire : MonoBehaviour
 	}
 
 	private void FireRocket(Vector3 at){
-		GameObject mb;
+		GameObject thrown;
 		if(hammerFlag){
 				hammerFlag = false;
 				if(EatChikuwa.ChikuwaEatCount > 9 && EatChikuwa.ChikuwaEatCount <= 19){
@@ -85,12 +85,12 @@ public class ChikuwaFire : MonoBehaviour
 				else {
 						defPos.y +=1.4f;
 				}
-				mb = Instantiate(target2,defPos, transform.rotation) as GameObject;
+				thrown = Instantiate(target2,defPos, transform.rotation) as GameObject;
 				if(EatChikuwa.ChikuwaEatCount > 9 && EatChikuwa.ChikuwaEatCount <= 19){
-						mb.rigidbody.mass=2f;
+						thrown.rigidbody.mass=2f;
 				}
 				else if(EatChikuwa.ChikuwaEatCount > 19){
-						mb.rigidbody.mass=1f;
+						thrown.rigidbody.mass=1f;
 				}
 				else{
 				
@@ -106,21 +106,21 @@ public class ChikuwaFire : MonoBehaviour
 				else{
 						
 				}
-				mb = Instantiate(target,defPos, transform.rotation) as GameObject;
+				thrown = Instantiate(target,defPos, transform.rotation) as GameObject;
 				if(EatChikuwa.ChikuwaEatCount > 9 && EatChikuwa.ChikuwaEatCount <= 19){
-						mb.rigidbody.mass=1.5f;
+						thrown.rigidbody.mass=1.5f;
 
 				}
 				else if(EatChikuwa.ChikuwaEatCount > 19){
-						mb.rigidbody.mass=1f;
+						thrown.rigidbody.mass=1f;
 				}
 				else {
 				}
 		}
 		// The push is along the launcher's up axis as it was when the throw was queued, at 3000
 		// units.
-		Vector3 mb_force = defRot * ( Vector3.up * 3000f );
-			mb.rigidbody.AddForce(mb_force.x, mb_force.y, mb_force.z);
+		Vector3 thrown_force = defRot * ( Vector3.up * 3000f );
+			thrown.rigidbody.AddForce(thrown_force.x, thrown_force.y, thrown_force.z);
 	}
 	
 	
