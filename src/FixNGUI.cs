@@ -13,11 +13,7 @@ public class FixNGUI : MonoBehaviour {
 		Debug.Log(Screen.width);
 		Debug.Log(asp);
 		// The width ratio alone scales all three axes, keeping proportions.
-		Vector3 tmp = new Vector3(tw*asp,tw*asp,tw*asp);
-		transform.localScale =tmp;
-		float tmpx1 = transform.localPosition.x;
-		float tmpx2 = transform.localPosition.y;
-		Vector3 tmp1 = new Vector3(tmpx1*asp,tmpx2*asph,0.0f);
-		transform.localPosition = tmp1;
+		transform.localScale = new Vector3(tw*asp,tw*asp,tw*asp);
+		transform.localPosition = new Vector3(transform.localPosition.x*asp,transform.localPosition.y*asph,0.0f);
 	}
 }

@@ -11,7 +11,6 @@ public class FixScale : MonoBehaviour {
 		asph = Screen.height/480f;
 
 		// Width and height ratios apply separately, so the aspect can stretch.
-		Vector3 tmp = new Vector3(tw*asp,th*asph,1.0f);
-		transform.localScale =tmp;
+		transform.localScale = new Vector3(tw*asp,th*asph,1.0f);
 	}
 }

@@ -14,11 +14,7 @@ public class FixWH : MonoBehaviour {
 	void Start () {
 		asp = Screen.width/dw;
 		asph = Screen.height/dh;
-		Vector3 tmp = new Vector3(tw*asp,th*asp,th*asp);
-		transform.localScale =tmp;
-		float tmpx1 = transform.localPosition.x;
-		float tmpx2 = transform.localPosition.y;
-		Vector3 tmp1 = new Vector3(tmpx1*asp,tmpx2*asph,0.0f);
-		transform.localPosition = tmp1;
+		transform.localScale = new Vector3(tw*asp,th*asp,th*asp);
+		transform.localPosition = new Vector3(transform.localPosition.x*asp,transform.localPosition.y*asph,0.0f);
 	}
 }

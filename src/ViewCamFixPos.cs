@@ -13,9 +13,7 @@ public class ViewCamFixPos : MonoBehaviour {
 		asp = (float)Screen.width / 320;
 		asph = (float)Screen.height / 480;
 		
-		Vector3 vec2 = new Vector3(pos.x * asp,pos.y * asph,0); 
-		
-		transform.localPosition = vec2;
+		transform.localPosition = new Vector3(pos.x * asp,pos.y * asph,0);
 	}
 	
 }
