@@ -443,10 +443,10 @@ public class GameLevelMain : MonoBehaviour
 			// use; e.g. 500 + 3×100 + 0.4×1000 − 2×100 = 1000.
 			int gsum = 0;
 			bool ranflag = false;
-			int g1 = 0;
-			string g2 = string.Empty;
-			string g3 = string.Empty;
-			string g4 = string.Empty;
+			int shiftedScore = 0;
+			string shiftedYear = string.Empty;
+			string shiftedMonth = string.Empty;
+			string shiftedDay = string.Empty;
 
 			gsum = GG.gbscore;
 			gsum += GG.lazerKaisu * 100;
@@ -461,26 +461,26 @@ public class GameLevelMain : MonoBehaviour
 
 				if (ranflag) {
 					// 新しいスコアがランクインしていたら、それ以下のデータを１つ下にずらしていく
-					int tmp1 = rn;
-					string tmp2 = PlayerPrefs.GetString ("ranking Data h" + (n + 1));
-					string tmp3 = PlayerPrefs.GetString ("ranking Data m" + (n + 1));
-					string tmp4 = PlayerPrefs.GetString ("ranking Data d" + (n + 1));
+					int nextScore = rn;
+					string nextYear = PlayerPrefs.GetString ("ranking Data h" + (n + 1));
+					string nextMonth = PlayerPrefs.GetString ("ranking Data m" + (n + 1));
+					string nextDay = PlayerPrefs.GetString ("ranking Data d" + (n + 1));
 					
-					PlayerPrefs.SetInt ("ranking" + (n + 1), g1);
-					PlayerPrefs.SetString ("ranking Data h" + (n + 1), g2);
-					PlayerPrefs.SetString ("ranking Data m" + (n + 1), g3);
-					PlayerPrefs.SetString ("ranking Data d" + (n + 1), g4);
+					PlayerPrefs.SetInt ("ranking" + (n + 1), shiftedScore);
+					PlayerPrefs.SetString ("ranking Data h" + (n + 1), shiftedYear);
+					PlayerPrefs.SetString ("ranking Data m" + (n + 1), shiftedMonth);
+					PlayerPrefs.SetString ("ranking Data d" + (n + 1), shiftedDay);
 
-					g1 = tmp1;
-					g2 = tmp2;
-					g3 = tmp3;
-					g4 = tmp4;
+					shiftedScore = nextScore;
+					shiftedYear = nextYear;
+					shiftedMonth = nextMonth;
+					shiftedDay = nextDay;
 				} else if (rn < gsum) {
 					// trueならずらす
-					g1 = rn;
-					g2 = PlayerPrefs.GetString ("ranking Data h" + (n + 1));
-					g3 = PlayerPrefs.GetString ("ranking Data m" + (n + 1));
-					g4 = PlayerPrefs.GetString ("ranking Data d" + (n + 1));
+					shiftedScore = rn;
+					shiftedYear = PlayerPrefs.GetString ("ranking Data h" + (n + 1));
+					shiftedMonth = PlayerPrefs.GetString ("ranking Data m" + (n + 1));
+					shiftedDay = PlayerPrefs.GetString ("ranking Data d" + (n + 1));
 					
 					PlayerPrefs.SetInt ("ranking" + (n + 1), gsum);
 					PlayerPrefs.SetString ("ranking Data h" + (n + 1), System.DateTime.Now.ToString ("yyyy"));
