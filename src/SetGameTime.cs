@@ -15,29 +15,29 @@ public class SetGameTime : MonoBehaviour {
 			GG.gbGameTime = Timekeeper.elapsed - GG.gbStartTime;
 			// At zero or below, it sets the time-up flag and level 600, which stops further
 			// updates.
-			float elapsedTime = GG.gbGameClearTime - GG.gbGameTime-1;
-			if (elapsedTime <= 0) {
-				elapsedTime = 0;
+			float restTime = GG.gbGameClearTime - GG.gbGameTime-1;
+			if (restTime <= 0) {
+				restTime = 0;
 				// タイムアップ
 				GG.gbGameTimeUpFlag = true;
 				GG.gameLevel=600;
 			}
 			// With 65.3 seconds left, seconds round up to 66, the fraction 0.7 gives 7, and the
 			// text becomes "1:06.3".
-			roundedRestSeconds = Mathf.CeilToInt (elapsedTime);
-			float amari=roundedRestSeconds-elapsedTime;
-			roundedRestSeconds2 = Mathf.CeilToInt(amari*10);
+			roundedRestSeconds = Mathf.CeilToInt (restTime);
+			float amari=roundedRestSeconds-restTime;
+			roundedUpTenths = Mathf.CeilToInt(amari*10);
 
 			float second = roundedRestSeconds % 60;
 			float minute = (roundedRestSeconds / 60) % 60;
 			string scc="";
 			if(second<10)scc="0"+second;else scc=""+second;
 			string mcc="";if(minute<10)mcc=""+minute;else mcc=""+minute;
-			string tsc=""+((10-roundedRestSeconds2)%10);
+			string tsc=""+((10-roundedUpTenths)%10);
 			gametime.text=mcc+":"+scc+"."+tsc;
 		}
 	}
 
 	private int roundedRestSeconds;
-	private int roundedRestSeconds2;
+	private int roundedUpTenths;
 }
