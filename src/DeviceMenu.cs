@@ -91,28 +91,28 @@ public class DeviceMenu : MonoBehaviour
             // draws 128px wide.
             float rat_x = (float)Screen.width / 768.0f;
             float rat_y = (float)Screen.height / 1024.0f;
-            float x = 0f;
-            float y = 0f;
+            float iconW = 0f;
+            float iconH = 0f;
             float tex_on_x = 0f;
             float tex_on_y = 0f;
             //--------------------------------------------------------
             //  戻るボタン
             //--------------------------------------------------------
             if(return_icon) {
-                x = (float)return_icon.width * rat_x;
+                iconW = return_icon.width * rat_x;
                 // Height scales by rat_x like the width, keeping the icon's aspect ratio on any
                 // screen shape.
-                y = (float)return_icon.height * rat_x;
+                iconH = return_icon.height * rat_x;
                 tex_on_x = 6.0f * rat_x;
                 tex_on_y = 3.0f * rat_y;
 
-                buttonStyle.fixedWidth = x;
-                buttonStyle.fixedHeight = y;
+                buttonStyle.fixedWidth = iconW;
+                buttonStyle.fixedHeight = iconH;
                 buttonStyle.normal.background = return_icon;
                 buttonStyle.hover.background = return_icon_b;
                 // The visible art comes from the style backgrounds; dummyTex is a transparent 1x1
                 // content so the button shows only those.
-                if (GUI.Button(new Rect(tex_on_x, tex_on_y, x, y), dummyTex, buttonStyle)) {
+                if (GUI.Button(new Rect(tex_on_x, tex_on_y, iconW, iconH), dummyTex, buttonStyle)) {
                     // While a fade is ending, a click neither requests going back nor plays its
                     // sound.
                     if( !FadeScene.endFlag ) {
@@ -126,18 +126,18 @@ public class DeviceMenu : MonoBehaviour
             //  カメラリセットボタン
             //--------------------------------------------------------
             if(cam_reset_icon) {
-                x = (float)cam_reset_icon.width * rat_x;
-                y = (float)cam_reset_icon.height  * rat_x;
+                iconW = cam_reset_icon.width * rat_x;
+                iconH = cam_reset_icon.height  * rat_x;
                 // Right-aligned with a fixed 3px margin that does not scale, unlike the back
                 // button's left offset.
-                tex_on_x = (float)Screen.width - x - 3.0f;
+                tex_on_x = Screen.width - iconW - 3.0f;
                 tex_on_y = 3.0f * rat_y;
 
-                buttonStyle.fixedWidth = x;
-                buttonStyle.fixedHeight = y;
+                buttonStyle.fixedWidth = iconW;
+                buttonStyle.fixedHeight = iconH;
                 buttonStyle.normal.background = cam_reset_icon;
                 buttonStyle.hover.background = cam_reset_icon_b;
-                if (GUI.Button(new Rect(tex_on_x, tex_on_y, x, y), dummyTex, buttonStyle)) {
+                if (GUI.Button(new Rect(tex_on_x, tex_on_y, iconW, iconH), dummyTex, buttonStyle)) {
                     // cameraType 0, or any value other than 1 or 2, resets no camera but still
                     // re-enables head look and plays the sound.
                     if( cameraType == 0 ) {
