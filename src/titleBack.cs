@@ -16,9 +16,9 @@ public class titleBack : MonoBehaviour
 
 		
 		
-		float sw = Screen.height;
+		float sh = Screen.height;
 		// Size scales with screen height against 768: a 1536-high screen doubles the texture.
-		float rate = sw/768;
+		float rate = sh/768;
 		
 		guiTexture.texture = someTexture[0];
 		float texW = guiTexture.texture.width*rate;
@@ -30,12 +30,12 @@ public class titleBack : MonoBehaviour
 		
 		
 		// A root object with this name is created only if none exists, so only one loader is made.
-		GameObject o = GameObject.Find("/LoadAsyncObj");
-		if(!o)
+		GameObject existing = GameObject.Find("/LoadAsyncObj");
+		if(!existing)
 		{
-			GameObject gobj = Instantiate(loadAsyncObj, Vector3.zero,Quaternion.identity) as GameObject;
-			gobj.name = "LoadAsyncObj";
-			gobj.SendMessage("setSceneName",nextScene,SendMessageOptions.DontRequireReceiver);
+			GameObject loader = Instantiate(loadAsyncObj, Vector3.zero,Quaternion.identity) as GameObject;
+			loader.name = "LoadAsyncObj";
+			loader.SendMessage("setSceneName",nextScene,SendMessageOptions.DontRequireReceiver);
 		}
 
 	}

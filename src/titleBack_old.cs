@@ -5,8 +5,8 @@ public class titleBack_old : MonoBehaviour {
 	
 	void Start () {
 
-		float sw = Screen.height;
-		float rate = sw/768;
+		float sh = Screen.height;
+		float rate = sh/768;
 		
 		
 		float texW = guiTexture.texture.width*rate;
