@@ -12,12 +12,12 @@ public class TitleScreen : MonoBehaviour {
 		tempColor.g = 1.0f;
 		tempColor.b = 0.333f;
 		tempColor.a = 0.9f;
-		GameObject obj = GameObject.Find ("Title");
-		obj.renderer.material.color = tempColor;
-		obj = GameObject.Find ("Play");
-		obj.renderer.material.color = tempColor;
-		obj = GameObject.Find ("Quit");
-		obj.renderer.material.color = tempColor;
+		GameObject menuText = GameObject.Find ("Title");
+		menuText.renderer.material.color = tempColor;
+		menuText = GameObject.Find ("Play");
+		menuText.renderer.material.color = tempColor;
+		menuText = GameObject.Find ("Quit");
+		menuText.renderer.material.color = tempColor;
 	}
 	
 	// Update is called once per frame

@@ -23,12 +23,12 @@ public class checkMousePos : MonoBehaviour {
 				
 				touch = Input.GetTouch(0);
 				
-				Vector3 vec = touch.position;
+				Vector3 screenPos = touch.position;
 				// The finger is projected 15 units in front of the camera.
-				vec.z = 15;
+				screenPos.z = 15;
 			
-				Vector3 vecw = Camera.main.ScreenToWorldPoint(vec);
-				player.transform.position = vecw;
+				Vector3 worldPos = Camera.main.ScreenToWorldPoint(screenPos);
+				player.transform.position = worldPos;
 			}
 			else{
 				// With no single touch, half the remaining gap closes each frame.
