@@ -16,8 +16,7 @@ public class NewsText : MonoBehaviour {
 
 	void  OnGUI (){
 
-		Vector3 setPos=new Vector3(0,0,0);
-		setPos=posObj.transform.localPosition;
+		Vector3 setPos=posObj.transform.localPosition;
 
 		if (gskin) {
 			GUI.skin = gskin;
