@@ -34,17 +34,17 @@ public class ScoreSystem : MonoBehaviour {
 					}
 				}
 				
-				string tedatay = PlayerPrefs.GetString("ranking Data h"+(i+1), "-");
-				string tedatam = PlayerPrefs.GetString("ranking Data m"+(i+1), "-");
-				string tedatad = PlayerPrefs.GetString("ranking Data d"+(i+1), "-");
+				string rankYear = PlayerPrefs.GetString("ranking Data h"+(i+1), "-");
+				string rankMonth = PlayerPrefs.GetString("ranking Data m"+(i+1), "-");
+				string rankDay = PlayerPrefs.GetString("ranking Data d"+(i+1), "-");
 				if(scoreDataY[i]){
-					scoreDataY[i].text = tedatay;
+					scoreDataY[i].text = rankYear;
 				}
 				if(scoreDataM[i]){
-					scoreDataM[i].text = tedatam;
+					scoreDataM[i].text = rankMonth;
 				}
 				if(scoreDataD[i]){
-					scoreDataD[i].text = tedatad;
+					scoreDataD[i].text = rankDay;
 				}
 				// A score of 0 counts as an empty slot and its label is hidden.
 				if(sc > 0){
