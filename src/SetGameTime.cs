@@ -30,11 +30,11 @@ public class SetGameTime : MonoBehaviour {
 
 			float second = roundedRestSeconds % 60;
 			float minute = (roundedRestSeconds / 60) % 60;
-			string scc="";
-			if(second<10)scc="0"+second;else scc=""+second;
-			string mcc="";if(minute<10)mcc=""+minute;else mcc=""+minute;
-			string tsc=""+((10-roundedUpTenths)%10);
-			gametime.text=mcc+":"+scc+"."+tsc;
+			string secText="";
+			if(second<10)secText="0"+second;else secText=""+second;
+			string minText="";if(minute<10)minText=""+minute;else minText=""+minute;
+			string tenthText=""+((10-roundedUpTenths)%10);
+			gametime.text=minText+":"+secText+"."+tenthText;
 		}
 	}
 
