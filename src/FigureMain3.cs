@@ -266,6 +266,4 @@ public class FigureMain3 : MonoBehaviour
 	public virtual void  KutiChange ( int no ){
 		if ((FigureObj))FigureObj.BroadcastMessage ("KutiMorphChange", no, SendMessageOptions.DontRequireReceiver);
 	}
-	public virtual void  Main (){
-	}
 }

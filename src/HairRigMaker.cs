@@ -81,8 +81,4 @@ public float spring;
         rigidbody.isKinematic=true;
         ScanChildren(transform);
     }
-
-    public virtual void Main  ()
-    {
-    }
 }

@@ -81,7 +81,4 @@ public Shader blendShader;
         RenderTexture.ReleaseTemporary(tapB);
 
     }
-    public virtual void Main  ()
-    {
-    }
 }

@@ -23,8 +23,4 @@ Transform tr;
     {
         return hitInfo;
     }
-
-    public virtual void Main  ()
-    {
-    }
 }

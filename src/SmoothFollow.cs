@@ -175,6 +175,4 @@ public class SmoothFollow : UnityEngine.MonoBehaviour
                 return;
         }
     }
-
-    public virtual void Main() {}
 }

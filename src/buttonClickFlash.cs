@@ -45,6 +45,4 @@ public class buttonClickFlash : MonoBehaviour
 		}
 		
 	}
-	public virtual void  Main (){
-	}
 }

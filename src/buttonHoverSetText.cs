@@ -25,6 +25,4 @@ public class buttonHoverSetText : MonoBehaviour
 			chooseText.pixelOffset = textOffset;
 		}
 	}
-	public virtual void  Main (){
-	}
 }

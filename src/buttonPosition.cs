@@ -18,6 +18,4 @@ public class buttonPosition : MonoBehaviour
 		float h = guiTexture.texture.height * buttonSize;
 		guiTexture.pixelInset = new Rect(-w / 2, -h / 2, w, h);
 	}
-	public virtual void  Main (){
-	}
 }

@@ -19,6 +19,4 @@ public class buttonSize : MonoBehaviour
 		// runs.
 		buttonPositionScript.buttonSize = o;
 	}
-	public virtual void  Main (){
-	}
 }

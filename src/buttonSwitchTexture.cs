@@ -23,6 +23,4 @@ public class buttonSwitchTexture : MonoBehaviour
 			}
 		}
 	}
-	public virtual void  Main (){
-	}
 }

@@ -15,6 +15,4 @@ public class clearText : MonoBehaviour
 		// Clears the text every frame, so anything shown must be written again each frame.
 		guiText.text = string.Empty;
 	}
-	public virtual void  Main (){
-	}
 }
