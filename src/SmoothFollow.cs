@@ -59,19 +59,15 @@ public class SmoothFollow : UnityEngine.MonoBehaviour
         // camera movement happens.
         if (!this.target)
         {
-            GameObject gameObject = null;
-            Transform transform = null;
-            gameObject = GameObject.Find("/character1/poze_obj01/A00_null_ue/eye");
-            if (gameObject)
+            GameObject found = GameObject.Find("/character1/poze_obj01/A00_null_ue/eye");
+            if (found)
             {
-                transform = (Transform) gameObject.GetComponent(typeof(Transform));
-                this.target = transform;
+                this.target = (Transform) found.GetComponent(typeof(Transform));
             }
-            gameObject = GameObject.Find("/character1/poze_obj01/A00_null_ue/CamPos");
-            if (gameObject)
+            found = GameObject.Find("/character1/poze_obj01/A00_null_ue/CamPos");
+            if (found)
             {
-                transform = (Transform) gameObject.GetComponent(typeof(Transform));
-                this.camPos = transform;
+                this.camPos = (Transform) found.GetComponent(typeof(Transform));
             }
         }
         else
