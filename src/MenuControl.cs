@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Hides five slots, pages through them with wraparound, and shows the current one only when the
-/// saved gameRank reaches its page number.
+/// A title menu item: on hover it turns white and is scaled to 1.25; on release "Play" loads scene
+/// 1 and "Quit" quits.
 /// </summary>
 [System.Serializable]
 public class MenuControl : MonoBehaviour {
