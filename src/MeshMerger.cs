@@ -57,7 +57,7 @@ public class MeshMerger : MonoBehaviour
             foreach (int idnum in meshfilter.mesh.triangles) {
                 // Indices shift by the vertices already copied, e.g. after 24 vertices index 3
                 // becomes 27. This must run before the vertex loop advances vertexnumber.
-                ids[idnumber++] = (int)idnum + vertexnumber;
+                ids[idnumber++] = idnum + vertexnumber;
             }
 
             // Each source transform becomes one bone with an identity bind pose, so its vertices,
