@@ -22,14 +22,14 @@ public class MeshMerger : MonoBehaviour
 
         // Totals are summed first so each array is allocated once at its final size.
         int totalvertices = 0;
-        int normals = 0;
+        int totalnormals = 0;
         int totalid = 0;
         int totaluv = 0;
 
         // どの程度の配列が必要か計算
         foreach (MeshFilter meshfilter in meshFilters) {
             totalvertices += meshfilter.mesh.vertices.Length;
-            normals += meshfilter.mesh.normals.Length;
+            totalnormals += meshfilter.mesh.normals.Length;
             totalid += meshfilter.mesh.triangles.Length;
             totaluv += meshfilter.mesh.uv.Length;
             // If no material is set, the first mesh's material is used for the merged mesh.
@@ -38,7 +38,7 @@ public class MeshMerger : MonoBehaviour
 
         // 上で計算した数の配列を作成
         Vector3[] vertices = new Vector3[totalvertices];
-        Vector3[] normal = new Vector3[normals];
+        Vector3[] normal = new Vector3[totalnormals];
         Transform[] boneTF = new Transform[meshFilters.Length];
         Matrix4x4[] bindPoses = new Matrix4x4[meshFilters.Length];
         BoneWeight[] bWForChar = new BoneWeight[totalvertices];
@@ -74,8 +74,8 @@ public class MeshMerger : MonoBehaviour
             foreach (Vector3 norm in meshfilter.mesh.normals) {
                 normal[normalnumber++] = norm;
             }
-            foreach (Vector2 udnum in meshfilter.mesh.uv) {
-                uv[uvnumber++] = udnum;
+            foreach (Vector2 uvcoord in meshfilter.mesh.uv) {
+                uv[uvnumber++] = uvcoord;
             }
 
             meshnumber++;
