@@ -90,8 +90,8 @@ public class SkinnedMeshCombiner : MonoBehaviour
 		// no padding.
 		Rect[] packingResult = skinnedMeshAtlas.PackTextures(textures.ToArray(),0);
 
-		Vector2[] atlasUVs = r.sharedMesh.uv;
-		Vector2[] vertexUVs = new Vector2[atlasUVs.Length];
+		Vector2[] meshUVs = r.sharedMesh.uv;
+		Vector2[] vertexUVs = new Vector2[meshUVs.Length];
 
 		int h = 0;
 
@@ -100,8 +100,8 @@ public class SkinnedMeshCombiner : MonoBehaviour
 		// Remaps each vertex UV into its source texture's rect. h advances after the last vertex of
 		// each source mesh.
 		for(int j = 0;j<vertexUVs.Length ;j++){
-			vertexUVs[j].x = Mathf.Lerp(packingResult[h].xMin, packingResult[h].xMax, atlasUVs[j].x);
-			vertexUVs[j].y = Mathf.Lerp(packingResult[h].yMin, packingResult[h].yMax, atlasUVs[j].y);
+			vertexUVs[j].x = Mathf.Lerp(packingResult[h].xMin, packingResult[h].xMax, meshUVs[j].x);
+			vertexUVs[j].y = Mathf.Lerp(packingResult[h].yMin, packingResult[h].yMax, meshUVs[j].y);
 
 			if (j + 1 >= (numberVertices[h] + sum))
 			{
