@@ -32,12 +32,12 @@ public class BulletController : MonoBehaviour {
 		}
 		col.collider.SendMessage("InflictDamage" , UnityEngine.Random.Range(MinDamage,MaxDamage) , SendMessageOptions.DontRequireReceiver);
 
-		Transform clone = Instantiate(Explosion,transform.position,transform.rotation) as Transform;
+		Instantiate(Explosion,transform.position,transform.rotation);
 		Destroy(gameObject);
 	}
 
 	void DestroyBullet() {
-		Transform clone = Instantiate(Explosion,transform.position,transform.rotation) as Transform;
+		Instantiate(Explosion,transform.position,transform.rotation);
 		Destroy(gameObject);
 	}
 }
