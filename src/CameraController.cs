@@ -14,8 +14,7 @@ public class CameraController : MonoBehaviour {
 		// Aims at a point 5 units ahead of the player.
 		Vector3 targetRelPos = player.transform.position + player.transform.rotation * Vector3.forward * 5 - transform.position;
 		Quaternion targetRot = Quaternion.LookRotation(targetRelPos,Vector3.up);
-		Quaternion tempRot = Quaternion.Slerp(transform.rotation, targetRot, Time.deltaTime*25);
 		
-		transform.rotation = tempRot;
+		transform.rotation = Quaternion.Slerp(transform.rotation, targetRot, Time.deltaTime*25);
 	}
 }
