@@ -59,9 +59,9 @@ public class EnemyController : MonoBehaviour {
 			if (dangoBarrierCount < 0) {
 				dangoBarrierFlag = false;
 				dangoBarrierCount = 0;
-				Quaternion qq = dango.transform.localRotation;
-				qq.x = qq.y = qq.z = 0;
-				dango.transform.localRotation = qq; 
+				Quaternion localRot = dango.transform.localRotation;
+				localRot.x = localRot.y = localRot.z = 0;
+				dango.transform.localRotation = localRot; 
 				dango.animation["dango_walk"].speed = 2;
 				dango.animation.CrossFade("dango_walk");
 			}
@@ -109,8 +109,8 @@ public class EnemyController : MonoBehaviour {
 
 		// Ground probe 1.35 units straight down. With nothing below, an extra downward impulse
 		// pulls the enemy back.
-		bool isFront = Physics.Raycast(rigidbody.position, Vector3.down, 1.35f);
-		if (!isFront) {
+		bool isGrounded = Physics.Raycast(rigidbody.position, Vector3.down, 1.35f);
+		if (!isGrounded) {
 			rigidbody.AddForce(Vector3.down*3.0f*Time.deltaTime*60.0f,ForceMode.Impulse);
 		}
 
@@ -134,13 +134,13 @@ public class EnemyController : MonoBehaviour {
 
 		rigidbody.AddForce(transform.forward*MoveSpeed*Time.deltaTime*60, ForceMode.Acceleration);
 
-		Vector3 pos = player.transform.position;
-		Vector3 pos2= transform.position;
-	    pos.y=pos2.y=0;
-		Vector3 vec = pos2-pos;
+		Vector3 playerPos = player.transform.position;
+		Vector3 enemyPos= transform.position;
+	    playerPos.y=enemyPos.y=0;
+		Vector3 playerToEnemy = enemyPos-playerPos;
 
 		// 逃げようとするかの判定
-		float dot = Vector3.Dot(player.transform.forward, vec.normalized);
+		float dot = Vector3.Dot(player.transform.forward, playerToEnemy.normalized);
 		// At 0.4 or below the enemy is off the player's facing, so it reverses the strafe
 		// direction it saved. The flag clears only at 0.7 or above, and between the two values the
 		// state holds.
@@ -198,15 +198,15 @@ public class EnemyController : MonoBehaviour {
 		
 		int AmountOfShards = 40;
 		for (int i=0;i<AmountOfShards;i++) {
-			Transform Temp = Instantiate(Shard,transform.position,transform.rotation) as Transform;
-			Temp.renderer.material.color = Color.red;
-			Temp.localScale = Vector3.one*UnityEngine.Random.Range(0.25f,0.5f);
+			Transform shardClone = Instantiate(Shard,transform.position,transform.rotation) as Transform;
+			shardClone.renderer.material.color = Color.red;
+			shardClone.localScale = Vector3.one*UnityEngine.Random.Range(0.25f,0.5f);
 			Vector3 randomVector = new Vector3(transform.position.x+UnityEngine.Random.Range(-2.0f,2.0f),
 			                                   transform.position.y+UnityEngine.Random.Range(-1.0f,1.0f),
 			                                   transform.position.z+UnityEngine.Random.Range(-2.0f,2.0f));
 			if (randomVector.y<0.5f) { randomVector.y = 0.5f; }
-			Temp.rigidbody.MovePosition(randomVector);
-			Temp.rigidbody.AddExplosionForce(200f, transform.position, 50.0f);
+			shardClone.rigidbody.MovePosition(randomVector);
+			shardClone.rigidbody.AddExplosionForce(200f, transform.position, 50.0f);
 		}
 		// The tank sample's GameController counts the kill and its score. Without one (the shooter),
 		// set on every death, including the origin kill. While it is set, bullets deal no damage.
