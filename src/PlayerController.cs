@@ -46,9 +46,9 @@ public class PlayerController : MonoBehaviour {
 
         // Ground probe 1 unit down. In the air, drag drops to 1, thrust falls to a quarter and an
         // extra downward impulse applies. On the ground, drag is 7.
-        bool isFront = Physics.Raycast(rigidbody.position, Vector3.down, 1);
-        float multi = isFront?1.0f:0.25f;
-				if (!isFront) {
+        bool isGrounded = Physics.Raycast(rigidbody.position, Vector3.down, 1);
+        float multi = isGrounded?1.0f:0.25f;
+				if (!isGrounded) {
 					rigidbody.drag = 1;
 					rigidbody.AddForce(Vector3.down*1.25f*Time.deltaTime*60.0f,ForceMode.Impulse);
 				} else {
@@ -62,7 +62,7 @@ public class PlayerController : MonoBehaviour {
 		rigidbody.AddRelativeForce(dir*MoveSpeed*Time.deltaTime*60*multi,ForceMode.Acceleration); 
 
 		// Apply jump impulse
-		if (Input.GetMouseButtonDown(1) && isFront) {
+		if (Input.GetMouseButtonDown(1) && isGrounded) {
 			rigidbody.AddForce(transform.up*JumpPower,ForceMode.Impulse);
 		}
 
@@ -165,12 +165,12 @@ public class PlayerController : MonoBehaviour {
 		
 		int AmountOfShards = 20;
 		for (int i=0;i<AmountOfShards;i++) {
-			Transform Temp = Instantiate(Shard,transform.position,transform.rotation) as Transform;
-			Temp.renderer.material.color = renderer.material.color;
-			Temp.localScale = Vector3.one*UnityEngine.Random.Range(0.25f,0.5f);
+			Transform shardClone = Instantiate(Shard,transform.position,transform.rotation) as Transform;
+			shardClone.renderer.material.color = renderer.material.color;
+			shardClone.localScale = Vector3.one*UnityEngine.Random.Range(0.25f,0.5f);
 			Vector3 randomVector = new Vector3(transform.position.x+UnityEngine.Random.Range(-2.0f,2.0f), transform.position.y+UnityEngine.Random.Range(-1.0f,1.0f),transform.position.z+UnityEngine.Random.Range(-2.0f,2.0f));
-			Temp.rigidbody.MovePosition(randomVector);
-			Temp.rigidbody.AddExplosionForce(200f, transform.position, 50.0f);
+			shardClone.rigidbody.MovePosition(randomVector);
+			shardClone.rigidbody.AddExplosionForce(200f, transform.position, 50.0f);
 		}
 		
 		DestroyObject(gameObject);
