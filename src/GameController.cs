@@ -119,7 +119,7 @@ public class GameController : MonoBehaviour {
 		lastTime = -1;
 	}
 
-	void NotifyEnemyDeath(GameObject obj) {
+	void NotifyEnemyDeath(GameObject enemy) {
 		CurrentEnemyCount -= 1;
 		EnemyKilled++;
 		EnemyRespawnTime = Time.timeSinceLevelLoad+EnemyRespawnTimer;
@@ -134,8 +134,8 @@ public class GameController : MonoBehaviour {
 		}
 		
 		// Relies on the instance name containing the prefab name BigEnemy.
-		if (obj.name.Contains("BigEnemy")) {
-			Instantiate(HealthPowerup,obj.transform.position,obj.transform.rotation);
+		if (enemy.name.Contains("BigEnemy")) {
+			Instantiate(HealthPowerup,enemy.transform.position,enemy.transform.rotation);
 		}
 	}
 
