@@ -460,7 +460,7 @@ public GameObject medama_r_obj;
 				fSum = (EyeOpenMax) - EyeOpenMin;
 				// While closing, fTime falls from EyeOpenMax toward EyeOpenMin as the remaining
 				// time fsa shrinks. The result is clamped to that range.
-				fTime = fSum - ( fSum* (1.0f - fsa / (float)dwMabatakiSpeed) ) + EyeOpenMin;
+				fTime = fSum - ( fSum* (1.0f - fsa / dwMabatakiSpeed) ) + EyeOpenMin;
 				if( fTime < EyeOpenMin)
 					fTime = EyeOpenMin;
 				else if(fTime > EyeOpenMax )
@@ -468,7 +468,7 @@ public GameObject medama_r_obj;
 				break;
 			default:	//目を閉じている時
 				fSum = (EyeOpenMax) - EyeOpenMin;
-				fTime = (fSum* (1.0f - fsa / (float)dwMabatakiSpeed) ) + EyeOpenMin;
+				fTime = (fSum* (1.0f - fsa / dwMabatakiSpeed) ) + EyeOpenMin;
 				if( fTime < EyeOpenMin)
 					fTime = EyeOpenMin;
 				else if(fTime > EyeOpenMax )
@@ -708,12 +708,11 @@ public GameObject medama_r_obj;
 	
 	void OnSliderChange_hitomi(float input)
 	{
-		Vector3 scale = new Vector3();
-		scale = medama_l_obj.transform.localScale;
+		Vector3 scale = medama_l_obj.transform.localScale;
 		// A slider value of 0 to 1 gives a pupil scale of 0.3 to 1. Both eyes share the left eye's
 		// scale.
-		float nu = Mathf.Lerp(0.3f,1f,input);
-		scale.Set(nu,nu,nu);
+		float pupilScale = Mathf.Lerp(0.3f,1f,input);
+		scale.Set(pupilScale,pupilScale,pupilScale);
 		medama_l_obj.transform.localScale = scale;
 		medama_r_obj.transform.localScale = scale;
 		ZoomPan.cameraONOFF = false;
