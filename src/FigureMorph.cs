@@ -282,39 +282,39 @@ public GameObject medama_r_obj;
             
             // Eye parts blend from shape dstIndex to shape dstIndex+1, so every eye-part mesh
             // array needs at least dstIndex+2 entries. For example, morpNo 18 needs 20.
-            int dstIndex2_next = dstIndex+1;
+            int nextIndex = dstIndex+1;
             
-            Vector3[] dstIndex2_eye = eye_Meshes[dstIndex].vertices;
-            Vector3[] next_eye = eye_Meshes[dstIndex2_next].vertices;
+            Vector3[] dst_eye = eye_Meshes[dstIndex].vertices;
+            Vector3[] next_eye = eye_Meshes[nextIndex].vertices;
             // Only the eye-mesh vertices listed in ueNo are written. The mouth loop further down
             // fills the sitaNo vertices, and any vertex in neither list stays at the zero vector.
             for ( int i = 0; i < ueNo.Length; ++i ) {
                 int vno = ueNo[i];
-			    v[vno] = Vector3.Lerp(dstIndex2_eye[vno], next_eye[vno], et);
+			    v[vno] = Vector3.Lerp(dst_eye[vno], next_eye[vno], et);
             }
 
-            Vector3[] dstIndex2_matsuge = matsuge_Meshes[dstIndex].vertices;
-            Vector3[] next_matsuge = matsuge_Meshes[dstIndex2_next].vertices;
+            Vector3[] dst_matsuge = matsuge_Meshes[dstIndex].vertices;
+            Vector3[] next_matsuge = matsuge_Meshes[nextIndex].vertices;
 			for ( int i = 0; i < v_m.Length; ++i ) {
-				v_m[i] = Vector3.Lerp(dstIndex2_matsuge[i], next_matsuge[i], et);
+				v_m[i] = Vector3.Lerp(dst_matsuge[i], next_matsuge[i], et);
 			}
 
-            Vector3[] dstIndex2_futae = futae_Meshes[dstIndex].vertices;
-            Vector3[] next_futae = futae_Meshes[dstIndex2_next].vertices;
+            Vector3[] dst_futae = futae_Meshes[dstIndex].vertices;
+            Vector3[] next_futae = futae_Meshes[nextIndex].vertices;
 			for ( int i = 0; i < v_f.Length; ++i ) {
-				v_f[i] = Vector3.Lerp(dstIndex2_futae[i], next_futae[i], et);
+				v_f[i] = Vector3.Lerp(dst_futae[i], next_futae[i], et);
 			}
             
-            Vector3[] dstIndex2_hoho = hoho_Meshes[dstIndex].vertices;
-            Vector3[] next_hoho = hoho_Meshes[dstIndex2_next].vertices;
+            Vector3[] dst_hoho = hoho_Meshes[dstIndex].vertices;
+            Vector3[] next_hoho = hoho_Meshes[nextIndex].vertices;
 			for ( int i = 0; i < v_h.Length; ++i ) {
-				v_h[i] = Vector3.Lerp(dstIndex2_hoho[i], next_hoho[i], et);
+				v_h[i] = Vector3.Lerp(dst_hoho[i], next_hoho[i], et);
 			}
 
-            Vector3[] dstIndex2_sirome = sirome_Meshes[dstIndex].vertices;
-            Vector3[] next_sirome = sirome_Meshes[dstIndex2_next].vertices;
+            Vector3[] dst_sirome = sirome_Meshes[dstIndex].vertices;
+            Vector3[] next_sirome = sirome_Meshes[nextIndex].vertices;
 			for ( int i = 0; i < v_s.Length; ++i ) {
-				v_s[i] = Vector3.Lerp(dstIndex2_sirome[i], next_sirome[i], et);
+				v_s[i] = Vector3.Lerp(dst_sirome[i], next_sirome[i], et);
 			}
             // The brow mesh snaps to mayu1 with no blend, and the brow animation is scrubbed
             // backwards as et grows. With et = 1 it sits at time 0, with et = 0 at its full
