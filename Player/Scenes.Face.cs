@@ -57,9 +57,9 @@ namespace Player
 
 			// The NGUI editor: popup lists and sliders sending their change messages to the character.
 			GameObject anchor = Obj("Anchor", Obj("Camera", Obj("UI Root")));
-			Popup(anchor, "EyeList", face, "bx", "Eye (tani)", "eye");
-			Popup(anchor, "MayuList", face, "bz", "Mayu (raku)", "mayu");
-			Popup(anchor, "KutiList", face, "ca", "Kuti (suihei 1)", "kuti");
+			Popup(anchor, "EyeList", face, "eyePresets", "Eye (tani)", "eye");
+			Popup(anchor, "MayuList", face, "mayuPresets", "Mayu (raku)", "mayu");
+			Popup(anchor, "KutiList", face, "kutiPresets", "Kuti (suihei 1)", "kuti");
 			float[] start = { 0, 1, 1 };
 			string[] sliders = { "eye", "hitomi", "kuti" };
 			for (int i = 0; i < 3; i++)

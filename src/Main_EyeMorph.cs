@@ -111,7 +111,7 @@ public class Main_EyeMorph : MonoBehaviour
 	/// blended by eye opening. Eye-part arrays therefore need at least value+2 entries. The brow
 	/// clip is "mayu_" + (value/2+1), e.g. 6 plays mayu_4.
 	/// </summary>
-	private static Dictionary<string,int> bx = new Dictionary<string ,int>(){
+	private static Dictionary<string,int> eyePresets = new Dictionary<string ,int>(){
 		{"Eye (tani)"	,0	},
 		{"Eye (yama)"	,2	},
 		{"Eye (jito)"	,4	},
@@ -127,7 +127,7 @@ public class Main_EyeMorph : MonoBehaviour
 	/// <summary>
 	/// Brow values index mayu_Meshes directly, one mesh per preset.
 	/// </summary>
-	private static Dictionary<string,int> bz = new Dictionary<string ,int>(){
+	private static Dictionary<string,int> mayuPresets = new Dictionary<string ,int>(){
 		{"Mayu (raku)"	,0	},
 		{"Mayu (ki 1)"	,1	},
 		{"Mayu (ki 2)"	,2	},
@@ -144,7 +144,7 @@ public class Main_EyeMorph : MonoBehaviour
 	/// Mouth values pick the pair value and value+1 in mouth_Meshes, ha_Meshes, kutinaka_Meshes and
 	/// sita_Meshes, so 28 needs 30 entries. Names sharing a value show the same shape.
 	/// </summary>
-	private static Dictionary<string,int> ca = new Dictionary<string ,int>(){
+	private static Dictionary<string,int> kutiPresets = new Dictionary<string ,int>(){
 		{"Kuti (suihei 1)",	0	},
 		{"Kuti (suihei 2)",	2	},
 		{"Kuti (niko 1)"	,4	},
@@ -663,7 +663,7 @@ public class Main_EyeMorph : MonoBehaviour
 		// the brow change rides on the eye transition.
 		mayu2 = mayu1;
 		int no;
-		if (selectedItemName != null && bz.TryGetValue(selectedItemName, out no)) {
+		if (selectedItemName != null && mayuPresets.TryGetValue(selectedItemName, out no)) {
 			mayu1 = no;
 		}
 		morpFlag = true;
@@ -673,7 +673,7 @@ public class Main_EyeMorph : MonoBehaviour
 	{
 		int no;
 		// A null or unknown name keeps the current preset but still restarts the transition.
-		if (selectedItemName != null && bx.TryGetValue(selectedItemName, out no)) {
+		if (selectedItemName != null && eyePresets.TryGetValue(selectedItemName, out no)) {
 			morpNo = no;
 		}
 		morpFlag = true;
@@ -683,7 +683,7 @@ public class Main_EyeMorph : MonoBehaviour
 	private void OnSelectionChange_kuti(string selectedItemName)
 	{
 		int no;
-		if (selectedItemName != null && ca.TryGetValue(selectedItemName, out no)) {
+		if (selectedItemName != null && kutiPresets.TryGetValue(selectedItemName, out no)) {
 			morpNo2 = no;
 		}
 		morpFlag2 = true;
