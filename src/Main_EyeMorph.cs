@@ -313,7 +313,7 @@ public class Main_EyeMorph : MonoBehaviour
 	public void SetComplexMorph(int srcIndex, int dstIndex,float t,int srcIndex2,int dstIndex2 ,float t2 ,int esrcIndex ,int edstIndex,float et,float mt,int mayu1,int mayu2)
 	{
 		// Brow clip number for the preset pair, e.g. dstIndex 6 gives mayu_4.
-		int num = dstIndex / 2 + 1;
+		int mayuAnimNo = dstIndex / 2 + 1;
 		// Only indices in ueNo and sitaNo receive a position; every other vertex is written as
 		// Vector3.zero.
 		Vector3[] verse = new Vector3[eye_Mesh.vertexCount];
@@ -322,20 +322,20 @@ public class Main_EyeMorph : MonoBehaviour
 			Vector3[] v1 = eye_Meshes[dstIndex].vertices;
 			Vector3[] v2 = eye_Meshes[dstIndex+1].vertices;
 			for( int s=0; s<ueNo.Length; s = s + 1) {
-				int num2 = ueNo[s];
-				verse[num2] = Vector3.Lerp(v1[num2],v2[num2],et);
+				int vno = ueNo[s];
+				verse[vno] = Vector3.Lerp(v1[vno],v2[vno],et);
 			}
 			// Clip time runs opposite to et: et 0.25 poses the clip at 75% of its length.
-			animation["mayu_"+num].time = Mathf.Lerp(0.0f, animation ["mayu_"+num].length, (1.0f-et));
+			animation["mayu_"+mayuAnimNo].time = Mathf.Lerp(0.0f, animation ["mayu_"+mayuAnimNo].length, (1.0f-et));
 		}else {
 			Vector3[] v1 = eye_Meshes[srcIndex].vertices;
 			Vector3[] v2 = eye_Meshes[dstIndex].vertices;
 			for( int s=0; s<ueNo.Length; s = s + 1) {
-				int num2 = ueNo[s];
-				verse[num2] = Vector3.Lerp(v1[num2],v2[num2],t);
+				int vno = ueNo[s];
+				verse[vno] = Vector3.Lerp(v1[vno],v2[vno],t);
 			}
 			// During a preset change the brow clip is held at its end.
-			animation["mayu_"+num].time = Mathf.Lerp(0.0f, animation ["mayu_"+num].length, 1.0f);
+			animation["mayu_"+mayuAnimNo].time = Mathf.Lerp(0.0f, animation ["mayu_"+mayuAnimNo].length, 1.0f);
 		}
 		
 		// 口
@@ -348,8 +348,8 @@ public class Main_EyeMorph : MonoBehaviour
 		// This loop runs after the eye loop, so an index in both ueNo and sitaNo ends with the
 		// mouth shape.
 		for( int s=0; s<sitaNo.Length; s = s + 1) {
-			int num2 = sitaNo[s];
-			verse[num2] = Vector3.Lerp(v3[num2],v4[num2],t2);
+			int vno = sitaNo[s];
+			verse[vno] = Vector3.Lerp(v3[vno],v4[vno],t2);
 		}
 		
 		eye_Mesh.vertices = verse;
@@ -483,11 +483,11 @@ public class Main_EyeMorph : MonoBehaviour
 	
 	public void SetMorph(int sno, int eno, float t,int sno2 ,int eno2 ,float t2,float et,int mayu1,int mayu2)
 	{
-		int et2=(int)et;
-		et2 = Mathf.Clamp(et2, 0, mouth_Meshes.Length-2);
+		int ie=(int)et;
+		ie = Mathf.Clamp(ie, 0, mouth_Meshes.Length-2);
 		
-		float et3;
-		et3 = et - et2;
+		float frac;
+		frac = et - ie;
 		
 		// Eases EYE_Max toward the slider value. At 60 fps each frame closes about a sixth of the
 		// gap.
@@ -495,9 +495,9 @@ public class Main_EyeMorph : MonoBehaviour
 		
 		// Blinking never takes the eye factor below EYE_Max. Slider input 0.3 gives 0.7, so an et
 		// of 0.2 is raised to 0.7.
-		et3 = Mathf.Clamp(et,EYE_Max,1.0f);
+		frac = Mathf.Clamp(et,EYE_Max,1.0f);
 
-		SetComplexMorph(sno,eno,t,sno2,eno2 ,t2 ,et2,et2+1,et3,mouth_OneLoopLength,mayu1,mayu2 );
+		SetComplexMorph(sno,eno,t,sno2,eno2 ,t2 ,ie,ie+1,frac,mouth_OneLoopLength,mayu1,mayu2 );
 		
 		
 	}
