@@ -181,17 +181,17 @@ public class Main_EyeMorph : MonoBehaviour
 		// component stays enabled and keeps blinking.
 		enabled = m_AnimateAutomatically;
 
-		MeshFilter mF = (MeshFilter)eye_obj.GetComponent(typeof(MeshFilter));
-		MeshFilter mF1 = (MeshFilter)matsuge.GetComponent(typeof(MeshFilter));
-		MeshFilter mF2 = (MeshFilter)futae.GetComponent(typeof(MeshFilter));
-		MeshFilter mF3 = (MeshFilter)hoho.GetComponent(typeof(MeshFilter));
-		MeshFilter mF4 = (MeshFilter)sirome.GetComponent(typeof(MeshFilter));
-		MeshFilter mF5 = (MeshFilter)mayu_obj.GetComponent(typeof(MeshFilter));
-		MeshFilter mF6 = (MeshFilter)ha.GetComponent(typeof(MeshFilter));
-		MeshFilter mF7 = (MeshFilter)kutinaka.GetComponent(typeof(MeshFilter));
-		MeshFilter mF8 = new MeshFilter();
+		MeshFilter eye_mf = (MeshFilter)eye_obj.GetComponent(typeof(MeshFilter));
+		MeshFilter matsuge_mf = (MeshFilter)matsuge.GetComponent(typeof(MeshFilter));
+		MeshFilter futae_mf = (MeshFilter)futae.GetComponent(typeof(MeshFilter));
+		MeshFilter hoho_mf = (MeshFilter)hoho.GetComponent(typeof(MeshFilter));
+		MeshFilter sirome_mf = (MeshFilter)sirome.GetComponent(typeof(MeshFilter));
+		MeshFilter mayu_mf = (MeshFilter)mayu_obj.GetComponent(typeof(MeshFilter));
+		MeshFilter ha_mf = (MeshFilter)ha.GetComponent(typeof(MeshFilter));
+		MeshFilter kutinaka_mf = (MeshFilter)kutinaka.GetComponent(typeof(MeshFilter));
+		MeshFilter sita_mf = new MeshFilter();
 		if (sita) {
-			mF8 = (MeshFilter)sita.GetComponent(typeof(MeshFilter));
+			sita_mf = (MeshFilter)sita.GetComponent(typeof(MeshFilter));
 		}
 		
 		// Go through each mesh we're going to morph between, check none of them are null
@@ -215,26 +215,26 @@ public class Main_EyeMorph : MonoBehaviour
 		
 		// Reading .mesh after setting sharedMesh gives this renderer its own copy, so the vertex
 		// writes below leave the source asset unchanged.
-		mF.sharedMesh = eye_Meshes[0];
-		eye_Mesh = mF.mesh;
-		mF1.sharedMesh = matsuge_Meshes[0];
-		matsuge_Mesh = mF1.mesh;
-		mF2.sharedMesh = futae_Meshes[0];
-		futae_Mesh = mF2.mesh;
-		mF3.sharedMesh = hoho_Meshes[0];
-		hoho_Mesh = mF3.mesh;
-		mF4.sharedMesh = sirome_Meshes[0];
-		sirome_Mesh = mF4.mesh;
-		mF5.sharedMesh = mayu_Meshes[0];
-		mayu_Mesh = mF5.mesh;
-		mF6.sharedMesh = ha_Meshes[0];
-		ha_Mesh = mF6.mesh;
-		mF7.sharedMesh = kutinaka_Meshes[0];
-		kutinaka_Mesh = mF7.mesh;
+		eye_mf.sharedMesh = eye_Meshes[0];
+		eye_Mesh = eye_mf.mesh;
+		matsuge_mf.sharedMesh = matsuge_Meshes[0];
+		matsuge_Mesh = matsuge_mf.mesh;
+		futae_mf.sharedMesh = futae_Meshes[0];
+		futae_Mesh = futae_mf.mesh;
+		hoho_mf.sharedMesh = hoho_Meshes[0];
+		hoho_Mesh = hoho_mf.mesh;
+		sirome_mf.sharedMesh = sirome_Meshes[0];
+		sirome_Mesh = sirome_mf.mesh;
+		mayu_mf.sharedMesh = mayu_Meshes[0];
+		mayu_Mesh = mayu_mf.mesh;
+		ha_mf.sharedMesh = ha_Meshes[0];
+		ha_Mesh = ha_mf.mesh;
+		kutinaka_mf.sharedMesh = kutinaka_Meshes[0];
+		kutinaka_Mesh = kutinaka_mf.mesh;
 		
 		if (sita) {
-			mF8.sharedMesh = sita_Meshes[0];
-			sita_Mesh = mF8.mesh;
+			sita_mf.sharedMesh = sita_Meshes[0];
+			sita_Mesh = sita_mf.mesh;
 		}
 		
 		// Blending reads every mesh at the same vertex index, so all eye meshes must match the
