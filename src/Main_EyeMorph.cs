@@ -698,14 +698,12 @@ public class Main_EyeMorph : MonoBehaviour
 	
 	private void OnSliderChange_hitomi(float input)
 	{
-		Vector3 medama_size;
-		medama_size = new Vector3 ();
-		medama_size = medama_l_obj.transform.localScale;
+		Vector3 medama_size = medama_l_obj.transform.localScale;
 		
 		// Maps input 0..1 to a uniform scale of 0.3..1.0, e.g. 0.5 gives 0.65. Both eyes share the
 		// same scale.
-		float temp = Mathf.Lerp (0.3f, 1.0f, input);
-		medama_size.Set (temp, temp, temp);
+		float pupilScale = Mathf.Lerp (0.3f, 1.0f, input);
+		medama_size.Set (pupilScale, pupilScale, pupilScale);
 		
 		medama_l_obj.transform.localScale = medama_size;
 		medama_l_obj.transform.localScale = medama_size;
