@@ -234,7 +234,7 @@ public class VoiceChanger : MonoBehaviour {
 					break;
 			}
 			
-			eventReceiver.SendMessage ("OnSelectionChange_mayu",(object)curMayu,SendMessageOptions.DontRequireReceiver);
+			eventReceiver.SendMessage ("OnSelectionChange_mayu",curMayu,SendMessageOptions.DontRequireReceiver);
 			
 			switch(voiceData[voiceNo].eyeNo){
 					case 0:
@@ -269,11 +269,11 @@ public class VoiceChanger : MonoBehaviour {
 					break;
 				}
 			
-			eventReceiver.SendMessage ("OnSelectionChange_eye",(object)curEye,SendMessageOptions.DontRequireReceiver);
+			eventReceiver.SendMessage ("OnSelectionChange_eye",curEye,SendMessageOptions.DontRequireReceiver);
 			
-			eventReceiver.SendMessage ("OnSliderChange_eye",(object)voiceData[voiceNo].eyeValue,SendMessageOptions.DontRequireReceiver);
+			eventReceiver.SendMessage ("OnSliderChange_eye",voiceData[voiceNo].eyeValue,SendMessageOptions.DontRequireReceiver);
 			
-			eventReceiver.SendMessage ("OnSliderChange_hitomi",(object)voiceData[voiceNo].hitomiValue,SendMessageOptions.DontRequireReceiver);
+			eventReceiver.SendMessage ("OnSliderChange_hitomi",voiceData[voiceNo].hitomiValue,SendMessageOptions.DontRequireReceiver);
 		
 			
 			for(int i = 0;i < voiceData.Length;i++){
@@ -314,10 +314,10 @@ public class VoiceChanger : MonoBehaviour {
 					MenuTriggerCheck.CheckTrigger3 = true;
 				}	
 				
-				eventReceiver.SendMessage ("OnSelectionChange_mayu",(object)"Mayu (raku)",SendMessageOptions.DontRequireReceiver);
-				eventReceiver.SendMessage ("OnSelectionChange_eye",(object)"Eye (tani)",SendMessageOptions.DontRequireReceiver);
-				eventReceiver.SendMessage ("OnSliderChange_eye",(object)1.0f,SendMessageOptions.DontRequireReceiver);
-				eventReceiver.SendMessage ("OnSliderChange_hitomi",(object)1.0f,SendMessageOptions.DontRequireReceiver);
+				eventReceiver.SendMessage ("OnSelectionChange_mayu","Mayu (raku)",SendMessageOptions.DontRequireReceiver);
+				eventReceiver.SendMessage ("OnSelectionChange_eye","Eye (tani)",SendMessageOptions.DontRequireReceiver);
+				eventReceiver.SendMessage ("OnSliderChange_eye",1.0f,SendMessageOptions.DontRequireReceiver);
+				eventReceiver.SendMessage ("OnSliderChange_hitomi",1.0f,SendMessageOptions.DontRequireReceiver);
 			}
 		}
 	}
