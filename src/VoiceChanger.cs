@@ -108,9 +108,9 @@ public class VoiceChanger : MonoBehaviour {
 			
 			touch = Input.GetTouch(0);
 			
-			Vector2 add2 = touch.deltaPosition;
-			addmovex += add2.y;
-			addmovey += add2.x;
+			Vector2 delta = touch.deltaPosition;
+			addmovex += delta.y;
+			addmovey += delta.x;
 		}
 		else if(touchCount >= 2) {
 		
