@@ -30,8 +30,8 @@ public class SetVoiceSprite : MonoBehaviour {
 		}
 		// The new marker appears only for checked, unlocked entries.
 		if(check && !lockf){
-			bool flag=obj.GetComponent<VoiceChanger>().getNewFlag(voiceNo);
-			if(flag){
+			bool newFlag=obj.GetComponent<VoiceChanger>().getNewFlag(voiceNo);
+			if(newFlag){
 				newSprite.enabled=true;
 			}else{
 				newSprite.enabled=false;
@@ -58,8 +58,8 @@ public class SetVoiceSprite : MonoBehaviour {
 			text_obj.transform.localPosition = new Vector3(-369.9901f,
 			                                               text_obj.transform.localPosition.y,
 			                                               text_obj.transform.localPosition.z);
-			bool flag=obj.GetComponent<VoiceChanger>().getNewFlag(voiceNo);
-			if(flag){
+			bool newFlag=obj.GetComponent<VoiceChanger>().getNewFlag(voiceNo);
+			if(newFlag){
 				newSprite.enabled=true;
 			}else{
 				newSprite.enabled=false;
