@@ -26,11 +26,11 @@ public class lookAt2 : MonoBehaviour {
 	/// restored at the start of every LateUpdate.
 	/// </summary>
 	void Start(){
-		Quaternion worldRot = transform.localRotation;
-		Quaternion invWorldRot = Quaternion.Inverse(worldRot);
+		Quaternion restRot = transform.localRotation;
+		Quaternion invRestRot = Quaternion.Inverse(restRot);
 		
-		referenceLookDir = invWorldRot * headLookVector.normalized;
-		referenceUpDir = invWorldRot * headUpVector.normalized;
+		referenceLookDir = invRestRot * headLookVector.normalized;
+		referenceUpDir = invRestRot * headUpVector.normalized;
 		
 		dirUp = referenceUpDir;
 		
@@ -54,8 +54,8 @@ public class lookAt2 : MonoBehaviour {
 		t.localRotation	= origRotations;
 
 		
-		Quaternion worldRot = transform.localRotation;
-		Quaternion invWorldRot = Quaternion.Inverse(worldRot);
+		Quaternion restRot = transform.localRotation;
+		Quaternion invRestRot = Quaternion.Inverse(restRot);
 		
 		// Get the direction to the target object
 		Vector3 targetPos = target.position;
@@ -66,7 +66,7 @@ public class lookAt2 : MonoBehaviour {
 		lookDir.x = (-1) * lookDir.x;
 		lookDir.z = (-1) * lookDir.z;
 		
-		Vector3 targetBaseLookDir = invWorldRot * lookDir; // look Direction in reference frame of base
+		Vector3 targetBaseLookDir = invRestRot * lookDir; // look Direction in reference frame of base
 
 		float targetAngleH = AngleAroundAxis(referenceLookDir, targetBaseLookDir, referenceUpDir);
 		
@@ -114,8 +114,8 @@ public class lookAt2 : MonoBehaviour {
 		Vector3.OrthoNormalize(ref look, ref dirUp);
 		
 
-		Quaternion newRot = worldRot * Quaternion.LookRotation(look, dirUp)
-			* Quaternion.Inverse(worldRot * Quaternion.LookRotation(referenceLookDir, referenceUpDir));
+		Quaternion newRot = restRot * Quaternion.LookRotation(look, dirUp)
+			* Quaternion.Inverse(restRot * Quaternion.LookRotation(referenceLookDir, referenceUpDir));
 
 		// Slerp with weight 1 returns newRot unchanged.
 		Quaternion finalRot = Quaternion.Slerp(Quaternion.identity, newRot, 1.0f);
