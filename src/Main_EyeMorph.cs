@@ -111,7 +111,7 @@ public class Main_EyeMorph : MonoBehaviour
 	/// blended by eye opening. Eye-part arrays therefore need at least value+2 entries. The brow
 	/// clip is "mayu_" + (value/2+1), e.g. 6 plays mayu_4.
 	/// </summary>
-	private static Dictionary<string,int> bx = new Dictionary<string ,int>(){
+	private static Dictionary<string,int> eyePresets = new Dictionary<string ,int>(){
 		{"Eye (tani)"	,0	},
 		{"Eye (yama)"	,2	},
 		{"Eye (jito)"	,4	},
@@ -127,7 +127,7 @@ public class Main_EyeMorph : MonoBehaviour
 	/// <summary>
 	/// Brow values index mayu_Meshes directly, one mesh per preset.
 	/// </summary>
-	private static Dictionary<string,int> bz = new Dictionary<string ,int>(){
+	private static Dictionary<string,int> mayuPresets = new Dictionary<string ,int>(){
 		{"Mayu (raku)"	,0	},
 		{"Mayu (ki 1)"	,1	},
 		{"Mayu (ki 2)"	,2	},
@@ -144,7 +144,7 @@ public class Main_EyeMorph : MonoBehaviour
 	/// Mouth values pick the pair value and value+1 in mouth_Meshes, ha_Meshes, kutinaka_Meshes and
 	/// sita_Meshes, so 28 needs 30 entries. Names sharing a value show the same shape.
 	/// </summary>
-	private static Dictionary<string,int> ca = new Dictionary<string ,int>(){
+	private static Dictionary<string,int> kutiPresets = new Dictionary<string ,int>(){
 		{"Kuti (suihei 1)",	0	},
 		{"Kuti (suihei 2)",	2	},
 		{"Kuti (niko 1)"	,4	},
@@ -181,17 +181,17 @@ public class Main_EyeMorph : MonoBehaviour
 		// component stays enabled and keeps blinking.
 		enabled = m_AnimateAutomatically;
 
-		MeshFilter mF = (MeshFilter)eye_obj.GetComponent(typeof(MeshFilter));
-		MeshFilter mF1 = (MeshFilter)matsuge.GetComponent(typeof(MeshFilter));
-		MeshFilter mF2 = (MeshFilter)futae.GetComponent(typeof(MeshFilter));
-		MeshFilter mF3 = (MeshFilter)hoho.GetComponent(typeof(MeshFilter));
-		MeshFilter mF4 = (MeshFilter)sirome.GetComponent(typeof(MeshFilter));
-		MeshFilter mF5 = (MeshFilter)mayu_obj.GetComponent(typeof(MeshFilter));
-		MeshFilter mF6 = (MeshFilter)ha.GetComponent(typeof(MeshFilter));
-		MeshFilter mF7 = (MeshFilter)kutinaka.GetComponent(typeof(MeshFilter));
-		MeshFilter mF8 = new MeshFilter();
+		MeshFilter eye_mf = (MeshFilter)eye_obj.GetComponent(typeof(MeshFilter));
+		MeshFilter matsuge_mf = (MeshFilter)matsuge.GetComponent(typeof(MeshFilter));
+		MeshFilter futae_mf = (MeshFilter)futae.GetComponent(typeof(MeshFilter));
+		MeshFilter hoho_mf = (MeshFilter)hoho.GetComponent(typeof(MeshFilter));
+		MeshFilter sirome_mf = (MeshFilter)sirome.GetComponent(typeof(MeshFilter));
+		MeshFilter mayu_mf = (MeshFilter)mayu_obj.GetComponent(typeof(MeshFilter));
+		MeshFilter ha_mf = (MeshFilter)ha.GetComponent(typeof(MeshFilter));
+		MeshFilter kutinaka_mf = (MeshFilter)kutinaka.GetComponent(typeof(MeshFilter));
+		MeshFilter sita_mf = new MeshFilter();
 		if (sita) {
-			mF8 = (MeshFilter)sita.GetComponent(typeof(MeshFilter));
+			sita_mf = (MeshFilter)sita.GetComponent(typeof(MeshFilter));
 		}
 		
 		// Go through each mesh we're going to morph between, check none of them are null
@@ -215,26 +215,26 @@ public class Main_EyeMorph : MonoBehaviour
 		
 		// Reading .mesh after setting sharedMesh gives this renderer its own copy, so the vertex
 		// writes below leave the source asset unchanged.
-		mF.sharedMesh = eye_Meshes[0];
-		eye_Mesh = mF.mesh;
-		mF1.sharedMesh = matsuge_Meshes[0];
-		matsuge_Mesh = mF1.mesh;
-		mF2.sharedMesh = futae_Meshes[0];
-		futae_Mesh = mF2.mesh;
-		mF3.sharedMesh = hoho_Meshes[0];
-		hoho_Mesh = mF3.mesh;
-		mF4.sharedMesh = sirome_Meshes[0];
-		sirome_Mesh = mF4.mesh;
-		mF5.sharedMesh = mayu_Meshes[0];
-		mayu_Mesh = mF5.mesh;
-		mF6.sharedMesh = ha_Meshes[0];
-		ha_Mesh = mF6.mesh;
-		mF7.sharedMesh = kutinaka_Meshes[0];
-		kutinaka_Mesh = mF7.mesh;
+		eye_mf.sharedMesh = eye_Meshes[0];
+		eye_Mesh = eye_mf.mesh;
+		matsuge_mf.sharedMesh = matsuge_Meshes[0];
+		matsuge_Mesh = matsuge_mf.mesh;
+		futae_mf.sharedMesh = futae_Meshes[0];
+		futae_Mesh = futae_mf.mesh;
+		hoho_mf.sharedMesh = hoho_Meshes[0];
+		hoho_Mesh = hoho_mf.mesh;
+		sirome_mf.sharedMesh = sirome_Meshes[0];
+		sirome_Mesh = sirome_mf.mesh;
+		mayu_mf.sharedMesh = mayu_Meshes[0];
+		mayu_Mesh = mayu_mf.mesh;
+		ha_mf.sharedMesh = ha_Meshes[0];
+		ha_Mesh = ha_mf.mesh;
+		kutinaka_mf.sharedMesh = kutinaka_Meshes[0];
+		kutinaka_Mesh = kutinaka_mf.mesh;
 		
 		if (sita) {
-			mF8.sharedMesh = sita_Meshes[0];
-			sita_Mesh = mF8.mesh;
+			sita_mf.sharedMesh = sita_Meshes[0];
+			sita_Mesh = sita_mf.mesh;
 		}
 		
 		// Blending reads every mesh at the same vertex index, so all eye meshes must match the
@@ -313,7 +313,7 @@ public class Main_EyeMorph : MonoBehaviour
 	public void SetComplexMorph(int srcIndex, int dstIndex,float t,int srcIndex2,int dstIndex2 ,float t2 ,int esrcIndex ,int edstIndex,float et,float mt,int mayu1,int mayu2)
 	{
 		// Brow clip number for the preset pair, e.g. dstIndex 6 gives mayu_4.
-		int num = dstIndex / 2 + 1;
+		int mayuAnimNo = dstIndex / 2 + 1;
 		// Only indices in ueNo and sitaNo receive a position; every other vertex is written as
 		// Vector3.zero.
 		Vector3[] verse = new Vector3[eye_Mesh.vertexCount];
@@ -322,20 +322,20 @@ public class Main_EyeMorph : MonoBehaviour
 			Vector3[] v1 = eye_Meshes[dstIndex].vertices;
 			Vector3[] v2 = eye_Meshes[dstIndex+1].vertices;
 			for( int s=0; s<ueNo.Length; s = s + 1) {
-				int num2 = ueNo[s];
-				verse[num2] = Vector3.Lerp(v1[num2],v2[num2],et);
+				int vno = ueNo[s];
+				verse[vno] = Vector3.Lerp(v1[vno],v2[vno],et);
 			}
 			// Clip time runs opposite to et: et 0.25 poses the clip at 75% of its length.
-			animation["mayu_"+num].time = Mathf.Lerp(0.0f, animation ["mayu_"+num].length, (1.0f-et));
+			animation["mayu_"+mayuAnimNo].time = Mathf.Lerp(0.0f, animation ["mayu_"+mayuAnimNo].length, (1.0f-et));
 		}else {
 			Vector3[] v1 = eye_Meshes[srcIndex].vertices;
 			Vector3[] v2 = eye_Meshes[dstIndex].vertices;
 			for( int s=0; s<ueNo.Length; s = s + 1) {
-				int num2 = ueNo[s];
-				verse[num2] = Vector3.Lerp(v1[num2],v2[num2],t);
+				int vno = ueNo[s];
+				verse[vno] = Vector3.Lerp(v1[vno],v2[vno],t);
 			}
 			// During a preset change the brow clip is held at its end.
-			animation["mayu_"+num].time = Mathf.Lerp(0.0f, animation ["mayu_"+num].length, 1.0f);
+			animation["mayu_"+mayuAnimNo].time = Mathf.Lerp(0.0f, animation ["mayu_"+mayuAnimNo].length, 1.0f);
 		}
 		
 		// 口
@@ -348,8 +348,8 @@ public class Main_EyeMorph : MonoBehaviour
 		// This loop runs after the eye loop, so an index in both ueNo and sitaNo ends with the
 		// mouth shape.
 		for( int s=0; s<sitaNo.Length; s = s + 1) {
-			int num2 = sitaNo[s];
-			verse[num2] = Vector3.Lerp(v3[num2],v4[num2],t2);
+			int vno = sitaNo[s];
+			verse[vno] = Vector3.Lerp(v3[vno],v4[vno],t2);
 		}
 		
 		eye_Mesh.vertices = verse;
@@ -483,11 +483,11 @@ public class Main_EyeMorph : MonoBehaviour
 	
 	public void SetMorph(int sno, int eno, float t,int sno2 ,int eno2 ,float t2,float et,int mayu1,int mayu2)
 	{
-		int et2=(int)et;
-		et2 = Mathf.Clamp(et2, 0, mouth_Meshes.Length-2);
+		int ie=(int)et;
+		ie = Mathf.Clamp(ie, 0, mouth_Meshes.Length-2);
 		
-		float et3;
-		et3 = et - et2;
+		float frac;
+		frac = et - ie;
 		
 		// Eases EYE_Max toward the slider value. At 60 fps each frame closes about a sixth of the
 		// gap.
@@ -495,9 +495,9 @@ public class Main_EyeMorph : MonoBehaviour
 		
 		// Blinking never takes the eye factor below EYE_Max. Slider input 0.3 gives 0.7, so an et
 		// of 0.2 is raised to 0.7.
-		et3 = Mathf.Clamp(et,EYE_Max,1.0f);
+		frac = Mathf.Clamp(et,EYE_Max,1.0f);
 
-		SetComplexMorph(sno,eno,t,sno2,eno2 ,t2 ,et2,et2+1,et3,mouth_OneLoopLength,mayu1,mayu2 );
+		SetComplexMorph(sno,eno,t,sno2,eno2 ,t2 ,ie,ie+1,frac,mouth_OneLoopLength,mayu1,mayu2 );
 		
 		
 	}
@@ -663,7 +663,7 @@ public class Main_EyeMorph : MonoBehaviour
 		// the brow change rides on the eye transition.
 		mayu2 = mayu1;
 		int no;
-		if (selectedItemName != null && bz.TryGetValue(selectedItemName, out no)) {
+		if (selectedItemName != null && mayuPresets.TryGetValue(selectedItemName, out no)) {
 			mayu1 = no;
 		}
 		morpFlag = true;
@@ -673,7 +673,7 @@ public class Main_EyeMorph : MonoBehaviour
 	{
 		int no;
 		// A null or unknown name keeps the current preset but still restarts the transition.
-		if (selectedItemName != null && bx.TryGetValue(selectedItemName, out no)) {
+		if (selectedItemName != null && eyePresets.TryGetValue(selectedItemName, out no)) {
 			morpNo = no;
 		}
 		morpFlag = true;
@@ -683,7 +683,7 @@ public class Main_EyeMorph : MonoBehaviour
 	private void OnSelectionChange_kuti(string selectedItemName)
 	{
 		int no;
-		if (selectedItemName != null && ca.TryGetValue(selectedItemName, out no)) {
+		if (selectedItemName != null && kutiPresets.TryGetValue(selectedItemName, out no)) {
 			morpNo2 = no;
 		}
 		morpFlag2 = true;
@@ -698,14 +698,12 @@ public class Main_EyeMorph : MonoBehaviour
 	
 	private void OnSliderChange_hitomi(float input)
 	{
-		Vector3 medama_size;
-		medama_size = new Vector3 ();
-		medama_size = medama_l_obj.transform.localScale;
+		Vector3 medama_size = medama_l_obj.transform.localScale;
 		
 		// Maps input 0..1 to a uniform scale of 0.3..1.0, e.g. 0.5 gives 0.65. Both eyes share the
 		// same scale.
-		float temp = Mathf.Lerp (0.3f, 1.0f, input);
-		medama_size.Set (temp, temp, temp);
+		float pupilScale = Mathf.Lerp (0.3f, 1.0f, input);
+		medama_size.Set (pupilScale, pupilScale, pupilScale);
 		
 		medama_l_obj.transform.localScale = medama_size;
 		medama_l_obj.transform.localScale = medama_size;
