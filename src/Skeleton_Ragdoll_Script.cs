@@ -1,0 +1,31 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class Skeleton_Ragdoll_Script : MonoBehaviour
+{
+	private UnityEngine.AudioSource enemy_se;
+
+	public Skeleton_Ragdoll_Script()
+	{
+	}
+
+	public virtual void Start()
+	{
+		GameObject enemySeObject;
+		enemySeObject = GameObject.Find("/SE/Enemy_se");
+		if (null != enemySeObject)
+		{
+			enemy_se = enemySeObject.audio;
+			enemy_se.Play();
+		}
+		// This requires the clip "dango_end" to be present, otherwise the indexer yields null. The
+		// ragdoll removes itself after 2 s.
+		animation["dango_end"].speed = (float) 3;
+		GameObject.Destroy(gameObject, (float) 2);
+	}
+
+	public virtual void Main()
+	{
+	}
+}
