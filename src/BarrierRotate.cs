@@ -13,7 +13,4 @@ public class BarrierRotate : MonoBehaviour
         // frame rate.
         transform.RotateAround(Vector3.up,Time.deltaTime*10);
     }
-    public virtual void Main  ()
-    {
-    }
 }

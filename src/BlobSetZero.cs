@@ -47,5 +47,4 @@ public class BlobSetZero : MonoBehaviour {
 
 
 	}
-	public virtual void Main(){}
 }

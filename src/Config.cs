@@ -9,10 +9,6 @@ public class Config : MonoBehaviour
 	private float asp;
 	private float asph;
 
-	public Config()
-	{
-	}
-
 	public virtual void Awake()
 	{
 		// These ratios are taken against a 480x320 base layout. On a 960x640 screen both come to
@@ -40,9 +36,5 @@ public class Config : MonoBehaviour
 		// Wider screens get a smaller factor. Above 580 px it is 1/6, from 481 to 580 it is 1/4,
 		// and at 480 or below it is 1/3.
 		return Screen.width > 580 ? 0.16666667F : Screen.width > 480 ? 0.25F : 0.33333334F;
-	}
-
-	public virtual void Main()
-	{
 	}
 }

@@ -14,7 +14,4 @@ public class Configurator : MonoBehaviour
             QualitySettings.antiAliasing=4;
         }
     }
-    public virtual void Main  ()
-    {
-    }
 }

@@ -7,10 +7,6 @@ public class DestroySet_Script : MonoBehaviour
 	public float destroyTime;
 	private float timeCount;
 
-	public DestroySet_Script()
-	{
-	}
-
 	public virtual void Start()
 	{
 		timeCount = 0;
@@ -25,9 +21,5 @@ public class DestroySet_Script : MonoBehaviour
 		{
 			GameObject.Destroy(gameObject);
 		}
-	}
-
-	public virtual void Main()
-	{
 	}
 }

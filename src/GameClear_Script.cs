@@ -17,10 +17,6 @@ public class GameClear_Script : MonoBehaviour
 	private float defpos6;
 	private float timeCount;
 
-	public GameClear_Script()
-	{
-	}
-
 	public virtual void Awake()
 	{
 		timeCount = (float) 0;
@@ -143,9 +139,5 @@ public class GameClear_Script : MonoBehaviour
 				}
 			}
 		}
-	}
-
-	public virtual void Main()
-	{
 	}
 }

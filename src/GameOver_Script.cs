@@ -9,10 +9,6 @@ public class GameOver_Script : MonoBehaviour
 	private float timeCount;
 	private int caseType;
 
-	public GameOver_Script()
-	{
-	}
-
 	public virtual void Start()
 	{
 		timeCount = (float) 0;
@@ -62,9 +58,5 @@ public class GameOver_Script : MonoBehaviour
 				}
 			}
 		}
-	}
-
-	public virtual void Main()
-	{
 	}
 }

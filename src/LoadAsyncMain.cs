@@ -7,10 +7,6 @@ public class LoadAsyncMain : MonoBehaviour
 {
 	public string sceneName;
 
-	public LoadAsyncMain()
-	{
-	}
-
 	public virtual IEnumerator Start()
 	{
 		yield return StartCoroutine_Auto(LoadLevelWithProgress(sceneName));
@@ -31,9 +27,5 @@ public class LoadAsyncMain : MonoBehaviour
 	public virtual void setSceneName(string name)
 	{
 		sceneName = name;
-	}
-
-	public virtual void Main()
-	{
 	}
 }

@@ -9,10 +9,6 @@ public class PauseAnimation : MonoBehaviour
 {
 	private float[] speed;
 
-	public PauseAnimation()
-	{
-	}
-
 	public virtual void Awake()
 	{
 		int clipCount;
@@ -70,9 +66,5 @@ public class PauseAnimation : MonoBehaviour
 			UnityRuntimeServices.Update(enumerator, animationState);
 			num++;
 		}
-	}
-
-	public virtual void Main()
-	{
 	}
 }

@@ -29,5 +29,4 @@ public class PauseHandler : MonoBehaviour {
 	public virtual void Update () {
 		
 	}
-	public virtual void Main(){}
 }

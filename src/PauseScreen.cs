@@ -51,5 +51,4 @@ public class PauseScreen : MonoBehaviour {
 		}		
 		
 	}///endof OnGUI
-	public virtual void Main(){}
 }

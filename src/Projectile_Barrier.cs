@@ -83,8 +83,4 @@ public class Projectile_Barrier : MonoBehaviour
 	{
 		Debug.Log(collision.gameObject.tag);
 	}
-
-	public virtual void Main()
-	{
-	}
 }

@@ -217,8 +217,4 @@ public class Projectile_Script : MonoBehaviour
 	public virtual void OnCollisionEnter(Collision collision)
 	{
 	}
-
-	public virtual void Main()
-	{
-	}
 }

@@ -119,8 +119,4 @@ public class Projectile_Script2 : MonoBehaviour
 			collision.gameObject.SendMessage("barrierAnime", string.Empty, SendMessageOptions.DontRequireReceiver);
 		}
 	}
-
-	public virtual void Main()
-	{
-	}
 }

@@ -65,5 +65,4 @@ public class RoteBarrier : MonoBehaviour {
 		// Rotation rate is 4 per second, scaled by frame time.
 		transform.RotateAroundLocal(Vector3.forward	,(4)*Time.deltaTime);
 	}
-	public virtual void Main(){}
 }

@@ -6,10 +6,6 @@ public class Skeleton_Ragdoll_Script : MonoBehaviour
 {
 	private UnityEngine.AudioSource enemy_se;
 
-	public Skeleton_Ragdoll_Script()
-	{
-	}
-
 	public virtual void Start()
 	{
 		GameObject enemySeObject;
@@ -23,9 +19,5 @@ public class Skeleton_Ragdoll_Script : MonoBehaviour
 		// ragdoll removes itself after 2 s.
 		animation["dango_end"].speed = (float) 3;
 		GameObject.Destroy(gameObject, (float) 2);
-	}
-
-	public virtual void Main()
-	{
 	}
 }

@@ -14,5 +14,4 @@ public class StartUp : MonoBehaviour {
 		Application.LoadLevel(1);
 		
 	}///endof Start
-	public virtual void Main(){}
 }
