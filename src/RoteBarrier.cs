@@ -9,28 +9,15 @@ public class RoteBarrier : MonoBehaviour {
 		// Starting at zero hides the barrier until Update grows it.
 		local_scale=0;
 		
-		float a=local_scale;
-		Vector3 local_1=transform.localScale;
-		float local_2;
-		Vector3 local_3;
-		float x;
-		Vector3 local_4;
-		float z;
-		local_1.x=z=( x=a);
-		Vector3 v;
-		transform.localScale=v=local_1;
-		float g=local_scale;
-		local_3=transform.localScale;
-		float local_5;
-		local_3.y=local_5=( local_2=g);
-		Vector3 v_1;
-		transform.localScale=v_1=local_3;
-		float x_1=local_scale;
-		local_4=transform.localScale;
-		float local_6;
-		local_4.z=local_6=( z=x_1);
-		Vector3 v_2;
-		transform.localScale=v_2=local_4;
+		Vector3 localScale=transform.localScale;
+		localScale.x=local_scale;
+		transform.localScale=localScale;
+		Vector3 localScale2=transform.localScale;
+		localScale2.y=local_scale;
+		transform.localScale=localScale2;
+		Vector3 localScale3=transform.localScale;
+		localScale3.z=local_scale;
+		transform.localScale=localScale3;
 	}
 	
 	// Update is called once per frame
@@ -40,28 +27,15 @@ public class RoteBarrier : MonoBehaviour {
 		local_scale+=Time.deltaTime;
 		// Clamp keeps scale at exactly 1 after growth instead of overshooting.
 		if(local_scale>=1.0f){local_scale=1.0f;}
-		float a=local_scale;
-		Vector3 local_1=transform.localScale;
-		float local_2;
-		Vector3 local_3;
-		float x;
-		Vector3 local_4;
-		float z;
-		local_1.x=z=( x=a);
-		Vector3 v;
-		transform.localScale=v=local_1;
-		float g=local_scale;
-		local_3=transform.localScale;
-		float local_5;
-		local_3.y=local_5=( local_2=g);
-		Vector3 v_1;
-		transform.localScale=v_1=local_3;
-		float x_1=local_scale;
-		local_4=transform.localScale;
-		float local_6;
-		local_4.z=local_6=( z=x_1);
-		Vector3 v_2;
-		transform.localScale=v_2=local_4;
+		Vector3 localScale=transform.localScale;
+		localScale.x=local_scale;
+		transform.localScale=localScale;
+		Vector3 localScale2=transform.localScale;
+		localScale2.y=local_scale;
+		transform.localScale=localScale2;
+		Vector3 localScale3=transform.localScale;
+		localScale3.z=local_scale;
+		transform.localScale=localScale3;
 		// Rotation rate is 4 per second, scaled by frame time.
 		transform.RotateAroundLocal(Vector3.forward	,(4)*Time.deltaTime);
 	}
