@@ -19,11 +19,10 @@ public class Config : MonoBehaviour
 
 	public virtual void Update()
 	{
-		int num;
 		// Every 10 frames the fps is worked out from real time, so a zero timeScale does not stop
 		// it. If those 10 frames take 0.5 s, GG.fps becomes 20. The first reading counts from
 		// startup, because timeStart begins at 0.
-		if ((num = ++count) == 10)
+		if (++count == 10)
 		{
 			GG.fps = (int) (10F / (Time.realtimeSinceStartup - timeStart));
 			timeStart = Time.realtimeSinceStartup;
