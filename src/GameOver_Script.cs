@@ -14,10 +14,9 @@ public class GameOver_Script : MonoBehaviour
 		timeCount = (float) 0;
 		caseType = 0;
 		defpos2 = gameOverPush.transform.localScale.x;
-		float num = (float) 0;
 		Vector3 localScale = gameOverPush.transform.localScale;
-		float x = localScale.x = num;
-		Vector3 vector = gameOverPush.transform.localScale = localScale;
+		localScale.x = 0;
+		gameOverPush.transform.localScale = localScale;
 	}
 
 	public virtual void Update()
@@ -26,13 +25,12 @@ public class GameOver_Script : MonoBehaviour
 		// growth uses scaled deltaTime.
 		if (GG.gameLevel == 2)
 		{
-			int num;
-			if ((num = caseType) == 0)
+			if (caseType == 0)
 			{
 				timeCount = (float) 0;
 				caseType++;
 			}
-			else if (num == 1)
+			else if (caseType == 1)
 			{
 				// At a rate of 5 per second, the x scale grows from 0 to 1 in about 0.2 s.
 				timeCount += Time.deltaTime * (float) 5;
@@ -40,10 +38,9 @@ public class GameOver_Script : MonoBehaviour
 				{
 					// The final scale is set to exactly 1 rather than to defpos2, so an editor
 					// scale other than 1 is not brought back.
-					float num2 = (float) 1;
 					Vector3 localScale = gameOverPush.transform.localScale;
-					float x = localScale.x = num2;
-					Vector3 vector = gameOverPush.transform.localScale = localScale;
+					localScale.x = 1;
+					gameOverPush.transform.localScale = localScale;
 					timeCount = (float) 0;
 					caseType++;
 					GG.gameLevel = 3;
@@ -51,10 +48,9 @@ public class GameOver_Script : MonoBehaviour
 				}
 				else
 				{
-					float num3 = (float) timeCount;
 					Vector3 localScale2 = gameOverPush.transform.localScale;
-					float x2 = localScale2.x = num3;
-					Vector3 vector2 = gameOverPush.transform.localScale = localScale2;
+					localScale2.x = timeCount;
+					gameOverPush.transform.localScale = localScale2;
 				}
 			}
 		}
