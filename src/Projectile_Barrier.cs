@@ -25,16 +25,14 @@ public class Projectile_Barrier : MonoBehaviour
 		barrierCount = (float) 0;
 		barrierAlpha = (float) 1.0;
 		scaleCount = (float) 0;
-		float num = (float) scaleCount;
 		Vector3 localScale = transform.localScale;
-		float z = localScale.z = num;
-		Vector3 vector = transform.localScale = localScale;
+		localScale.z = scaleCount;
+		transform.localScale = localScale;
 	}
 
 	public virtual void Update()
 	{
-		int num = barrierFlag;
-		if (num == 0)
+		if (barrierFlag == 0)
 		{
 			scaleCount += Timekeeper.delta * (float) 2;
 			if (scaleCount >= 1)
@@ -43,12 +41,11 @@ public class Projectile_Barrier : MonoBehaviour
 				barrierCount = (float) 0;
 				barrierFlag = 1;
 			}
-			float num2 = (float) scaleCount;
 			Vector3 localScale = transform.localScale;
-			float z = localScale.z = num2;
-			Vector3 vector = transform.localScale = localScale;
+			localScale.z = scaleCount;
+			transform.localScale = localScale;
 		}
-		else if (num == 1)
+		else if (barrierFlag == 1)
 		{
 			barrierCount += Timekeeper.delta;
 			if (barrierCount >= 5)
@@ -57,7 +54,7 @@ public class Projectile_Barrier : MonoBehaviour
 				barrierFlag = 2;
 			}
 		}
-		else if (num == 2)
+		else if (barrierFlag == 2)
 		{
 			scaleCount -= Timekeeper.delta * (float) 2;
 			if (scaleCount <= 0)
@@ -65,12 +62,11 @@ public class Projectile_Barrier : MonoBehaviour
 				scaleCount = (float) 0;
 				barrierFlag = 3;
 			}
-			float num3 = (float) scaleCount;
 			Vector3 localScale2 = transform.localScale;
-			float z2 = localScale2.z = num3;
-			Vector3 vector2 = transform.localScale = localScale2;
+			localScale2.z = scaleCount;
+			transform.localScale = localScale2;
 		}
-		else if (num == 3)
+		else if (barrierFlag == 3)
 		{
 			// The flag is cleared before the barrier goes, which lets another one be used.
 			GG.barrierUseFlag = false;
