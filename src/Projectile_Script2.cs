@@ -30,18 +30,15 @@ public class Projectile_Script2 : MonoBehaviour
 		barrierCount = (float) 0;
 		barrierAlpha = (float) 1.0;
 		scaleCount = (float) 0;
-		float num = (float) scaleCount;
 		Vector3 localScale = transform.localScale;
-		float x = localScale.x = num;
-		Vector3 vector = transform.localScale = localScale;
-		float num2 = (float) scaleCount;
+		localScale.x = scaleCount;
+		transform.localScale = localScale;
 		Vector3 localScale2 = transform.localScale;
-		float y = localScale2.y = num2;
-		Vector3 vector2 = transform.localScale = localScale2;
-		float num3 = (float) scaleCount;
+		localScale2.y = scaleCount;
+		transform.localScale = localScale2;
 		Vector3 localScale3 = transform.localScale;
-		float z = localScale3.z = num3;
-		Vector3 vector3 = transform.localScale = localScale3;
+		localScale3.z = scaleCount;
+		transform.localScale = localScale3;
 		// Both reads and writes use sharedMaterial, so every object sharing this material fades
 		// together and stays changed afterwards.
 		barrier.renderer.sharedMaterial.SetColor("_TintColor", Color.white);
@@ -53,24 +50,20 @@ public class Projectile_Script2 : MonoBehaviour
 		// The scale keeps growing at 3 per second with no upper limit until the object is
 		// destroyed.
 		scaleCount += Timekeeper.delta * (float) 3;
-		float num = (float) scaleCount;
 		Vector3 localScale = transform.localScale;
-		float x = localScale.x = num;
-		Vector3 vector = transform.localScale = localScale;
-		float num2 = (float) scaleCount;
+		localScale.x = scaleCount;
+		transform.localScale = localScale;
 		Vector3 localScale2 = transform.localScale;
-		float y = localScale2.y = num2;
-		Vector3 vector2 = transform.localScale = localScale2;
-		float num3 = (float) scaleCount;
+		localScale2.y = scaleCount;
+		transform.localScale = localScale2;
 		Vector3 localScale3 = transform.localScale;
-		float z = localScale3.z = num3;
-		Vector3 vector3 = transform.localScale = localScale3;
+		localScale3.z = scaleCount;
+		transform.localScale = localScale3;
 		// Alpha fades by 0.6 per second and is held at a minimum of 0, so it is gone after about
 		// 1.7 s.
-		float num4 = barrierColor.a - Timekeeper.delta * 0.6F;
 		Color color = barrierColor;
-		float a = color.a = num4;
-		Color color2 = barrierColor = color;
+		color.a = barrierColor.a - Timekeeper.delta * 0.6F;
+		barrierColor = color;
 		if (barrierColor.a < 0)
 		{
 			barrierColor.a = 0;
