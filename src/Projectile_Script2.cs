@@ -42,7 +42,7 @@ public class Projectile_Script2 : MonoBehaviour
 		// Both reads and writes use sharedMaterial, so every object sharing this material fades
 		// together and stays changed afterwards.
 		barrier.renderer.sharedMaterial.SetColor("_TintColor", Color.white);
-		barrierColor = (Color) barrier.renderer.sharedMaterial.GetColor("_TintColor");
+		barrierColor = barrier.renderer.sharedMaterial.GetColor("_TintColor");
 	}
 
 	public virtual void Update()
