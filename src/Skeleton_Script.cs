@@ -52,8 +52,8 @@ MyBlob = blob;
 MyBlob.active = false;
 }
 if (!enemy_se) {
-GameObject fool = GameObject.Find("/SE/Enemy_se");
-enemy_se = fool.GetComponent<AudioSource>();
+GameObject enemySeObject = GameObject.Find("/SE/Enemy_se");
+enemy_se = enemySeObject.GetComponent<AudioSource>();
 }
 if (!target) target = GameObject.FindWithTag("Player"); }
     void Update() {
