@@ -20,6 +20,4 @@ public class BeamFireEnd_Script : UnityEngine.MonoBehaviour
             UnityEngine.Object.Destroy(this.gameObject);
         }
     }
-
-    public virtual void Main() {}
 }

@@ -26,6 +26,4 @@ public class BeamFire_Script : UnityEngine.MonoBehaviour
             UnityEngine.Object.Instantiate(this.beamFire, position, this.transform.rotation);
         }
     }
-
-    public virtual void Main() {}
 }

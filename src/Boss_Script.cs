@@ -410,6 +410,4 @@ public class Boss_Script : UnityEngine.MonoBehaviour
             this.camPos.localPosition = shaken;
         }
     }
-
-    public virtual void Main() {}
 }

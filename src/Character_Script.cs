@@ -1565,7 +1565,5 @@ public class Character_Script : MonoBehaviour{
 		GG.lazerKaisu+=3;
 		GG.gameLevel=302;
 	}
-	
-	public void Main(){}
 
 }

@@ -17,6 +17,4 @@ public class MuzzleFlashAnimate : UnityEngine.MonoBehaviour
         euler.z = angle;
         this.transform.localEulerAngles = euler;
     }
-
-    public virtual void Main() {}
 }

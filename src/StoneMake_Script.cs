@@ -17,8 +17,4 @@ private  bool stoneMakeFlag;
 			// above.
 			stoneMakeCount=UnityEngine.Random.Range(1.5f,4);	
     }
-
-    public virtual void Main  ()
-    {
-    }
 }

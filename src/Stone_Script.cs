@@ -26,8 +26,4 @@ private float MoveSpeed;
 			if(transform.position.z<=-100)
 					Destroy(gameObject);
 			}
-		
-    public virtual void Main  ()
-    {			
-    }
 }

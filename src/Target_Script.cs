@@ -20,7 +20,4 @@ public Vector3 northDirection;
     public virtual void Update  ()
     {
     }
-    public virtual void Main  ()
-    {
-    }
 }

@@ -19,8 +19,4 @@ public Camera orthographicCamera;
             ScreenToWorldPoint(perspectiveCamera.
                                WorldToScreenPoint(targetObject.position));
     }
-
-    public virtual void Main  ()
-    {
-    }
 }

@@ -2,17 +2,13 @@ using System;
 using UnityEngine;
 
 /// <summary>
-/// No behaviour here; Start and Main are empty.
+/// No behaviour here; Start is empty.
 /// </summary>
 [Serializable]
 public class TouchEnemy_Script : MonoBehaviour
 {
 
     public virtual void Start  ()
-    {
-    }
-
-    public virtual void Main  ()
     {
     }
 }

@@ -25,8 +25,4 @@ public class WeaponBeam : MonoBehaviour
         newteki.transform.parent=transform;
         newteki.transform.localPosition=new Vector3(0,20,0);
     }
-
-    public virtual void Main  ()
-    {
-    }
 }

@@ -143,8 +143,4 @@ private  bool BigFlag;
 			dango_coa1.sharedMaterials=newMat;
 			dango_coa2.sharedMaterials=newMat;
 		}
-
-    public virtual void Main  ()
-    {
-    }
 }

@@ -15,5 +15,4 @@ public class dangoWalkSpeed : MonoBehaviour {
         // start.
         animation[animeName].speed = speed;
 	}
-	public virtual void Main(){}
 }

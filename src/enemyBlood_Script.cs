@@ -10,8 +10,4 @@ public class enemyBlood_Script : MonoBehaviour
 		// Blood removes itself two seconds after it starts.
 		Destroy(gameObject,2);
     }
-
-    public virtual void Main  ()
-    {
-    }
 }

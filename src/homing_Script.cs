@@ -63,8 +63,4 @@ private bool touchFlag;
 			}
 			}
     }
-
-    public virtual void Main  ()
-    {
-    }
 }

@@ -43,8 +43,4 @@ private int lazerAnimFlag;
 			lazerAnimFlag=2;
 			animation.Play("lazer_end");
     }
-
-    public virtual void Main  ()
-    {
-    }
 }

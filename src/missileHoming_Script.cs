@@ -55,8 +55,4 @@ public missileHoming_Script () {
         Destroy(gameObject);
         }
     }
-
-    public virtual void Main  ()
-    {
-    }
 }

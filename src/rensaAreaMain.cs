@@ -21,8 +21,4 @@ private float rensaCount;
 				Destroy(gameObject);
 			}
     }
-
-    public virtual void Main  ()
-    {
-    }
 }

@@ -26,8 +26,4 @@ private float rensaCount;
 				Destroy(gameObject);
 			}
     }
-
-    public virtual void Main  ()
-    {
-    }
 }

@@ -24,8 +24,4 @@ public float scrollSpeed;
 			renderer.material.SetTextureOffset ("_MainTex", new Vector2(0, -otubo2));
 			}
     }
-
-    public virtual void Main  ()
-    {
-    }
 }
