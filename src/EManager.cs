@@ -10,6 +10,4 @@ public class EManager : System.Collections.ArrayList
     public EnemyData[] eM;
     public int gbGameStep;
     public int maxStep;
-
-    public EManager() {}
 }

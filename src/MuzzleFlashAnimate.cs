@@ -3,8 +3,6 @@ using System;
 [Serializable]
 public class MuzzleFlashAnimate : UnityEngine.MonoBehaviour
 {
-    public MuzzleFlashAnimate() {}
-
     /// <summary>
     /// Each frame picks a fresh scale between half and one and a half times and a fresh roll
     /// between 0 and 90 degrees, so the flash flickers.
