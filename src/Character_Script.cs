@@ -933,7 +933,7 @@ public class Character_Script : MonoBehaviour{
 					GG.gbGameTimeInt = Mathf.CeilToInt(Timekeeper.elapsed - GG.enemyLevelUpTime);//経過時間
 					
 
-					int num = default(int);
+					int enemyType = default(int);
 					float scale = default(float);
 					int colorNo = default(int);
 					float speed = default(float);
@@ -969,7 +969,7 @@ public class Character_Script : MonoBehaviour{
 
 										eManager[0].eM[i].GameLevelTimeStart = Timekeeper.elapsed;
 										
- 										num = eManager[0].eM[i].enemyType;
+ 										enemyType = eManager[0].eM[i].enemyType;
 										scale = eManager[0].eM[i].enemyScale;
 										colorNo = eManager[0].eM[i].enemyColorNo;
 										speed = eManager[0].eM[i].enemySpeed;
@@ -984,7 +984,7 @@ public class Character_Script : MonoBehaviour{
 										if(eManager[0].eM[i].voiceFlag)enemyStart_se.Play();
 										
 
-										makeDango(num,scale,colorNo,speed,hp,dtype,voice);
+										makeDango(enemyType,scale,colorNo,speed,hp,dtype,voice);
 										
 										GG.gbGameStepEnemyCount ++;
 										
@@ -1041,7 +1041,7 @@ public class Character_Script : MonoBehaviour{
 
 									eManager[1].eM[i].GameLevelTimeStart = Timekeeper.elapsed;
 									
-									num = eManager[1].eM[i].enemyType;
+									enemyType = eManager[1].eM[i].enemyType;
 									scale = eManager[1].eM[i].enemyScale;
 									colorNo = eManager[1].eM[i].enemyColorNo;
 									speed = eManager[1].eM[i].enemySpeed;
@@ -1051,7 +1051,7 @@ public class Character_Script : MonoBehaviour{
 								
 									if(colorNo!=1)GG.enemyNo++;
 
-									makeDango(num,scale,colorNo,speed,hp,dtype,voice);
+									makeDango(enemyType,scale,colorNo,speed,hp,dtype,voice);
 									
 
 									GG.gbGameStepEnemyCount ++;
