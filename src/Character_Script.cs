@@ -766,8 +766,8 @@ public class Character_Script : MonoBehaviour{
 		if(weaponCharge3<0){
 			weaponCharge3=0;
 			weaponChargeFlag3=false;
-			GameObject obj = GameObject.Find("/character1/poze_obj01/A00_null_ue/ASA/rifle/beamWeapom/Lazer");
- 			obj.SendMessage("SetEndLazer", string.Empty,SendMessageOptions.DontRequireReceiver);
+			GameObject lazer = GameObject.Find("/character1/poze_obj01/A00_null_ue/ASA/rifle/beamWeapom/Lazer");
+ 			lazer.SendMessage("SetEndLazer", string.Empty,SendMessageOptions.DontRequireReceiver);
 		}
 		
 	}else if(weaponChargeFlag2==true){
@@ -787,7 +787,7 @@ public class Character_Script : MonoBehaviour{
 		if(weaponCharge>0.2f){
 
 			if(weaponChargeFlag2==false){
-				GameObject obj = GameObject.Find("/character1/poze_obj01/A00_null_ue/ASA/rifle/beam");
+				GameObject beam = GameObject.Find("/character1/poze_obj01/A00_null_ue/ASA/rifle/beam");
 				weaponChargeFlag2=true;
 			}
 		}
