@@ -1470,15 +1470,13 @@ public class Character_Script : MonoBehaviour{
  			}
    			
  			//自機を判定外に
-			float posY =-1000;
 			// The visible ship is moved to y = -1000 so nothing can hit it any more.
 			Vector3 hidePos = RotateNULL2.transform.localPosition;
-			hidePos.y = posY;
+			hidePos.y = -1000;
 			RotateNULL2.transform.localPosition = hidePos;
  			//自機角度戻し
- 			float rotY = 0;
 			Quaternion angle = RotateNULL2.transform.localRotation;
-			angle.y = rotY;
+			angle.y = 0;
 			RotateNULL2.transform.localRotation = angle;
 			
 			SkirtObj.renderer.active = true;
