@@ -67,49 +67,46 @@ public class Boss_Script : UnityEngine.MonoBehaviour
         this.bossCamStartFlag = false;
         this.bossCamEndFlag = false;
         this.bossCamEndCount = 0f;
-        UnityEngine.GameObject gameObject = null;
+        UnityEngine.GameObject seObj = null;
         if (!this.boss_asi_se)
         {
-            gameObject = UnityEngine.GameObject.Find("/SE/BossWalk_se");
-            if (gameObject) this.boss_asi_se = (UnityEngine.AudioSource) gameObject.GetComponent(typeof(UnityEngine.AudioSource));
+            seObj = UnityEngine.GameObject.Find("/SE/BossWalk_se");
+            if (seObj) this.boss_asi_se = (UnityEngine.AudioSource) seObj.GetComponent(typeof(UnityEngine.AudioSource));
         }
         if (!this.boss_end1_se)
         {
-            gameObject = UnityEngine.GameObject.Find("/SE/BossEnd1_se");
-            if (gameObject) this.boss_end1_se = (UnityEngine.AudioSource) gameObject.GetComponent(typeof(UnityEngine.AudioSource));
+            seObj = UnityEngine.GameObject.Find("/SE/BossEnd1_se");
+            if (seObj) this.boss_end1_se = (UnityEngine.AudioSource) seObj.GetComponent(typeof(UnityEngine.AudioSource));
         }
         if (!this.boss_end2_se)
         {
-            gameObject = UnityEngine.GameObject.Find("/SE/BossEnd2_se");
-            if (gameObject) this.boss_end2_se = (UnityEngine.AudioSource) gameObject.GetComponent(typeof(UnityEngine.AudioSource));
+            seObj = UnityEngine.GameObject.Find("/SE/BossEnd2_se");
+            if (seObj) this.boss_end2_se = (UnityEngine.AudioSource) seObj.GetComponent(typeof(UnityEngine.AudioSource));
         }
         if (!this.boss_start_se)
         {
-            gameObject = UnityEngine.GameObject.Find("/SE/BossStart_se");
-            if (gameObject) this.boss_start_se = (UnityEngine.AudioSource) gameObject.GetComponent(typeof(UnityEngine.AudioSource));
+            seObj = UnityEngine.GameObject.Find("/SE/BossStart_se");
+            if (seObj) this.boss_start_se = (UnityEngine.AudioSource) seObj.GetComponent(typeof(UnityEngine.AudioSource));
         }
     }
 
     public virtual void Update()
     {
-        UnityEngine.GameObject gameObject;
-        UnityEngine.Transform transform;
+        UnityEngine.GameObject rigObj;
         // Late lookup in case the player rig appears after Start. Both rest offsets are captured
         // on the frame the rig is found.
         if (!this.camEye)
         {
-            gameObject = UnityEngine.GameObject.Find("/character1/poze_obj01/A00_null_ue/eye");
-            if (gameObject)
+            rigObj = UnityEngine.GameObject.Find("/character1/poze_obj01/A00_null_ue/eye");
+            if (rigObj)
             {
-                transform = (UnityEngine.Transform) gameObject.GetComponent(typeof(UnityEngine.Transform));
-                this.camEye = transform;
+                this.camEye = (UnityEngine.Transform) rigObj.GetComponent(typeof(UnityEngine.Transform));
                 this.default_camEye = this.start_camEye = this.camEye.localPosition;
             }
-            gameObject = UnityEngine.GameObject.Find("/character1/poze_obj01/A00_null_ue/CamPos");
-            if (gameObject)
+            rigObj = UnityEngine.GameObject.Find("/character1/poze_obj01/A00_null_ue/CamPos");
+            if (rigObj)
             {
-                transform = (UnityEngine.Transform) gameObject.GetComponent(typeof(UnityEngine.Transform));
-                this.camPos = transform;
+                this.camPos = (UnityEngine.Transform) rigObj.GetComponent(typeof(UnityEngine.Transform));
                 this.default_camPos = this.start_camPos = this.camPos.localPosition;
             }
         }
