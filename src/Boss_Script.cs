@@ -324,9 +324,8 @@ public class Boss_Script : UnityEngine.MonoBehaviour
                 }
                 // The boss sinks 3.6 units per second for 6 s, about 21.6 units, then it and the
                 // dust are hidden.
-                float sinkY = this.transform.position.y - UnityEngine.Time.deltaTime * 3.6f;
                 position = this.transform.position;
-                position.y = sinkY;
+                position.y = this.transform.position.y - UnityEngine.Time.deltaTime * 3.6f;
                 this.transform.position = position;
                 if (this.gameTime > 6f)
                 {
@@ -381,25 +380,21 @@ public class Boss_Script : UnityEngine.MonoBehaviour
         if (this.camEye)
         {
             this.camEye.localPosition = this.default_camEye;
-            float eyeX = this.camEye.localPosition.x + (UnityEngine.Random.Range(-0.5f, 0.5f));
             shaken = this.camEye.localPosition;
-            shaken.x = eyeX;
+            shaken.x = this.camEye.localPosition.x + UnityEngine.Random.Range(-0.5f, 0.5f);
             this.camEye.localPosition = shaken;
-            float eyeY = this.camEye.localPosition.y + (UnityEngine.Random.Range(-0.5f, 0.5f));
             shaken = this.camEye.localPosition;
-            shaken.y = eyeY;
+            shaken.y = this.camEye.localPosition.y + UnityEngine.Random.Range(-0.5f, 0.5f);
             this.camEye.localPosition = shaken;
         }
         if (this.camPos)
         {
             this.camPos.localPosition = this.default_camPos;
-            float posX = this.camPos.localPosition.x + (UnityEngine.Random.Range(-0.5f, 0.5f));
             shaken = this.camPos.localPosition;
-            shaken.x = posX;
+            shaken.x = this.camPos.localPosition.x + UnityEngine.Random.Range(-0.5f, 0.5f);
             this.camPos.localPosition = shaken;
-            float posY = this.camPos.localPosition.y + (UnityEngine.Random.Range(-0.5f, 0.5f));
             shaken = this.camPos.localPosition;
-            shaken.y = posY;
+            shaken.y = this.camPos.localPosition.y + UnityEngine.Random.Range(-0.5f, 0.5f);
             this.camPos.localPosition = shaken;
             shaken = this.camPos.localPosition;
             // camPos z is forced to 2.5 on every shake, not jittered around its base.
