@@ -43,9 +43,9 @@ private  bool BigFlag;
 
 			dango.animation.Play("kireru2");
 		
-			var transform1 = transform.position;
-			transform1.y = 0;
-			transform.position = transform1;
+			var pos = transform.position;
+			pos.y = 0;
+			transform.position = pos;
     }
 
     public virtual void Update  ()
@@ -53,9 +53,9 @@ private  bool BigFlag;
 			
 				// The pieces are pinned to y = 0 until the object is destroyed.
 				if(kireruCase<4){
-						var transform2 = transform.position;
-						transform2.y = 0;
-						transform.position = transform2;
+						var pos = transform.position;
+						pos.y = 0;
+						transform.position = pos;
 				}
        // States: 0 and 1 wait for each animation, 2 waits one second then stops blood emission, 3
        // counts one second back down, 4 destroys.

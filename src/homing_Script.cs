@@ -47,12 +47,12 @@ private bool touchFlag;
 							roketHoming.target=target_obj;
 							// The launch point is forced to y = 1 and z = -1, facing this object's
 							// up direction.
-							var transform1 = rocket.transform.position;
-							transform1.y = 1;
-							rocket.transform.position = transform1;
-							var transform2 = rocket.transform.position;
-							transform2.z = -1;
-							rocket.transform.position = transform2;
+							var heightPos = rocket.transform.position;
+							heightPos.y = 1;
+							rocket.transform.position = heightPos;
+							var depthPos = rocket.transform.position;
+							depthPos.z = -1;
+							rocket.transform.position = depthPos;
 							rocket.transform.rotation=Quaternion.LookRotation(transform.up);
 						}
 					}
