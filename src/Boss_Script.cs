@@ -67,49 +67,46 @@ public class Boss_Script : UnityEngine.MonoBehaviour
         this.bossCamStartFlag = false;
         this.bossCamEndFlag = false;
         this.bossCamEndCount = 0f;
-        UnityEngine.GameObject gameObject = null;
+        UnityEngine.GameObject seObj = null;
         if (!this.boss_asi_se)
         {
-            gameObject = UnityEngine.GameObject.Find("/SE/BossWalk_se");
-            if (gameObject) this.boss_asi_se = (UnityEngine.AudioSource) gameObject.GetComponent(typeof(UnityEngine.AudioSource));
+            seObj = UnityEngine.GameObject.Find("/SE/BossWalk_se");
+            if (seObj) this.boss_asi_se = (UnityEngine.AudioSource) seObj.GetComponent(typeof(UnityEngine.AudioSource));
         }
         if (!this.boss_end1_se)
         {
-            gameObject = UnityEngine.GameObject.Find("/SE/BossEnd1_se");
-            if (gameObject) this.boss_end1_se = (UnityEngine.AudioSource) gameObject.GetComponent(typeof(UnityEngine.AudioSource));
+            seObj = UnityEngine.GameObject.Find("/SE/BossEnd1_se");
+            if (seObj) this.boss_end1_se = (UnityEngine.AudioSource) seObj.GetComponent(typeof(UnityEngine.AudioSource));
         }
         if (!this.boss_end2_se)
         {
-            gameObject = UnityEngine.GameObject.Find("/SE/BossEnd2_se");
-            if (gameObject) this.boss_end2_se = (UnityEngine.AudioSource) gameObject.GetComponent(typeof(UnityEngine.AudioSource));
+            seObj = UnityEngine.GameObject.Find("/SE/BossEnd2_se");
+            if (seObj) this.boss_end2_se = (UnityEngine.AudioSource) seObj.GetComponent(typeof(UnityEngine.AudioSource));
         }
         if (!this.boss_start_se)
         {
-            gameObject = UnityEngine.GameObject.Find("/SE/BossStart_se");
-            if (gameObject) this.boss_start_se = (UnityEngine.AudioSource) gameObject.GetComponent(typeof(UnityEngine.AudioSource));
+            seObj = UnityEngine.GameObject.Find("/SE/BossStart_se");
+            if (seObj) this.boss_start_se = (UnityEngine.AudioSource) seObj.GetComponent(typeof(UnityEngine.AudioSource));
         }
     }
 
     public virtual void Update()
     {
-        UnityEngine.GameObject gameObject;
-        UnityEngine.Transform transform;
+        UnityEngine.GameObject rigObj;
         // Late lookup in case the player rig appears after Start. Both rest offsets are captured
         // on the frame the rig is found.
         if (!this.camEye)
         {
-            gameObject = UnityEngine.GameObject.Find("/character1/poze_obj01/A00_null_ue/eye");
-            if (gameObject)
+            rigObj = UnityEngine.GameObject.Find("/character1/poze_obj01/A00_null_ue/eye");
+            if (rigObj)
             {
-                transform = (UnityEngine.Transform) gameObject.GetComponent(typeof(UnityEngine.Transform));
-                this.camEye = transform;
+                this.camEye = (UnityEngine.Transform) rigObj.GetComponent(typeof(UnityEngine.Transform));
                 this.default_camEye = this.start_camEye = this.camEye.localPosition;
             }
-            gameObject = UnityEngine.GameObject.Find("/character1/poze_obj01/A00_null_ue/CamPos");
-            if (gameObject)
+            rigObj = UnityEngine.GameObject.Find("/character1/poze_obj01/A00_null_ue/CamPos");
+            if (rigObj)
             {
-                transform = (UnityEngine.Transform) gameObject.GetComponent(typeof(UnityEngine.Transform));
-                this.camPos = transform;
+                this.camPos = (UnityEngine.Transform) rigObj.GetComponent(typeof(UnityEngine.Transform));
                 this.default_camPos = this.start_camPos = this.camPos.localPosition;
             }
         }
@@ -327,9 +324,8 @@ public class Boss_Script : UnityEngine.MonoBehaviour
                 }
                 // The boss sinks 3.6 units per second for 6 s, about 21.6 units, then it and the
                 // dust are hidden.
-                float sinkY = this.transform.position.y - UnityEngine.Time.deltaTime * 3.6f;
                 position = this.transform.position;
-                position.y = sinkY;
+                position.y = this.transform.position.y - UnityEngine.Time.deltaTime * 3.6f;
                 this.transform.position = position;
                 if (this.gameTime > 6f)
                 {
@@ -384,25 +380,21 @@ public class Boss_Script : UnityEngine.MonoBehaviour
         if (this.camEye)
         {
             this.camEye.localPosition = this.default_camEye;
-            float eyeX = this.camEye.localPosition.x + (UnityEngine.Random.Range(-0.5f, 0.5f));
             shaken = this.camEye.localPosition;
-            shaken.x = eyeX;
+            shaken.x = this.camEye.localPosition.x + UnityEngine.Random.Range(-0.5f, 0.5f);
             this.camEye.localPosition = shaken;
-            float eyeY = this.camEye.localPosition.y + (UnityEngine.Random.Range(-0.5f, 0.5f));
             shaken = this.camEye.localPosition;
-            shaken.y = eyeY;
+            shaken.y = this.camEye.localPosition.y + UnityEngine.Random.Range(-0.5f, 0.5f);
             this.camEye.localPosition = shaken;
         }
         if (this.camPos)
         {
             this.camPos.localPosition = this.default_camPos;
-            float posX = this.camPos.localPosition.x + (UnityEngine.Random.Range(-0.5f, 0.5f));
             shaken = this.camPos.localPosition;
-            shaken.x = posX;
+            shaken.x = this.camPos.localPosition.x + UnityEngine.Random.Range(-0.5f, 0.5f);
             this.camPos.localPosition = shaken;
-            float posY = this.camPos.localPosition.y + (UnityEngine.Random.Range(-0.5f, 0.5f));
             shaken = this.camPos.localPosition;
-            shaken.y = posY;
+            shaken.y = this.camPos.localPosition.y + UnityEngine.Random.Range(-0.5f, 0.5f);
             this.camPos.localPosition = shaken;
             shaken = this.camPos.localPosition;
             // camPos z is forced to 2.5 on every shake, not jittered around its base.
@@ -410,6 +402,4 @@ public class Boss_Script : UnityEngine.MonoBehaviour
             this.camPos.localPosition = shaken;
         }
     }
-
-    public virtual void Main() {}
 }

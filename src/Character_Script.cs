@@ -766,8 +766,8 @@ public class Character_Script : MonoBehaviour{
 		if(weaponCharge3<0){
 			weaponCharge3=0;
 			weaponChargeFlag3=false;
-			GameObject obj = GameObject.Find("/character1/poze_obj01/A00_null_ue/ASA/rifle/beamWeapom/Lazer");
- 			obj.SendMessage("SetEndLazer", string.Empty,SendMessageOptions.DontRequireReceiver);
+			GameObject lazer = GameObject.Find("/character1/poze_obj01/A00_null_ue/ASA/rifle/beamWeapom/Lazer");
+ 			lazer.SendMessage("SetEndLazer", string.Empty,SendMessageOptions.DontRequireReceiver);
 		}
 		
 	}else if(weaponChargeFlag2==true){
@@ -787,7 +787,7 @@ public class Character_Script : MonoBehaviour{
 		if(weaponCharge>0.2f){
 
 			if(weaponChargeFlag2==false){
-				GameObject obj = GameObject.Find("/character1/poze_obj01/A00_null_ue/ASA/rifle/beam");
+				GameObject beam = GameObject.Find("/character1/poze_obj01/A00_null_ue/ASA/rifle/beam");
 				weaponChargeFlag2=true;
 			}
 		}
@@ -933,7 +933,7 @@ public class Character_Script : MonoBehaviour{
 					GG.gbGameTimeInt = Mathf.CeilToInt(Timekeeper.elapsed - GG.enemyLevelUpTime);//経過時間
 					
 
-					int num = default(int);
+					int enemyType = default(int);
 					float scale = default(float);
 					int colorNo = default(int);
 					float speed = default(float);
@@ -969,7 +969,7 @@ public class Character_Script : MonoBehaviour{
 
 										eManager[0].eM[i].GameLevelTimeStart = Timekeeper.elapsed;
 										
- 										num = eManager[0].eM[i].enemyType;
+ 										enemyType = eManager[0].eM[i].enemyType;
 										scale = eManager[0].eM[i].enemyScale;
 										colorNo = eManager[0].eM[i].enemyColorNo;
 										speed = eManager[0].eM[i].enemySpeed;
@@ -984,7 +984,7 @@ public class Character_Script : MonoBehaviour{
 										if(eManager[0].eM[i].voiceFlag)enemyStart_se.Play();
 										
 
-										makeDango(num,scale,colorNo,speed,hp,dtype,voice);
+										makeDango(enemyType,scale,colorNo,speed,hp,dtype,voice);
 										
 										GG.gbGameStepEnemyCount ++;
 										
@@ -1041,7 +1041,7 @@ public class Character_Script : MonoBehaviour{
 
 									eManager[1].eM[i].GameLevelTimeStart = Timekeeper.elapsed;
 									
-									num = eManager[1].eM[i].enemyType;
+									enemyType = eManager[1].eM[i].enemyType;
 									scale = eManager[1].eM[i].enemyScale;
 									colorNo = eManager[1].eM[i].enemyColorNo;
 									speed = eManager[1].eM[i].enemySpeed;
@@ -1051,7 +1051,7 @@ public class Character_Script : MonoBehaviour{
 								
 									if(colorNo!=1)GG.enemyNo++;
 
-									makeDango(num,scale,colorNo,speed,hp,dtype,voice);
+									makeDango(enemyType,scale,colorNo,speed,hp,dtype,voice);
 									
 
 									GG.gbGameStepEnemyCount ++;
@@ -1470,15 +1470,13 @@ public class Character_Script : MonoBehaviour{
  			}
    			
  			//自機を判定外に
-			float posY =-1000;
 			// The visible ship is moved to y = -1000 so nothing can hit it any more.
 			Vector3 hidePos = RotateNULL2.transform.localPosition;
-			hidePos.y = posY;
+			hidePos.y = -1000;
 			RotateNULL2.transform.localPosition = hidePos;
  			//自機角度戻し
- 			float rotY = 0;
 			Quaternion angle = RotateNULL2.transform.localRotation;
-			angle.y = rotY;
+			angle.y = 0;
 			RotateNULL2.transform.localRotation = angle;
 			
 			SkirtObj.renderer.active = true;
@@ -1565,7 +1563,5 @@ public class Character_Script : MonoBehaviour{
 		GG.lazerKaisu+=3;
 		GG.gameLevel=302;
 	}
-	
-	public void Main(){}
 
 }
