@@ -20,8 +20,8 @@ public float scrollSpeed;
 		if(GG.gameLevel==1&&GG.enegyValue>0){
 			// The offset comes from Time.time and is not added up per frame; for example, 10 s at
 			// 0.5 gives 5.
-			float otubo2 = Time.time * scrollSpeed;
-			renderer.material.SetTextureOffset ("_MainTex", new Vector2(0, -otubo2));
+			float offset = Time.time * scrollSpeed;
+			renderer.material.SetTextureOffset ("_MainTex", new Vector2(0, -offset));
 			}
     }
 }
