@@ -17,7 +17,7 @@ public class Skeleton_Ragdoll_Script : MonoBehaviour
 		}
 		// This requires the clip "dango_end" to be present, otherwise the indexer yields null. The
 		// ragdoll removes itself after 2 s.
-		animation["dango_end"].speed = (float) 3;
-		GameObject.Destroy(gameObject, (float) 2);
+		animation["dango_end"].speed = 3;
+		GameObject.Destroy(gameObject, 2);
 	}
 }
