@@ -11,7 +11,7 @@ public class GameOver_Script : MonoBehaviour
 
 	public virtual void Start()
 	{
-		timeCount = (float) 0;
+		timeCount = 0;
 		caseType = 0;
 		defpos2 = gameOverPush.transform.localScale.x;
 		Vector3 localScale = gameOverPush.transform.localScale;
@@ -27,13 +27,13 @@ public class GameOver_Script : MonoBehaviour
 		{
 			if (caseType == 0)
 			{
-				timeCount = (float) 0;
+				timeCount = 0;
 				caseType++;
 			}
 			else if (caseType == 1)
 			{
 				// At a rate of 5 per second, the x scale grows from 0 to 1 in about 0.2 s.
-				timeCount += Time.deltaTime * (float) 5;
+				timeCount += Time.deltaTime * 5;
 				if (timeCount >= 1)
 				{
 					// The final scale is set to exactly 1 rather than to defpos2, so an editor
@@ -41,10 +41,10 @@ public class GameOver_Script : MonoBehaviour
 					Vector3 localScale = gameOverPush.transform.localScale;
 					localScale.x = 1;
 					gameOverPush.transform.localScale = localScale;
-					timeCount = (float) 0;
+					timeCount = 0;
 					caseType++;
 					GG.gameLevel = 3;
-					Time.timeScale = (float) 0;
+					Time.timeScale = 0;
 				}
 				else
 				{
