@@ -13,7 +13,7 @@ public class Projectile_Barrier : MonoBehaviour
 
 	public Projectile_Barrier()
 	{
-		barrierAlpha = (float) 1;
+		barrierAlpha = 1;
 	}
 
 	public virtual void Start()
@@ -22,9 +22,9 @@ public class Projectile_Barrier : MonoBehaviour
 		// destroyed. It uses Timekeeper.delta rather than Time.deltaTime.
 		InitialPosition = transform.position;
 		barrierFlag = 0;
-		barrierCount = (float) 0;
-		barrierAlpha = (float) 1.0;
-		scaleCount = (float) 0;
+		barrierCount = 0;
+		barrierAlpha = 1;
+		scaleCount = 0;
 		Vector3 localScale = transform.localScale;
 		localScale.z = scaleCount;
 		transform.localScale = localScale;
@@ -34,11 +34,11 @@ public class Projectile_Barrier : MonoBehaviour
 	{
 		if (barrierFlag == 0)
 		{
-			scaleCount += Timekeeper.delta * (float) 2;
+			scaleCount += Timekeeper.delta * 2;
 			if (scaleCount >= 1)
 			{
-				scaleCount = (float) 1;
-				barrierCount = (float) 0;
+				scaleCount = 1;
+				barrierCount = 0;
 				barrierFlag = 1;
 			}
 			Vector3 localScale = transform.localScale;
@@ -50,16 +50,16 @@ public class Projectile_Barrier : MonoBehaviour
 			barrierCount += Timekeeper.delta;
 			if (barrierCount >= 5)
 			{
-				barrierCount = (float) 0;
+				barrierCount = 0;
 				barrierFlag = 2;
 			}
 		}
 		else if (barrierFlag == 2)
 		{
-			scaleCount -= Timekeeper.delta * (float) 2;
+			scaleCount -= Timekeeper.delta * 2;
 			if (scaleCount <= 0)
 			{
-				scaleCount = (float) 0;
+				scaleCount = 0;
 				barrierFlag = 3;
 			}
 			Vector3 localScale2 = transform.localScale;
