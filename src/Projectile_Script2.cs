@@ -27,9 +27,9 @@ public class Projectile_Script2 : MonoBehaviour
 	{
 		InitialPosition = transform.position;
 		barrierFlag = 0;
-		barrierCount = (float) 0;
-		barrierAlpha = (float) 1.0;
-		scaleCount = (float) 0;
+		barrierCount = 0;
+		barrierAlpha = 1;
+		scaleCount = 0;
 		Vector3 localScale = transform.localScale;
 		localScale.x = scaleCount;
 		transform.localScale = localScale;
@@ -49,7 +49,7 @@ public class Projectile_Script2 : MonoBehaviour
 	{
 		// The scale keeps growing at 3 per second with no upper limit until the object is
 		// destroyed.
-		scaleCount += Timekeeper.delta * (float) 3;
+		scaleCount += Timekeeper.delta * 3;
 		Vector3 localScale = transform.localScale;
 		localScale.x = scaleCount;
 		transform.localScale = localScale;
@@ -77,7 +77,7 @@ public class Projectile_Script2 : MonoBehaviour
 			barrierCount += Timekeeper.delta;
 			if (barrierCount >= 1)
 			{
-				barrierCount = (float) 0;
+				barrierCount = 0;
 				barrierFlag = 1;
 			}
 		}
@@ -90,7 +90,7 @@ public class Projectile_Script2 : MonoBehaviour
 			barrierAlpha -= Timekeeper.delta;
 			if (barrierAlpha < 0)
 			{
-				barrierAlpha = (float) 0;
+				barrierAlpha = 0;
 				barrierFlag = 3;
 			}
 		}
