@@ -28,7 +28,7 @@ public class PauseAnimation : MonoBehaviour
 
 	public virtual void PauseGame()
 	{
-		int num = 0;
+		int index = 0;
 		IEnumerator enumerator;
 		enumerator = UnityRuntimeServices.GetEnumerator(animation);
 		while (enumerator.MoveNext())
@@ -41,17 +41,17 @@ public class PauseAnimation : MonoBehaviour
 			AnimationState animationState = (AnimationState) current;
 			// The speed is saved before it is zeroed so that ResumeGame can bring it back. Calling
 			// PauseGame twice would save zeros and overwrite the stored speeds.
-			speed[num] = animationState.speed;
+			speed[index] = animationState.speed;
 			UnityRuntimeServices.Update(enumerator, animationState);
 			animationState.speed = 0;
 			UnityRuntimeServices.Update(enumerator, animationState);
-			num++;
+			index++;
 		}
 	}
 
 	public virtual void ResumeGame()
 	{
-		int num = 0;
+		int index = 0;
 		IEnumerator enumerator;
 		enumerator = UnityRuntimeServices.GetEnumerator(animation);
 		while (enumerator.MoveNext())
@@ -62,9 +62,9 @@ public class PauseAnimation : MonoBehaviour
 				current = RuntimeServices.Coerce(current, typeof(AnimationState));
 			}
 			AnimationState animationState = (AnimationState) current;
-			animationState.speed = speed[num];
+			animationState.speed = speed[index];
 			UnityRuntimeServices.Update(enumerator, animationState);
-			num++;
+			index++;
 		}
 	}
 }
