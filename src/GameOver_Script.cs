@@ -5,7 +5,7 @@ using UnityEngine;
 public class GameOver_Script : MonoBehaviour
 {
 	public GameObject gameOverPush;
-	private float defpos2;
+	private float gameOverPushScaleX;
 	private float timeCount;
 	private int caseType;
 
@@ -13,7 +13,7 @@ public class GameOver_Script : MonoBehaviour
 	{
 		timeCount = 0;
 		caseType = 0;
-		defpos2 = gameOverPush.transform.localScale.x;
+		gameOverPushScaleX = gameOverPush.transform.localScale.x;
 		Vector3 localScale = gameOverPush.transform.localScale;
 		localScale.x = 0;
 		gameOverPush.transform.localScale = localScale;
@@ -36,7 +36,7 @@ public class GameOver_Script : MonoBehaviour
 				timeCount += Time.deltaTime * 5;
 				if (timeCount >= 1)
 				{
-					// The final scale is set to exactly 1 rather than to defpos2, so an editor
+					// The final scale is set to exactly 1 rather than to gameOverPushScaleX, so an editor
 					// scale other than 1 is not brought back.
 					Vector3 localScale = gameOverPush.transform.localScale;
 					localScale.x = 1;
