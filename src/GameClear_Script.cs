@@ -11,10 +11,10 @@ public class GameClear_Script : MonoBehaviour
 	public GameObject gameGoTitle;
 	public GameObject gameClearResults;
 	public GameObject getFigure;
-	private float defpos2;
-	private float defpos3;
-	private float defpos4;
-	private float defpos6;
+	private float rogoScaleX;
+	private float rankScaleX;
+	private float rankNoScaleX;
+	private float goTitleScaleX;
 	private float timeCount;
 
 	public virtual void Awake()
@@ -28,19 +28,19 @@ public class GameClear_Script : MonoBehaviour
 	/// </summary>
 	public virtual void Start()
 	{
-		defpos2 = gameClearRogo.transform.localScale.x;
+		rogoScaleX = gameClearRogo.transform.localScale.x;
 		Vector3 localScale = gameClearRogo.transform.localScale;
 		localScale.x = 0;
 		gameClearRogo.transform.localScale = localScale;
-		defpos3 = gameClearRank.transform.localScale.x;
+		rankScaleX = gameClearRank.transform.localScale.x;
 		Vector3 localScale2 = gameClearRank.transform.localScale;
 		localScale2.x = 0;
 		gameClearRank.transform.localScale = localScale2;
-		defpos4 = gameClearRankNo.transform.localScale.x;
+		rankNoScaleX = gameClearRankNo.transform.localScale.x;
 		Vector3 localScale3 = gameClearRankNo.transform.localScale;
 		localScale3.x = 0;
 		gameClearRankNo.transform.localScale = localScale3;
-		defpos6 = gameGoTitle.transform.localScale.x;
+		goTitleScaleX = gameGoTitle.transform.localScale.x;
 		Vector3 localScale4 = gameGoTitle.transform.localScale;
 		localScale4.x = 0;
 		gameGoTitle.transform.localScale = localScale4;
@@ -56,13 +56,13 @@ public class GameClear_Script : MonoBehaviour
 		if (GG.gameLevel == 105)
 		{
 			Vector3 localScale = gameClearRogo.transform.localScale;
-			localScale.x = defpos2;
+			localScale.x = rogoScaleX;
 			gameClearRogo.transform.localScale = localScale;
 			Vector3 localScale2 = gameClearRankNo.transform.localScale;
-			localScale2.x = defpos4;
+			localScale2.x = rankNoScaleX;
 			gameClearRankNo.transform.localScale = localScale2;
 			Vector3 localScale3 = gameGoTitle.transform.localScale;
-			localScale3.x = defpos6;
+			localScale3.x = goTitleScaleX;
 			gameGoTitle.transform.localScale = localScale3;
 			Time.timeScale = 1;
 			GG.gameLevel = 106;
@@ -84,10 +84,10 @@ public class GameClear_Script : MonoBehaviour
 				gameClearRank.transform.localRotation = localRotation;
 			}
 			Vector3 localScale4 = gameClearRank.transform.localScale;
-			localScale4.x = defpos3 * timeCount * 1.5F;
+			localScale4.x = rankScaleX * timeCount * 1.5F;
 			gameClearRank.transform.localScale = localScale4;
 			Vector3 localScale5 = gameClearRank.transform.localScale;
-			localScale5.y = defpos3 * timeCount * 1.5F;
+			localScale5.y = rankScaleX * timeCount * 1.5F;
 			gameClearRank.transform.localScale = localScale5;
 		}
 		else if (GG.gameLevel == 108)
@@ -95,10 +95,10 @@ public class GameClear_Script : MonoBehaviour
 			// The rank shrinks from base + 0.5 to its base size over 0.5 s, since timeCount falls
 			// by 2 per second. Then the game freezes with timeScale at 0.
 			Vector3 localScale6 = gameClearRank.transform.localScale;
-			localScale6.x = defpos3 + timeCount * 0.5F;
+			localScale6.x = rankScaleX + timeCount * 0.5F;
 			gameClearRank.transform.localScale = localScale6;
 			Vector3 localScale7 = gameClearRank.transform.localScale;
-			localScale7.y = defpos3 + timeCount * 0.5F;
+			localScale7.y = rankScaleX + timeCount * 0.5F;
 			gameClearRank.transform.localScale = localScale7;
 			timeCount -= Time.deltaTime * 2F;
 			if (timeCount <= 0)
@@ -107,10 +107,10 @@ public class GameClear_Script : MonoBehaviour
 				GG.gameLevel = 109;
 				Time.timeScale = 0;
 				Vector3 localScale8 = gameClearRank.transform.localScale;
-				localScale8.x = defpos3;
+				localScale8.x = rankScaleX;
 				gameClearRank.transform.localScale = localScale8;
 				Vector3 localScale9 = gameClearRank.transform.localScale;
-				localScale9.y = defpos3;
+				localScale9.y = rankScaleX;
 				gameClearRank.transform.localScale = localScale9;
 				// The figure slides to x 370 only once per award, because the flag is cleared
 				// here.
