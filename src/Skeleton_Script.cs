@@ -71,17 +71,14 @@ if (gameObject) UnityEngine.Object.Destroy(gameObject);
 if (GG.gameLevel == 1 && GG.enegyValue > 0) {
 if (MyBlob) {
 // Blob size tracks the unit scale at 0.6 per unit; a scale 2 unit gets a 1.2 blob.
-float bs = (0.6f * scale);
 Vector3 bv = MyBlob.transform.localScale;
-bv.x = bs;
+bv.x = 0.6f * scale;
 MyBlob.transform.localScale = bv;
-float bs2 = (0.6f * scale);
 Vector3 bv2 = MyBlob.transform.localScale;
-bv2.y = bs2;
+bv2.y = 0.6f * scale;
 MyBlob.transform.localScale = bv2;
-float bs3 = (0.6f * scale);
 Vector3 bv3 = MyBlob.transform.localScale;
-bv3.z = bs3;
+bv3.z = 0.6f * scale;
 MyBlob.transform.localScale = bv3;
 }
 // Counts down the hit flash set by DamageColorChange (0.2 s) and then puts back default_mate,
@@ -103,13 +100,11 @@ switch (caseFlag) {
 case 0:
 {
 if (MyBlob) {
-float r = transform.position.x;
 Vector3 v = MyBlob.transform.position;
-v.x = r;
+v.x = transform.position.x;
 MyBlob.transform.position = v;
-float r2 = transform.position.z;
 Vector3 v2 = MyBlob.transform.position;
-v2.z = r2;
+v2.z = transform.position.z;
 MyBlob.transform.position = v2;
 }
 if (!dangoBarrierFlag) {
@@ -162,15 +157,13 @@ case 2:
 {
 if (wantToStrafe) transform.position = (transform.position + (((transform.right * strafeDir) * MoveSpeed) * Timekeeper.delta));
 transform.position = (transform.position + (((transform.forward * MoveSpeed)) * Timekeeper.delta));
-int i2 = 0;
 Quaternion q = transform.rotation;
 // Writing 0 into the raw quaternion x and z drops pitch and roll before turning toward the
 // destination. The quaternion is no longer normalized, and the Slerp below works from that value.
-q.x = i2;
+q.x = 0;
 transform.rotation = q;
-int i3 = 0;
 Quaternion q2 = transform.rotation;
-q2.z = i3;
+q2.z = 0;
 transform.rotation = q2;
 transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.LookRotation((MyDestination - transform.position)), (RotationSpeed * Timekeeper.delta));
 a = Vector3.Distance(MyDestination, transform.position);
@@ -193,9 +186,8 @@ else MyDestination = target.transform.position;
 }
 // Keeps the unit's pivot at least its scale above the ground, so larger units do not sink.
 if (!(transform.position.y > scale)) {
-float r3 = scale;
 Vector3 v6 = transform.position;
-v6.y = r3;
+v6.y = scale;
 transform.position = v6;
 }
 break;
@@ -208,13 +200,11 @@ if (transform.position.y <= scale) {
 if (GG.gbGameLevel > 0 && wantToStrafe) transform.position = (transform.position + (((transform.right * strafeDir) * MoveSpeed) * Timekeeper.delta));
 }
 else transform.position = (transform.position + (((transform.forward * 4.8f)) * Timekeeper.delta));
-int i4 = 0;
 Quaternion q3 = transform.rotation;
-q3.x = i4;
+q3.x = 0;
 transform.rotation = q3;
-int i5 = 0;
 Quaternion q4 = transform.rotation;
-q4.z = i5;
+q4.z = 0;
 transform.rotation = q4;
 transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.LookRotation((MyDestination - transform.position)), (RotationSpeed * Timekeeper.delta));
 a = Vector3.Distance(MyDestination, transform.position);
@@ -243,9 +233,8 @@ JumpTime = 0;
 JumpFlag = 1;
 }
 if (!(transform.position.y > scale)) {
-float r4 = scale;
 Vector3 v7 = transform.position;
-v7.y = r4;
+v7.y = scale;
 transform.position = v7;
 }
 }
@@ -268,9 +257,8 @@ float f2 = 7.0f;
 float f3 = (Mathf.Sin(JumpCount) * f2);
 transform.position = new Vector3(transform.position.x, f3, transform.position.z);
 if (!(transform.position.y > scale)) {
-float r5 = scale;
 Vector3 v8 = transform.position;
-v8.y = r5;
+v8.y = scale;
 transform.position = v8;
 }
 }
@@ -280,13 +268,11 @@ case 3:
 {
 if (GG.gbGameLevel > 0 && wantToStrafe) transform.position = (transform.position + (((transform.right * strafeDir) * MoveSpeed) * Timekeeper.delta));
 transform.position = (transform.position + (((transform.forward * MoveSpeed)) * Timekeeper.delta));
-int i6 = 0;
 Quaternion q5 = transform.rotation;
-q5.x = i6;
+q5.x = 0;
 transform.rotation = q5;
-int i7 = 0;
 Quaternion q6 = transform.rotation;
-q6.z = i7;
+q6.z = 0;
 transform.rotation = q6;
 transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.LookRotation((MyDestination - transform.position)), (RotationSpeed * Timekeeper.delta));
 a = Vector3.Distance(MyDestination, transform.position);
@@ -308,9 +294,8 @@ else MyDestination = target.transform.position;
 // The rolling type spins its coa model around its right axis at 500 degrees per second.
 coa.transform.Rotate((Vector3.right * 500.0f * Timekeeper.delta));
 if (!(transform.position.y > scale)) {
-float r6 = scale;
 Vector3 v9 = transform.position;
-v9.y = r6;
+v9.y = scale;
 transform.position = v9;
 }
 break;
@@ -328,17 +313,14 @@ if (dangoBarrierRoteCount < 0) {
 dangoBarrierRoteCount = 0;
 dangoBarrierFlag = false;
 dangoBarrierCount = 0;
-int i8 = 0;
 Quaternion q7 = dango.transform.localRotation;
-q7.x = i8;
+q7.x = 0;
 dango.transform.localRotation = q7;
-int i9 = 0;
 Quaternion q8 = dango.transform.localRotation;
-q8.y = i9;
+q8.y = 0;
 dango.transform.localRotation = q8;
-int i10 = 0;
 Quaternion q9 = dango.transform.localRotation;
-q9.z = i10;
+q9.z = 0;
 dango.transform.localRotation = q9;
 dango.animation[animeName[0]].speed = 2f;
 dango.animation.CrossFade(animeName[0]);
@@ -351,9 +333,8 @@ JumpFlag = 0;
 JumpCount = 0;
 dango.transform.RotateAroundLocal(Vector3.up, (dangoBarrierRoteCount * Timekeeper.delta));
 // During knockback the height is pinned to 0.4 of scale, lower than the normal floor of scale.
-float f4 = scale * 0.4f;
 Vector3 v = transform.position;
-v.y = f4;
+v.y = scale * 0.4f;
 transform.position = v;
 }
 break;
@@ -371,36 +352,29 @@ dango.animation[animeName[2]].speed = 2f;
 if (MyBlob) MyBlob.active = true;
 }
 if (!dango_coa.enabled) dango_coa.enabled = true;
-int i11 = 0;
 Quaternion q10 = transform.rotation;
-q10.x = i11;
+q10.x = 0;
 transform.rotation = q10;
-int i12 = 0;
 Quaternion q11 = transform.rotation;
-q11.z = i12;
+q11.z = 0;
 transform.rotation = q11;
 if (MyBlob) {
-float r7 = transform.position.x;
 Vector3 v10 = MyBlob.transform.position;
-v10.x = r7;
+v10.x = transform.position.x;
 MyBlob.transform.position = v10;
-float r8 = transform.position.z;
 Vector3 v11 = MyBlob.transform.position;
-v11.z = r8;
+v11.z = transform.position.z;
 MyBlob.transform.position = v11;
 }
 if (caseFlag == 0) {
-int i13 = 0;
 Quaternion q12 = dango.transform.localRotation;
-q12.x = i13;
+q12.x = 0;
 dango.transform.localRotation = q12;
-int i14 = 0;
 Quaternion q13 = dango.transform.localRotation;
-q13.y = i14;
+q13.y = 0;
 dango.transform.localRotation = q13;
-int i15 = 0;
 Quaternion q14 = dango.transform.localRotation;
-q14.z = i15;
+q14.z = 0;
 dango.transform.localRotation = q14;
 }
 // The drop takes about 1.67 s (0.6 per second), lerping from 40 units up down to ground level.
@@ -459,30 +433,24 @@ beamHitFlag = false;
 // The shared beamDango prefab is scaled only while the copy is made and then put back. r9 is the
 // old x scale, and it is also written back to y and z.
 float r9 = beamDango.transform.localScale.x;
-float r10 = (beamDango.transform.localScale.x * scale);
 Vector3 v12 = beamDango.transform.localScale;
-v12.x = r10;
+v12.x = beamDango.transform.localScale.x * scale;
 beamDango.transform.localScale = v12;
-float f5 = (beamDango.transform.localScale.y * scale);
 Vector3 v13 = beamDango.transform.localScale;
-v13.y = f5;
+v13.y = beamDango.transform.localScale.y * scale;
 beamDango.transform.localScale = v13;
-float f6 = (beamDango.transform.localScale.z * scale);
 Vector3 v14 = beamDango.transform.localScale;
-v14.z = f6;
+v14.z = beamDango.transform.localScale.z * scale;
 beamDango.transform.localScale = v14;
 GameObject be = ((GameObject)(UnityEngine.Object.Instantiate(beamDango, transform.position, transform.rotation)));
-float r11 = r9;
 Vector3 v15 = beamDango.transform.localScale;
-v15.x = r11;
+v15.x = r9;
 beamDango.transform.localScale = v15;
-float f7 = r9;
 Vector3 v16 = beamDango.transform.localScale;
-v16.y = f7;
+v16.y = r9;
 beamDango.transform.localScale = v16;
-float f8 = r9;
 Vector3 v17 = beamDango.transform.localScale;
-v17.z = f8;
+v17.z = r9;
 beamDango.transform.localScale = v17;
 if (be) {
 // The second argument is true only for units of scale 2 or more.
@@ -507,9 +475,8 @@ freezTime = 0;
 caseFlag = 0;
 }
 if (!(transform.position.y > scale)) {
-float r12 = scale;
 Vector3 v18 = transform.position;
-v18.y = r12;
+v18.y = scale;
 transform.position = v18;
 }
 break;
@@ -573,32 +540,26 @@ if (rensaFlag) {
 // and then put back to the uniform size a.
 a = RensaArea.transform.localScale.x;
 if (bigFlag) {
-float r = (RensaArea.transform.localScale.x * 2);
 Vector3 v = RensaArea.transform.localScale;
-v.x = r;
+v.x = RensaArea.transform.localScale.x * 2;
 RensaArea.transform.localScale = v;
-float f = (RensaArea.transform.localScale.y * 2);
 Vector3 v2 = RensaArea.transform.localScale;
-v2.y = f;
+v2.y = RensaArea.transform.localScale.y * 2;
 RensaArea.transform.localScale = v2;
-float f2 = (RensaArea.transform.localScale.z * 2);
 Vector3 v3 = RensaArea.transform.localScale;
-v3.z = f2;
+v3.z = RensaArea.transform.localScale.z * 2;
 RensaArea.transform.localScale = v3;
 }
 go = ((GameObject)(UnityEngine.Object.Instantiate(RensaArea, transform.position, transform.rotation)));
 if (GG.ggParticleFlag && GG.fps > 10) go2 = ((GameObject)(UnityEngine.Object.Instantiate(RensaFlame, transform.position, transform.rotation)));
-float r2 = a;
 Vector3 v4 = RensaArea.transform.localScale;
-v4.x = r2;
+v4.x = a;
 RensaArea.transform.localScale = v4;
-float f3 = a;
 Vector3 v5 = RensaArea.transform.localScale;
-v5.y = f3;
+v5.y = a;
 RensaArea.transform.localScale = v5;
-float f4 = a;
 Vector3 v6 = RensaArea.transform.localScale;
-v6.z = f4;
+v6.z = a;
 RensaArea.transform.localScale = v6;
 // A red unit's death sets redDangoCount to 30 and clears redDangoFlag.
 GG.redDangoCount = 30;
@@ -635,31 +596,25 @@ Vector3 v = transform.position;
 // size is put back afterward, using its old x for all three axes.
 v.y = 0;
 float r = Ragdoll.transform.localScale.x;
-float r2 = (Ragdoll.transform.localScale.x * scale);
 Vector3 v2 = Ragdoll.transform.localScale;
-v2.x = r2;
+v2.x = Ragdoll.transform.localScale.x * scale;
 Ragdoll.transform.localScale = v2;
-float f = (Ragdoll.transform.localScale.y * scale);
 Vector3 v3 = Ragdoll.transform.localScale;
-v3.y = f;
+v3.y = Ragdoll.transform.localScale.y * scale;
 Ragdoll.transform.localScale = v3;
-float f2 = (Ragdoll.transform.localScale.z * scale);
 Vector3 v4 = Ragdoll.transform.localScale;
-v4.z = f2;
+v4.z = Ragdoll.transform.localScale.z * scale;
 Ragdoll.transform.localScale = v4;
 GameObject rgo = ((GameObject)(UnityEngine.Object.Instantiate(Ragdoll, v, transform.rotation)));
 rgo.name = RuntimeServices.op_Addition("Rag", Character_Script.score);
-float f3 = r;
 Vector3 v5 = Ragdoll.transform.localScale;
-v5.x = f3;
+v5.x = r;
 Ragdoll.transform.localScale = v5;
-float f4 = r;
 Vector3 v6 = Ragdoll.transform.localScale;
-v6.y = f4;
+v6.y = r;
 Ragdoll.transform.localScale = v6;
-float f5 = r;
 Vector3 v7 = Ragdoll.transform.localScale;
-v7.z = f5;
+v7.z = r;
 Ragdoll.transform.localScale = v7;
 if (rensaFlag) {
 GG.redDangoCount = 30;
@@ -681,33 +636,27 @@ EnemyBakuhatsu();
 if (rensaFlag) {
 float a = RensaArea.transform.localScale.x;
 if (bigFlag) {
-float r = (RensaArea.transform.localScale.x * 2);
 Vector3 v = RensaArea.transform.localScale;
-v.x = r;
+v.x = RensaArea.transform.localScale.x * 2;
 RensaArea.transform.localScale = v;
-float f = (RensaArea.transform.localScale.y * 2);
 Vector3 v2 = RensaArea.transform.localScale;
-v2.y = f;
+v2.y = RensaArea.transform.localScale.y * 2;
 RensaArea.transform.localScale = v2;
-float f2 = (RensaArea.transform.localScale.z * 2);
 Vector3 v3 = RensaArea.transform.localScale;
-v3.z = f2;
+v3.z = RensaArea.transform.localScale.z * 2;
 RensaArea.transform.localScale = v3;
 }
 GameObject go = ((GameObject)(UnityEngine.Object.Instantiate(RensaArea, transform.position, transform.rotation)));
 GameObject go2;
 if (GG.ggParticleFlag && GG.fps > 10) go2 = ((GameObject)(UnityEngine.Object.Instantiate(RensaFlame, transform.position, transform.rotation)));
-float r2 = a;
 Vector3 v4 = RensaArea.transform.localScale;
-v4.x = r2;
+v4.x = a;
 RensaArea.transform.localScale = v4;
-float f3 = a;
 Vector3 v5 = RensaArea.transform.localScale;
-v5.y = f3;
+v5.y = a;
 RensaArea.transform.localScale = v5;
-float f4 = a;
 Vector3 v6 = RensaArea.transform.localScale;
-v6.z = f4;
+v6.z = a;
 RensaArea.transform.localScale = v6;
 GG.redDangoCount = 30;
 GG.redDangoFlag = 0;
@@ -796,9 +745,8 @@ before_startPos.x = (before_startPos.x + UnityEngine.Random.Range(-5f, 5f));
 before_startPos.z = (before_startPos.z + UnityEngine.Random.Range(-5f, 5f));
 transform.position = before_startPos;
 float f;
-int i = 40;
 Vector3 v2 = transform.position;
-v2.y = i;
+v2.y = 40;
 transform.position = v2;
 transform.rotation = dg.transform.rotation;
 f = UnityEngine.Random.Range(-180f, 180f);
@@ -1017,17 +965,14 @@ MoveSpeed *= 1.5f;
 RotationSpeed *= 1.5f;
 if (hp == 0) hp = (GG.gbGameLevel * 2);
 }
-float r = scale;
 Vector3 v = transform.localScale;
-v.x = r;
+v.x = scale;
 transform.localScale = v;
-float f = scale;
 Vector3 v2 = transform.localScale;
-v2.y = f;
+v2.y = scale;
 transform.localScale = v2;
-float f2 = scale;
 Vector3 v3 = transform.localScale;
-v3.z = f2;
+v3.z = scale;
 transform.localScale = v3;
 // Sets the color that the hit flash returns to.
 default_mate = mateArray[0];
