@@ -528,8 +528,6 @@ if (((collision.gameObject.tag).Equals("targeterDamage"))) if (!(transform.posit
 if (((collision.gameObject.tag).Equals("rensaArea"))) if (collision.gameObject.transform.parent != transform) if (!(transform.position.y >= 5)) RensaMain(collision.gameObject.transform);
 if (((collision.gameObject.tag).Equals("deadarea"))) return;
 float a;
-GameObject go = default(GameObject);
-GameObject go2 = default(GameObject);
 if ((((collision.gameObject.tag).Equals("projectile") || (collision.gameObject.tag).Equals("projectile2")) || (collision.gameObject.tag).Equals("roket"))) {
 if (mutekiFlag) return;
 // Shots only kill once SetKO has armed the unit, and each arming allows one kill.
@@ -550,8 +548,8 @@ Vector3 v3 = RensaArea.transform.localScale;
 v3.z = RensaArea.transform.localScale.z * 2;
 RensaArea.transform.localScale = v3;
 }
-go = ((GameObject)(UnityEngine.Object.Instantiate(RensaArea, transform.position, transform.rotation)));
-if (GG.ggParticleFlag && GG.fps > 10) go2 = ((GameObject)(UnityEngine.Object.Instantiate(RensaFlame, transform.position, transform.rotation)));
+UnityEngine.Object.Instantiate(RensaArea, transform.position, transform.rotation);
+if (GG.ggParticleFlag && GG.fps > 10) UnityEngine.Object.Instantiate(RensaFlame, transform.position, transform.rotation);
 Vector3 v4 = RensaArea.transform.localScale;
 v4.x = a;
 RensaArea.transform.localScale = v4;
@@ -646,9 +644,8 @@ Vector3 v3 = RensaArea.transform.localScale;
 v3.z = RensaArea.transform.localScale.z * 2;
 RensaArea.transform.localScale = v3;
 }
-GameObject go = ((GameObject)(UnityEngine.Object.Instantiate(RensaArea, transform.position, transform.rotation)));
-GameObject go2;
-if (GG.ggParticleFlag && GG.fps > 10) go2 = ((GameObject)(UnityEngine.Object.Instantiate(RensaFlame, transform.position, transform.rotation)));
+UnityEngine.Object.Instantiate(RensaArea, transform.position, transform.rotation);
+if (GG.ggParticleFlag && GG.fps > 10) UnityEngine.Object.Instantiate(RensaFlame, transform.position, transform.rotation);
 Vector3 v4 = RensaArea.transform.localScale;
 v4.x = a;
 RensaArea.transform.localScale = v4;
