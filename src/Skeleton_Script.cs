@@ -442,7 +442,7 @@ beamDango.transform.localScale = v13;
 Vector3 v14 = beamDango.transform.localScale;
 v14.z = beamDango.transform.localScale.z * scale;
 beamDango.transform.localScale = v14;
-GameObject be = ((GameObject)(UnityEngine.Object.Instantiate(beamDango, transform.position, transform.rotation)));
+GameObject beamDangoClone = ((GameObject)(UnityEngine.Object.Instantiate(beamDango, transform.position, transform.rotation)));
 Vector3 v15 = beamDango.transform.localScale;
 v15.x = r9;
 beamDango.transform.localScale = v15;
@@ -452,10 +452,10 @@ beamDango.transform.localScale = v16;
 Vector3 v17 = beamDango.transform.localScale;
 v17.z = r9;
 beamDango.transform.localScale = v17;
-if (be) {
+if (beamDangoClone) {
 // The second argument is true only for units of scale 2 or more.
-if (GG.ggParticleFlag) be.SendMessage("setBlood", ((((scale < 2) ? 0 : 1)) != 0), SendMessageOptions.DontRequireReceiver);
-be.SendMessage("setColorChange", enemyColorNo, SendMessageOptions.DontRequireReceiver);
+if (GG.ggParticleFlag) beamDangoClone.SendMessage("setBlood", ((((scale < 2) ? 0 : 1)) != 0), SendMessageOptions.DontRequireReceiver);
+beamDangoClone.SendMessage("setColorChange", enemyColorNo, SendMessageOptions.DontRequireReceiver);
 }
 if (enemyColorNo != 1) {
 GG.enemyNo -= 1;
@@ -603,8 +603,8 @@ Ragdoll.transform.localScale = v3;
 Vector3 v4 = Ragdoll.transform.localScale;
 v4.z = Ragdoll.transform.localScale.z * scale;
 Ragdoll.transform.localScale = v4;
-GameObject rgo = ((GameObject)(UnityEngine.Object.Instantiate(Ragdoll, v, transform.rotation)));
-rgo.name = RuntimeServices.op_Addition("Rag", Character_Script.score);
+GameObject ragdollClone = ((GameObject)(UnityEngine.Object.Instantiate(Ragdoll, v, transform.rotation)));
+ragdollClone.name = RuntimeServices.op_Addition("Rag", Character_Script.score);
 Vector3 v5 = Ragdoll.transform.localScale;
 v5.x = r;
 Ragdoll.transform.localScale = v5;
@@ -666,11 +666,11 @@ if (GG.enemyNo < 0) GG.enemyNo = 0;
 Death();
 }
     public virtual void makeDango() {
-GameObject go = ((GameObject)(UnityEngine.Object.Instantiate(newDango, transform.position, transform.rotation)));
-go.name = "dango";
-GameObject fool = GameObject.Find("/Skeletons");
-go.transform.parent = fool.transform;
-go.SendMessage("NewDango", 1, SendMessageOptions.DontRequireReceiver);
+GameObject dangoClone = ((GameObject)(UnityEngine.Object.Instantiate(newDango, transform.position, transform.rotation)));
+dangoClone.name = "dango";
+GameObject skeletons = GameObject.Find("/Skeletons");
+dangoClone.transform.parent = skeletons.transform;
+dangoClone.SendMessage("NewDango", 1, SendMessageOptions.DontRequireReceiver);
 }
     /// <summary>
     /// A beam only takes effect while the unit is moving or pausing, and only once.
@@ -732,11 +732,11 @@ dango.animation.Play(animeName[2]);
 if (initFlag) initFlag = false;
 else reStartTime = UnityEngine.Random.Range(5f, 10f);
 {
-GameObject dg = null;
+GameObject spawnPoint = null;
 // Throws if spawn point goalPointArr[0] does not exist. The start is 40 units above it, moved up
 // to 5 units sideways, with a random facing.
-dg = GameObject.Find(RuntimeServices.op_Addition("/SpawnPoints/SpawPoint", goalPointArr[0]));
-before_startPos = dg.transform.position;
+spawnPoint = GameObject.Find(RuntimeServices.op_Addition("/SpawnPoints/SpawPoint", goalPointArr[0]));
+before_startPos = spawnPoint.transform.position;
 before_startPos.y = 40;
 before_startPos.x = (before_startPos.x + UnityEngine.Random.Range(-5f, 5f));
 before_startPos.z = (before_startPos.z + UnityEngine.Random.Range(-5f, 5f));
@@ -745,7 +745,7 @@ float f;
 Vector3 v2 = transform.position;
 v2.y = 40;
 transform.position = v2;
-transform.rotation = dg.transform.rotation;
+transform.rotation = spawnPoint.transform.rotation;
 f = UnityEngine.Random.Range(-180f, 180f);
 transform.Rotate(0, f, 0);
 startPos = before_startPos;
