@@ -711,14 +711,14 @@ damage = 0;
     /// Expects at least seven strings, in setDangoType's parameter order. A parse failure throws
     /// before any state changes.
     /// </summary>
-    public virtual void NewDango(string[] arr) { int iArr = int.Parse(arr[0]);
-float fArr = float.Parse(arr[1]);
-int iArr2 = int.Parse(arr[2]);
-float fArr2 = float.Parse(arr[3]);
-int iArr3 = int.Parse(arr[4]);
-int iArr4 = int.Parse(arr[5]);
-bool iArr5 = bool.Parse(arr[6]);
-setDangoType(iArr, fArr, iArr2, fArr2, iArr3, iArr4, iArr5);
+    public virtual void NewDango(string[] arr) { int type = int.Parse(arr[0]);
+float escale = float.Parse(arr[1]);
+int colorNo = int.Parse(arr[2]);
+float speed = float.Parse(arr[3]);
+int ehp = int.Parse(arr[4]);
+int dtype = int.Parse(arr[5]);
+bool voice = bool.Parse(arr[6]);
+setDangoType(type, escale, colorNo, speed, ehp, dtype, voice);
 SetStartPos();
  }
     public virtual void SetStartPos() {
