@@ -430,9 +430,9 @@ if (beamHitFlag) {
 beamHitCount += Timekeeper.delta;
 if (beamHitCount >= 0) {
 beamHitFlag = false;
-// The shared beamDango prefab is scaled only while the copy is made and then put back. r9 is the
+// The shared beamDango prefab is scaled only while the copy is made and then put back. beamDangoScale is the
 // old x scale, and it is also written back to y and z.
-float r9 = beamDango.transform.localScale.x;
+float beamDangoScale = beamDango.transform.localScale.x;
 Vector3 v12 = beamDango.transform.localScale;
 v12.x = beamDango.transform.localScale.x * scale;
 beamDango.transform.localScale = v12;
@@ -444,13 +444,13 @@ v14.z = beamDango.transform.localScale.z * scale;
 beamDango.transform.localScale = v14;
 GameObject beamDangoClone = ((GameObject)(UnityEngine.Object.Instantiate(beamDango, transform.position, transform.rotation)));
 Vector3 v15 = beamDango.transform.localScale;
-v15.x = r9;
+v15.x = beamDangoScale;
 beamDango.transform.localScale = v15;
 Vector3 v16 = beamDango.transform.localScale;
-v16.y = r9;
+v16.y = beamDangoScale;
 beamDango.transform.localScale = v16;
 Vector3 v17 = beamDango.transform.localScale;
-v17.z = r9;
+v17.z = beamDangoScale;
 beamDango.transform.localScale = v17;
 if (beamDangoClone) {
 // The second argument is true only for units of scale 2 or more.
@@ -527,7 +527,7 @@ return barrierHitFlag;
 if (((collision.gameObject.tag).Equals("targeterDamage"))) if (!(transform.position.y >= 2)) RoketDamageMain(collision.gameObject.transform);
 if (((collision.gameObject.tag).Equals("rensaArea"))) if (collision.gameObject.transform.parent != transform) if (!(transform.position.y >= 5)) RensaMain(collision.gameObject.transform);
 if (((collision.gameObject.tag).Equals("deadarea"))) return;
-float a;
+float rensaAreaScale;
 if ((((collision.gameObject.tag).Equals("projectile") || (collision.gameObject.tag).Equals("projectile2")) || (collision.gameObject.tag).Equals("roket"))) {
 if (mutekiFlag) return;
 // Shots only kill once SetKO has armed the unit, and each arming allows one kill.
@@ -535,8 +535,8 @@ if (!KOFlag) return;
 KOFlag = false;
 if (rensaFlag) {
 // Large red units spawn a chain area twice as big. The shared prefab is scaled only for the copy
-// and then put back to the uniform size a.
-a = RensaArea.transform.localScale.x;
+// and then put back to the uniform size rensaAreaScale.
+rensaAreaScale = RensaArea.transform.localScale.x;
 if (bigFlag) {
 Vector3 v = RensaArea.transform.localScale;
 v.x = RensaArea.transform.localScale.x * 2;
@@ -551,13 +551,13 @@ RensaArea.transform.localScale = v3;
 UnityEngine.Object.Instantiate(RensaArea, transform.position, transform.rotation);
 if (GG.ggParticleFlag && GG.fps > 10) UnityEngine.Object.Instantiate(RensaFlame, transform.position, transform.rotation);
 Vector3 v4 = RensaArea.transform.localScale;
-v4.x = a;
+v4.x = rensaAreaScale;
 RensaArea.transform.localScale = v4;
 Vector3 v5 = RensaArea.transform.localScale;
-v5.y = a;
+v5.y = rensaAreaScale;
 RensaArea.transform.localScale = v5;
 Vector3 v6 = RensaArea.transform.localScale;
-v6.z = a;
+v6.z = rensaAreaScale;
 RensaArea.transform.localScale = v6;
 // A red unit's death sets redDangoCount to 30 and clears redDangoFlag.
 GG.redDangoCount = 30;
@@ -593,7 +593,7 @@ Vector3 v = transform.position;
 // The ragdoll spawns on the ground under the unit, scaled by the unit's scale. The shared prefab's
 // size is put back afterward, using its old x for all three axes.
 v.y = 0;
-float r = Ragdoll.transform.localScale.x;
+float ragdollScale = Ragdoll.transform.localScale.x;
 Vector3 v2 = Ragdoll.transform.localScale;
 v2.x = Ragdoll.transform.localScale.x * scale;
 Ragdoll.transform.localScale = v2;
@@ -606,13 +606,13 @@ Ragdoll.transform.localScale = v4;
 GameObject ragdollClone = ((GameObject)(UnityEngine.Object.Instantiate(Ragdoll, v, transform.rotation)));
 ragdollClone.name = RuntimeServices.op_Addition("Rag", Character_Script.score);
 Vector3 v5 = Ragdoll.transform.localScale;
-v5.x = r;
+v5.x = ragdollScale;
 Ragdoll.transform.localScale = v5;
 Vector3 v6 = Ragdoll.transform.localScale;
-v6.y = r;
+v6.y = ragdollScale;
 Ragdoll.transform.localScale = v6;
 Vector3 v7 = Ragdoll.transform.localScale;
-v7.z = r;
+v7.z = ragdollScale;
 Ragdoll.transform.localScale = v7;
 if (rensaFlag) {
 GG.redDangoCount = 30;
@@ -632,7 +632,7 @@ Character_Script.score += 1;
 GG.gbscore = Character_Script.score;
 EnemyBakuhatsu();
 if (rensaFlag) {
-float a = RensaArea.transform.localScale.x;
+float rensaAreaScale = RensaArea.transform.localScale.x;
 if (bigFlag) {
 Vector3 v = RensaArea.transform.localScale;
 v.x = RensaArea.transform.localScale.x * 2;
@@ -647,13 +647,13 @@ RensaArea.transform.localScale = v3;
 UnityEngine.Object.Instantiate(RensaArea, transform.position, transform.rotation);
 if (GG.ggParticleFlag && GG.fps > 10) UnityEngine.Object.Instantiate(RensaFlame, transform.position, transform.rotation);
 Vector3 v4 = RensaArea.transform.localScale;
-v4.x = a;
+v4.x = rensaAreaScale;
 RensaArea.transform.localScale = v4;
 Vector3 v5 = RensaArea.transform.localScale;
-v5.y = a;
+v5.y = rensaAreaScale;
 RensaArea.transform.localScale = v5;
 Vector3 v6 = RensaArea.transform.localScale;
-v6.z = a;
+v6.z = rensaAreaScale;
 RensaArea.transform.localScale = v6;
 GG.redDangoCount = 30;
 GG.redDangoFlag = 0;
