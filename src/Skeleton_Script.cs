@@ -57,9 +57,9 @@ enemy_se = enemySeObject.GetComponent<AudioSource>();
 }
 if (!target) target = GameObject.FindWithTag("Player"); }
     void Update() {
-float a;
-a = default(float);
-GameObject go = null;
+float distance;
+distance = default(float);
+GameObject spawnPoint = null;
 // Once the last enemy has ended, every unit removes itself and its blob on the next frame. Update
 // still runs to the end of this frame after Destroy is requested.
 if (GG.enemyLastEndFlag) {
@@ -166,10 +166,10 @@ Quaternion q2 = transform.rotation;
 q2.z = 0;
 transform.rotation = q2;
 transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.LookRotation((MyDestination - transform.position)), (RotationSpeed * Timekeeper.delta));
-a = Vector3.Distance(MyDestination, transform.position);
+distance = Vector3.Distance(MyDestination, transform.position);
 // A waypoint counts as reached within 3 units. After the last one (step reaches maxStep) the unit
 // is removed as if it got through; a missing spawn point makes it head for the player instead.
-if (a < 3.0f) {
+if (distance < 3.0f) {
 step += 1;
 if (step >= maxStep) {
 if (enemyColorNo != 1) {
@@ -179,8 +179,8 @@ if (GG.enemyNo < 0) GG.enemyNo = 0;
 Death();
 }
 else {
-go = GameObject.Find(RuntimeServices.op_Addition("/SpawnPoints/SpawPoint", goalPointArr[step]));
-if (go) MyDestination = go.transform.position;
+spawnPoint = GameObject.Find(RuntimeServices.op_Addition("/SpawnPoints/SpawPoint", goalPointArr[step]));
+if (spawnPoint) MyDestination = spawnPoint.transform.position;
 else MyDestination = target.transform.position;
 }
 }
@@ -207,8 +207,8 @@ Quaternion q4 = transform.rotation;
 q4.z = 0;
 transform.rotation = q4;
 transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.LookRotation((MyDestination - transform.position)), (RotationSpeed * Timekeeper.delta));
-a = Vector3.Distance(MyDestination, transform.position);
-if (a < 3.0f) {
+distance = Vector3.Distance(MyDestination, transform.position);
+if (distance < 3.0f) {
 step += 1;
 if (step >= maxStep) {
 if (enemyColorNo != 1) {
@@ -218,8 +218,8 @@ if (GG.enemyNo < 0) GG.enemyNo = 0;
 Death();
 }
 else {
-go = GameObject.Find(RuntimeServices.op_Addition("/SpawnPoints/SpawPoint", goalPointArr[step]));
-if (go) MyDestination = go.transform.position;
+spawnPoint = GameObject.Find(RuntimeServices.op_Addition("/SpawnPoints/SpawPoint", goalPointArr[step]));
+if (spawnPoint) MyDestination = spawnPoint.transform.position;
 else MyDestination = target.transform.position;
 }
 }
@@ -275,8 +275,8 @@ Quaternion q6 = transform.rotation;
 q6.z = 0;
 transform.rotation = q6;
 transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.LookRotation((MyDestination - transform.position)), (RotationSpeed * Timekeeper.delta));
-a = Vector3.Distance(MyDestination, transform.position);
-if (a < 3.0f) {
+distance = Vector3.Distance(MyDestination, transform.position);
+if (distance < 3.0f) {
 step += 1;
 if (step >= maxStep) {
 if (enemyColorNo != 1) {
@@ -286,8 +286,8 @@ if (GG.enemyNo < 0) GG.enemyNo = 0;
 Death();
 }
 else {
-go = GameObject.Find(RuntimeServices.op_Addition("/SpawnPoints/SpawPoint", goalPointArr[step]));
-if (go) MyDestination = go.transform.position;
+spawnPoint = GameObject.Find(RuntimeServices.op_Addition("/SpawnPoints/SpawPoint", goalPointArr[step]));
+if (spawnPoint) MyDestination = spawnPoint.transform.position;
 else MyDestination = target.transform.position;
 }
 }
@@ -408,8 +408,8 @@ step += 1;
 // waypoint slot that was never set.
 if (step >= goalPointArr.Length) MyDestination = target.transform.position;
 else {
-go = GameObject.Find(RuntimeServices.op_Addition("/SpawnPoints/SpawPoint", goalPointArr[step]));
-if (go) MyDestination = go.transform.position;
+spawnPoint = GameObject.Find(RuntimeServices.op_Addition("/SpawnPoints/SpawPoint", goalPointArr[step]));
+if (spawnPoint) MyDestination = spawnPoint.transform.position;
 else MyDestination = target.transform.position;
 }
 }
