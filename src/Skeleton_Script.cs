@@ -142,16 +142,15 @@ lastDecidedTime = Time.realtimeSinceStartup;
 }
 // Aims at where the player will be: the lead grows 0.03 s per unit of distance, so at 50 units
 // away it leads by 1.5 s of the player's last seen velocity.
-float f = (Vector3.Magnitude(targetPosRecocnized - transform.position) * 0.03f);
-Vector3 v3 = (targetPosRecocnized + (targetVelocityRecocnized * f));
-Vector3 v4 = (v3 - transform.position);
-Vector3 v5 = transform.InverseTransformDirection(v4);
+float leadTime = (Vector3.Magnitude(targetPosRecocnized - transform.position) * 0.03f);
+Vector3 aimPoint = (targetPosRecocnized + (targetVelocityRecocnized * leadTime));
+Vector3 toAim = (aimPoint - transform.position);
+Vector3 localAim = transform.InverseTransformDirection(toAim);
 // Strafing flips direction once the aim point is more than 2.3 units to either side, keeping the
 // unit weaving around the line to the target.
-if (v5.x >= 2.3f) strafeDir *= -1.0f;
-if (v5.x < -2.3f) strafeDir *= -1.0f;
-int i = dangoType;
-switch (i) {
+if (localAim.x >= 2.3f) strafeDir *= -1.0f;
+if (localAim.x < -2.3f) strafeDir *= -1.0f;
+switch (dangoType) {
 case 0:
 case 2:
 {
@@ -253,9 +252,7 @@ JumpCount = 0;
 JumpTime = 0;
 JumpFlag = 0;
 }
-float f2 = 7.0f;
-float f3 = (Mathf.Sin(JumpCount) * f2);
-transform.position = new Vector3(transform.position.x, f3, transform.position.z);
+transform.position = new Vector3(transform.position.x, (Mathf.Sin(JumpCount) * 7.0f), transform.position.z);
 if (!(transform.position.y > scale)) {
 Vector3 v8 = transform.position;
 v8.y = scale;
@@ -383,8 +380,7 @@ startCount += (Timekeeper.delta * 0.6f);
 if (startCount > 1) {
 startCount = 1;
 caseFlag = 4;
-int i16 = dangoType;
-switch (i16) {
+switch (dangoType) {
 case 0:
 dango.animation[animeName[0]].speed = 2f;
 dango.animation.CrossFade(animeName[0]);
@@ -766,8 +762,7 @@ dangoType = dtype;
 voiceFlag = voice;
 // Type 2 units ignore the route they are given and pick one of routes 0 to 14 at random.
 if (dangoType == 2) type = UnityEngine.Random.Range(0, 15);
-int i = type;
-switch (i) {
+switch (type) {
 case 0:
 {
 goalPointArr[0] = 1;
