@@ -17,35 +17,30 @@ public class FigureMain : MonoBehaviour {
 		// Indices 0 to 4 are read unguarded, so the array needs at least five entries or Start
 		// throws; any extra entries start unhidden.
 		if(figure_obj[0]) { 
-			float x = -500;
 			Vector3 vect = figure_obj[0].transform.position;
 			// A height of -500 is the hidden state; every slot starts hidden so that only the
 			// current one shows later.
-			vect.y = x;
+			vect.y = -500;
 			figure_obj[0].transform.position = vect;
 		}
 		if(figure_obj[1]) { 
-			float x = -500;
 			Vector3 vect = figure_obj[1].transform.position;
-			vect.y = x;
+			vect.y = -500;
 			figure_obj[1].transform.position = vect;
 		}
 		if(figure_obj[2]) { 
-			float x = -500;
 			Vector3 vect = figure_obj[2].transform.position;
-			vect.y = x;
+			vect.y = -500;
 			figure_obj[2].transform.position = vect;
 		}
 		if(figure_obj[3]) { 
-			float x = -500;
 			Vector3 vect = figure_obj[3].transform.position;
-			vect.y = x;
+			vect.y = -500;
 			figure_obj[3].transform.position = vect;
 		}
 		if(figure_obj[4]) { 
-			float x = -500;
 			Vector3 vect = figure_obj[4].transform.position;
-			vect.y = x;
+			vect.y = -500;
 			figure_obj[4].transform.position = vect;
 		}
 		maxNum = figure_obj.Length;
@@ -68,9 +63,8 @@ public class FigureMain : MonoBehaviour {
 			// rank 5.
 			if(gameRank < select + 1)  gameObject.SendMessage("setNotCollected",true,SendMessageOptions.DontRequireReceiver);
 			else {
-				float x = -14;
 				Vector3 vect = figure_obj[select].transform.position;
-				vect.y = x;
+				vect.y = -14;
 				figure_obj[select].transform.position = vect;
 			}
 			break;
@@ -78,9 +72,8 @@ public class FigureMain : MonoBehaviour {
 			case 1:
 			if(gameRank < select + 1)  gameObject.SendMessage("setNotCollected",true,SendMessageOptions.DontRequireReceiver);
 			else {
-				float x = -13.37f;
 				Vector3 vect = figure_obj[select].transform.position;
-				vect.y = x;
+				vect.y = -13.37f;
 				figure_obj[select].transform.position = vect;
 			}
 			break;
@@ -88,9 +81,8 @@ public class FigureMain : MonoBehaviour {
 			case 2:
 			if(gameRank < select + 1)  gameObject.SendMessage("setNotCollected",true,SendMessageOptions.DontRequireReceiver);
 			else {
-				float x = -14;
 				Vector3 vect = figure_obj[select].transform.position;
-				vect.y = x;
+				vect.y = -14;
 				figure_obj[select].transform.position = vect;
 			}
 			break;
@@ -98,9 +90,8 @@ public class FigureMain : MonoBehaviour {
 			case 3:
 			if(gameRank < select + 1)  gameObject.SendMessage("setNotCollected",true,SendMessageOptions.DontRequireReceiver);
 			else {
-				float x = -14.2f;
 				Vector3 vect = figure_obj[select].transform.position;
-				vect.y = x;
+				vect.y = -14.2f;
 				figure_obj[select].transform.position = vect;
 			}
 			break;
@@ -110,9 +101,8 @@ public class FigureMain : MonoBehaviour {
 			else {
 				// Each slot has its own display height; slot 4 sits much higher at -4.2 than the
 				// others near -14.
-				float x = -4.2f;
 				Vector3 vect = figure_obj[select].transform.position;
-				vect.y = x;
+				vect.y = -4.2f;
 				figure_obj[select].transform.position = vect;
 			}
 			break;
@@ -129,9 +119,8 @@ public class FigureMain : MonoBehaviour {
 			buttonSetAnimation.animationChange = FigureObj.animation;
 			switch(select) {
 			case 0:
-				float x = -14;
 				Vector3 vect = FigureObj.transform.position;
-				vect.y = x;
+				vect.y = -14;
 				FigureObj.transform.position = vect;
 				break;
 				
@@ -172,9 +161,8 @@ public class FigureMain : MonoBehaviour {
 		// The outgoing slot is hidden before the index moves, because afterwards nowSelect points
 		// at the new slot.
 		if(figure_obj[nowSelect]) {
-			float x = -500;
 			Vector3 vect = figure_obj[nowSelect].transform.position;
-			vect.y = x;
+			vect.y = -500;
 			figure_obj[nowSelect].transform.position = vect;
 		}
 		

@@ -18,9 +18,8 @@ public class FigureMain2 : MonoBehaviour {
 		nowSelect = 0;
 		gameRank = PlayerPrefs.GetInt("gameRank", 0);
 		if(figure_obj) { 
-			float x = -500;
 			Vector3 vect = figure_obj.transform.position;
-			vect.y = x;
+			vect.y = -500;
 			figure_obj.transform.position = vect;
 		}
 		if(figure_obj) changePosY(nowSelect);
@@ -43,9 +42,8 @@ public class FigureMain2 : MonoBehaviour {
 			case 1:
 				if(gameRank < select + 1)  gameObject.SendMessage("setNotCollected",true,SendMessageOptions.DontRequireReceiver);
 				else {
-					float x = -14;
 					Vector3 vect = figure_obj.transform.position;
-					vect.y = x;
+					vect.y = -14;
 					figure_obj.transform.position = vect;
 					// CrossFade needs an animation component holding the named clip; the clip
 					// names do not follow page order, since page 3 uses pose4 and page 5 uses
@@ -62,9 +60,8 @@ public class FigureMain2 : MonoBehaviour {
 			case 2:
 				if(gameRank < select + 1)  gameObject.SendMessage("setNotCollected",true,SendMessageOptions.DontRequireReceiver);
 				else {
-					float x = -13.37f;
 					Vector3 vect = figure_obj.transform.position;
-					vect.y = x;
+					vect.y = -13.37f;
 					figure_obj.transform.position = vect;
 					figure_obj.animation.CrossFade("pose2");
 					if(figure_obj) figure_obj.BroadcastMessage("EyeMorphChange",6,SendMessageOptions.DontRequireReceiver);
@@ -76,9 +73,8 @@ public class FigureMain2 : MonoBehaviour {
 			case 3:
 				if(gameRank < select + 1)  gameObject.SendMessage("setNotCollected",true,SendMessageOptions.DontRequireReceiver);
 				else {
-					float x = -14;
 					Vector3 vect = figure_obj.transform.position;
-					vect.y = x;
+					vect.y = -14;
 					figure_obj.transform.position = vect;
 					figure_obj.animation.CrossFade("pose4");
 					if(figure_obj) figure_obj.BroadcastMessage("EyeMorphChange",7,SendMessageOptions.DontRequireReceiver);
@@ -90,9 +86,8 @@ public class FigureMain2 : MonoBehaviour {
 			case 4:
 				if(gameRank < select + 1)  gameObject.SendMessage("setNotCollected",true,SendMessageOptions.DontRequireReceiver);
 				else {
-					float x = -14.2f;
 					Vector3 vect = figure_obj.transform.position;
-					vect.y = x;
+					vect.y = -14.2f;
 					figure_obj.transform.position = vect;
 					figure_obj.animation.CrossFade("pose5");
 					if(figure_obj) figure_obj.BroadcastMessage("EyeMorphChange",1,SendMessageOptions.DontRequireReceiver);
@@ -104,9 +99,8 @@ public class FigureMain2 : MonoBehaviour {
 			case 5:
 				if(gameRank < select + 1)  gameObject.SendMessage("setNotCollected",true,SendMessageOptions.DontRequireReceiver);
 				else {
-					float x = -5.2f;
 					Vector3 vect = figure_obj.transform.position;
-					vect.y = x;
+					vect.y = -5.2f;
 					figure_obj.transform.position = vect;
 					figure_obj.animation.CrossFade("pose3");
 					if(figure_obj) figure_obj.BroadcastMessage("EyeMorphChange",2,SendMessageOptions.DontRequireReceiver);
@@ -126,9 +120,8 @@ public class FigureMain2 : MonoBehaviour {
 		// The one object is hidden before every page change; changePosY shows it again only on an
 		// unlocked page.
 		if(figure_obj) {
-			float x = -500;
 			Vector3 vect = figure_obj.transform.position;
-			vect.y = x;
+			vect.y = -500;
 			figure_obj.transform.position = vect;
 
 		}
